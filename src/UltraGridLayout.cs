@@ -12,16 +12,8 @@ using System.Web;
 using System.Web.Configuration;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Infragistics.Web.UI;
-using Infragistics.Shared;
 using Infragistics.WebUI.Shared;
-using Infragistics.WebUI.UltraWebGrid.ExcelExport;
-using Infragistics.WebUI.WebDataInput;
-using Infragistics.WebUI.UltraWebGrid.DocumentExport;
-using Infragistics.WebUI.UltraWebGrid.Filter;
-using Infragistics.Web.UI.GridControls;
 using Infragistics.WebUI.UltraWebGrid.UltraCalc;
-using Infragistics.Web.UI.GridControls.UltraCalc;
 using Infragistics.WebUI.Util.Serialization;
 
 namespace Infragistics.WebUI.UltraWebGrid

@@ -87,7 +87,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( null == this.buttonStyle )
 				{
 					this.buttonStyle = new GridItemStyle( this.IsTrackingViewState );
-					this.lo.AppStylingParticipant.PreRegisterStyle( this.buttonStyle, null, GridStyleRole.AddNewBtn, AppStyling.RoleState.Normal ); 
+					this.lo.AppStylingParticipant.PreRegisterStyle( this.buttonStyle, null, GridStyleRole.AddNewBtn, (int)RoleState.Normal ); 
 				}
 
 				return this.buttonStyle;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Infragistics.WebUI.Shared;
-using Infragistics.WebUI.UltraWebGrid.DataEngine.AppStyling;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {
@@ -145,9 +144,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 
 					if ( this.Band!= null )
-						this.Band.AppStylingParticipant.PreRegisterStyle( this.style, null, GridStyleRole.ItemCell, RoleState.Regular );
+						this.Band.AppStylingParticipant.PreRegisterStyle( this.style, null, GridStyleRole.ItemCell, (int)RoleState.Regular );
 					else if ( this.lo != null )
-						this.lo.AppStylingParticipant.PreRegisterStyle( this.style, null, GridStyleRole.ItemCell, RoleState.Regular );
+						this.lo.AppStylingParticipant.PreRegisterStyle( this.style, null, GridStyleRole.ItemCell, (int)RoleState.Regular );
 				}
 				
 				return this.style; 

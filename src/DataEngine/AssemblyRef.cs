@@ -9,5 +9,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public const string Designer = "Fensarix.WebUI.UltraWebGrid.v10.3.Design, " + AssemblyVersionString;
 		public const string BaseResourceName = "Infragistics.WebUI.UltraWebGrid.Strings";
         public const string FormulaBuilderDesign = "Fensarix.WebUI.UltraWebCalcManager.v10.3.Design, " + AssemblyVersionString;
+		public const string PublicKey = "PublicKeyToken=7dd5c3163f2cd0cb";
+		public const string WebUIDesign = Design;
+		public const string UltraWebGridDesign = Designer;
+		public const string UltraWebCalcManagerDesign = FormulaBuilderDesign;
 	}
 }

@@ -16,14 +16,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 	using System.Web.Caching;
 	using System.Web.UI.WebControls;
 	using System.Web.UI.Design;
-	using Infragistics.WebUI;
 	using Infragistics.WebUI.Shared;
 	using Infragistics.WebUI.Util.Serialization;
 	using Infragistics.WebUI.CalcEngine;
-	using Infragistics.WebUI.WebDataInput;
-	using Infragistics.WebUI.UltraWebGrid.Design;
-	using Infragistics.WebUI.UltraWebGridInternal;
-	using Infragistics.Shared;
 	using System.Xml.XPath;
 	using System.Web.UI.WebControls;
 	using System.Security.Policy;
@@ -1115,7 +1110,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             // Get it so this object created before we get into the rendering code
             // where we shouldn't modify layout properties
             //
-            GroupByColumnRegistry x = this.DisplayLayout.GroupByColumnRegistry;
+            object x = this.DisplayLayout.GroupByColumnRegistry;
 
             // we need to ensure that this property gets set after the ds has been loaded
             // so we are sure to have the right datadsourceid only in the grid

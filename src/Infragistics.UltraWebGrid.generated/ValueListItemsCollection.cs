@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Collections;
 using System.Web;
 using System.Web.UI;
-using Infragistics.Shared;
 
 
  

@@ -1,7 +1,5 @@
 using Infragistics.WebUI.UltraWebGrid.UltraCalc;
-using Infragistics.WebUI.UltraWebGrid.Frames;
 using Infragistics.WebUI.CalcEngine;
-using Infragistics.Shared;
 using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
@@ -13,9 +11,6 @@ using Infragistics.WebUI.UltraWebGrid;
 using System.Xml;
 using System.Collections.Generic;
 using System.Text;
-using Infragistics.WebUI.UltraWebGrid.Util;
-using Infragistics.Web.UI.Framework;
-using Infragistics.WebUI.Shared.Serializer;
 using System.Web;
 
 

@@ -4,7 +4,6 @@ using System.Drawing.Design;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Infragistics.Shared;
 using System.Text;
 using System.Xml;
 using System.ComponentModel;

@@ -11,7 +11,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.ComponentModel.Design.Serialization;
-using Infragistics.Shared;
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.Shared.Util;
 using Infragistics.WebUI.UltraWebGrid;

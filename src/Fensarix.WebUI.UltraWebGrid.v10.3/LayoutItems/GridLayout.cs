@@ -12,10 +12,6 @@ using System.Web.UI.HtmlControls;
 
 using System.Xml.XPath;
 
-using Infragistics.WebUI.UltraWebGrid.Internal;
-using Infragistics.WebUI.UltraWebGrid.DocumentObjectModel;
-using Infragistics.WebUI.UltraWebGrid.ResourceOwners;
-using DM = Infragistics.WebUI.UltraWebGrid.Shared;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {
@@ -1036,7 +1032,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( this.StationaryMargins != Infragistics.WebUI.UltraWebGrid.StationaryMargins.None || UseFixedHeaders )
 				{
 					if ( this.Grid.IsDesign )
-						MessageBox.Show( SR.GetString( "TableLayoutFixedHeadersNoAuto" ), SR.GetString( "MBUltraWebGrid" ), MessageBoxButtons.OK, MessageBoxIcon.Error );
+						System.Windows.Forms.MessageBox.Show( SR.GetString( "TableLayoutFixedHeadersNoAuto" ), SR.GetString( "MBUltraWebGrid" ), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error );
 				}
 			}
 		}

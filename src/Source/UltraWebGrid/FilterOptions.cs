@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Style = System.Web.UI.WebControls.Style;
 
 using Infragistics.WebUI.Shared;
 

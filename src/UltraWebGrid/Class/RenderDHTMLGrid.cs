@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Infragistics.Shared;
 using System.Drawing.Design;
 using System.ComponentModel.Design;
 using System.ComponentModel;

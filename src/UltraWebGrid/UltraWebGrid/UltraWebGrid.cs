@@ -19,20 +19,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	using System.Drawing.Design;
 	
 	
-	using Infragistics.WebUI.UltraWebGrid.Design;
 	using Infragistics.WebUI.Shared;
-	using Infragistics.WebUI.Shared.Interactivitybinders;
-    using Infragistics.WebUI.Shared.PropertyItems;
-	using Infragistics.WebUI.Shared.Templated;
-	using Infragistics.WebUI.Shared.Resizing;
-	using Infragistics.WebUI.Shared.TreeCompatible;
-	using Infragistics.WebUI.Shared.Exceptions;
-	using Infragistics.WebUI.UltraWebGrid.ExcelExport;
-	using Infragistics.Util;
-	using Infragistics.WebUI.Shared.Licensing;
-	using Infragistics.WebUI.Shared.Serialization;
-	using Infragistics.WebUI.Shared.Exporters;
-    using Infragistics.WebUI.Shared.IClientEvents;
     
     public partial class UltraGridLayout : IStateManager, Infragistics.WebUI.Util.Serialization.ISupportPresetSerialization, IXPathDataNavigable, System.Xml.XPath.IXPathNavigable, IParticipateInAppStyling, IDisposable
     {

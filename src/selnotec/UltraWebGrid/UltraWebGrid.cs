@@ -16,14 +16,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.Design;
-using Infragistics.WebUI.UltraWebGrid.ClientEditing;
-using Infragistics.WebUI.UltraWebGrid.Inputs;
-using Infragistics.WebUI.UltraWebGrid.UltraCalcEngine.ClientEditing;
-using Infragistics.WebUI.UltraWebGrid.UltraCalcEngine;
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.Util.Serialization;
 using Infragistics.WebUI.CalcEngine;
 using Infragistics.WebUI.WebControls;
+using Infragistics.WebUI.Design;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {

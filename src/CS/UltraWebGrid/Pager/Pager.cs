@@ -83,7 +83,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					this.pagerStyle = new GridItemStyle(this.IsTrackingViewState);
 
 					if (this.lo != null)
-						this.lo.AppStylingParticipant.PreRegisterStyle( this.pagerStyle, null, GridStyleRole.PagerArea, StyleRegistrationIntent.PagerDefault );
+						this.lo.AppStylingParticipant.PreRegisterStyle( this.pagerStyle, null, GridStyleRole.PagerArea, (int)StyleRegistrationIntent.PagerDefault );
 				}
 
 				return this.pagerStyle;
@@ -107,7 +107,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                     this.pagerComboStyle = new GridItemStyle(this.IsTrackingViewState);
 
 					if ( this.lo != null )
-						this.lo.AppStylingParticipant.PreRegisterStyle( this.pagerComboStyle, null, GridStyleRole.DropDown, StyleRegistrationIntent.DropDownDefault );
+						this.lo.AppStylingParticipant.PreRegisterStyle( this.pagerComboStyle, null, GridStyleRole.DropDown, (int)StyleRegistrationIntent.DropDownDefault );
                 }
 
                 return this.pagerComboStyle;
@@ -441,10 +441,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 					this.lo = value;
 					
 					if ( this.HasStyle )
-						this.lo.AppStylingParticipant.PreRegisterStyle( this.pagerStyle, this.pagerStyle, GridStyleRole.PagerArea, StyleRegistrationIntent.PagerDefault );
+						this.lo.AppStylingParticipant.PreRegisterStyle( this.pagerStyle, this.pagerStyle, GridStyleRole.PagerArea, (int)StyleRegistrationIntent.PagerDefault );
 
 					if ( this.HasComboStyle )
-						this.lo.AppStylingParticipant.PreRegisterStyle( this.pagerComboStyle, this.pagerComboStyle, GridStyleRole.DropDown, StyleRegistrationIntent.DropDownDefault );
+						this.lo.AppStylingParticipant.PreRegisterStyle( this.pagerComboStyle, this.pagerComboStyle, GridStyleRole.DropDown, (int)StyleRegistrationIntent.DropDownDefault );
 				}
 				else
 				{

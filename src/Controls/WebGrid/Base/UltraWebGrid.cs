@@ -10,8 +10,6 @@ using System.Drawing.Design;
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.Design;
 using Infragistics.WebUI.WebControls;
-using Infragistics.WebUI.Util;
-using Infragistics.WebUI.Util.Collections;
 using Infragistics.WebUI.Util.Serialization;
 using Infragistics.WebUI.CalcEngine;
 

@@ -7,9 +7,9 @@ using System.Security.Permissions;
 using System.ComponentModel;
 using System.Collections;
 using System.Web.UI.WebControls;
+using Style = System.Web.UI.WebControls.Style;
 using System.Drawing.Design;
 using Infragistics.WebUI.Shared;
-using Infragistics.WebUI.UltraWebGrid.ExcelExport;
 
 using System.Threading;
 
@@ -22,7 +22,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// <summary>
 	/// A collection of ValueListItem
 	/// </summary>
-	public class ValueList : Infragistics.WebUI.Shared.KeyedObjectBase, IStateManager, IProvideEditorDropDownList, IDisposable
+	public class ValueList : KeyedObjectBase, IStateManager, IProvideEditorDropDownList, IDisposable
 	{
 		private string comboid = null;
 		private System.Web.UI.WebControls.WebControl comboCtl = null;
@@ -1037,7 +1037,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#endregion
 	}
 
-	public class ValueListItem : Infragistics.WebUI.Shared.KeyedObjectBase, IStateManager
+	public class ValueListItem : KeyedObjectBase, IStateManager
 	{
 		#region Private Variables
 		private bool _isTrackingViewState;

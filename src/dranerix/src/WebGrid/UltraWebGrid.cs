@@ -10,20 +10,14 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.Design;
 using System.Web.UI.WebControls;
-using Infragistics.Shared;
 
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.WebControls;
 
 using Infragistics.WebUI.CalcEngine;
 
-using Infragistics.WebUI.WebDateChooser;
-using Infragistics.WebUI.UltraWebCombo;
 using Infragistics.WebUI.Util.Serialization;
 using Infragistics.WebUI.UltraWebGrid;
-using Infragistics.WebUI.UltraWebGrid.Excel;
-using Infragistics.WebUI.UltraWebGrid.Excel.Util;
-using Infragistics.WebUI.Shared.Licensing;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {

@@ -5,7 +5,6 @@ using System.Web.UI.HtmlControls;
 using System.Web;
 
 using Infragistics.WebUI.Shared;
-using Infragistics.WebUI.Shared.AppStyling;
 
 
 namespace Infragistics.WebUI.UltraWebGrid

@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Infragistics.WebUI.Shared;
 using System.Web.UI.HtmlControls;
-using Infragistics.WebUI.Shared.TypeConverters;
 using System.Drawing.Design;
 
 namespace Infragistics.WebUI.UltraWebGrid

@@ -3,7 +3,6 @@ using System.Text;
 using System.Drawing;
 using System.Web;
 
-using Infragistics.Shared;
 using Infragistics.WebUI.WebControls;
 using System.Web.UI.WebControls;
 using System.Web.UI;

@@ -16,14 +16,9 @@ using System.ComponentModel.Design.Serialization;
 using System.Security.Cryptography;
 using System.Linq;
 
-using Infragistics.Shared;
-using Infragistics.WebUI.UltraWebGrid.TreeViewLoader;
-using Infragistics.WebUI.UltraWebGrid.XmlLoader;
 using Infragistics.WebUI.Shared;
 using Infragistics.WebUI.Design;
-using Infragistics.WebUI.Shared.Design;
 using Infragistics.WebUI.CalcEngine;
-using Infragistics.WebUI.CalcEngine.Design;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {

@@ -9,7 +9,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Infragistics.WebUI.Shared;
 using System.Resources;
-using Infragistics.WebUI.Util;
 
 namespace Infragistics.WebUI.UltraWebGrid
 {

@@ -192,9 +192,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				object o = ViewState["DataType"];
 				if( o != null )
-					return Type.GetType( (string) o );
+					return System.Type.GetType( (string) o );
 				else
-					return Type.GetType("System.String");
+					return System.Type.GetType("System.String");
 			}
 			set
 			{

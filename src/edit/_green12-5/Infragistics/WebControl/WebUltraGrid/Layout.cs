@@ -1,6 +1,4 @@
 using Infragistics.WebUI.Shared;
-using Infragistics.WebUI.UltraWebGrid.Docking;
-using Infragistics.WebUI.Util;
 using Infragistics.WebUI.Util.Serialization;
 using System;
 using System.ComponentModel;

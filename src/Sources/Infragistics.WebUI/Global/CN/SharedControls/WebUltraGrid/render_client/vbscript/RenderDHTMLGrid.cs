@@ -4,8 +4,6 @@ using System.Collections;
 using Infragistics.WebUI.UltraWebGrid;
 using System.Text;
 using System.Web;
-using Infragistics.Shared;
-using Infragistics.WebUI.UltraWebGrid.ClientSideScripting;
 using System.Web.UI.WebControls;
 
 namespace Infragistics.WebUI.UltraWebGrid
@@ -13,7 +11,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// <summary>
 	/// RendererDHTMLGrid uses data from UltraGridLayout to render client side DHTML pages.
 	/// </summary>
-	internal class RenderDHTMLGrid : GridRendererBase
+	internal partial class RenderDHTMLGrid : GridRendererBase
 	{
 		private const string gridReadOnlyInitCode =
 @"function igtblro_initGrid(gridId){
@@ -148,8 +146,8 @@ de.style.overflowY=""hidden"";
 			for(int i=0;i<cnt;i++)
 			{
 			this.w("[\"{0}\",\"{1}\"]",
-				this.UrlEncode(this.lo.Grid.filterConditionsValueListViaXmlRequest[i].DataValue.ToString(), true),
-				this.UrlEncode(this.lo.Grid.filterConditionsValueListViaXmlRequest[i].DisplayText, true));
+				UrlEncode(this.lo.Grid.filterConditionsValueListViaXmlRequest[i].DataValue.ToString(), true),
+				UrlEncode(this.lo.Grid.filterConditionsValueListViaXmlRequest[i].DisplayText, true));
 				if((i+1)!=cnt)
 					this.w(",");
 			}

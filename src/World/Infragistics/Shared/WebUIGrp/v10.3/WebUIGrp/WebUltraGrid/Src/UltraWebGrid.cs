@@ -4,6 +4,7 @@ using System.Collections;
 using System.ComponentModel.Design;
 using System.Web.UI;
 using System.Web.UI.WebControls;
+using Style = System.Web.UI.WebControls.Style;
 using System.Xml;
 
 using Infragistics.WebUI.Shared;
