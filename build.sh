@@ -12,9 +12,7 @@ set -e
 # The runner's totals as a plain closing line: 'N passed, M failed'.
 totals=$(grep -E 'Total: [0-9]+' /tmp/xunit-out.$$ | tail -n 1)
 rm -f /tmp/xunit-out.$$
-total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$totals")
-failed=$(sed -E 's/.*Failed: ([0-9]+).*/\1/' <<<"$totals")
-errors=$(sed -E 's/.*Errors: ([0-9]+).*/\1/' <<<"$totals")
-skipped=$(sed -E 's/.*Skipped: ([0-9]+).*/\1/' <<<"$totals")
+count() { grep -oE "$1: [0-9]+" <<<"$totals" | grep -oE '[0-9]+' || echo 0; }
+total=$(count Total); failed=$(count Failed); errors=$(count Errors); skipped=$(count Skipped)
 echo "$((total - failed - skipped)) passed, $((failed + errors)) failed"
 exit "$status"
