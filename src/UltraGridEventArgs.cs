@@ -764,7 +764,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// <summary>
 	/// Information for the expand effects over a row
 	/// </summary>
-	public class ExpandEffects : Infragistics.WebUI.Shared.WebComponentBase
+	public class ExpandEffects : Infragistics.WebUI.Shared.WebComponentBase, ISupportRollback
 	{
 		/// <summary>
 		/// Constructor

@@ -87,7 +87,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( null == this.buttonStyle )
 				{
 					this.buttonStyle = new GridItemStyle( this.IsTrackingViewState );
-					this.lo.AppStylingParticipant.PreRegisterStyle( this.buttonStyle, null, GridStyleRole.AddNewBtn, (int)RoleState.Normal ); 
+					this.lo.AppStylingParticipant.PreRegisterStyle( this.buttonStyle, null, GridStyleRole.AddNewBtn, (int)Infragistics.WebUI.Shared.RoleState.Normal ); 
 				}
 
 				return this.buttonStyle;
@@ -142,7 +142,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			set
 			{
-				if ( null == this.lo || ( UsageEnum.Allow == this.lo.ReadOnly || value ) )
+				if ( null == this.lo || ( ReadOnly.NotSet == this.lo.ReadOnly || value ) )
 					this.ViewState[ "Hidden" ] = value;
 			}
 		}

@@ -12,7 +12,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// Adding new row to grid.
 	/// </summary>
 	[TypeConverter( typeof( ExpandableObjectConverter ) )]
-	public class AddNewRow : WebComponentBase, System.IDisposable
+	public class AddNewRow : WebComponentBase, ISupportRollback, System.IDisposable
 	{
 		private UltraGridLayout lo						= null;
 		private UltraGridBand band						= null;

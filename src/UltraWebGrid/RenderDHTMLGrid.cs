@@ -485,7 +485,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				w( this.concat( " level='", row.GetPageRowLevel(lo).Substring(1), "'" ) );
 			}
-			if( row.Sizing != RowSizing.Default )
+			if( row.Sizing != AllowSizing.NotSet )
 			{
 				if( row.Sizing != row.Band.RowSizingResolved )
 				{

@@ -31,7 +31,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             StringBuilder sb = new StringBuilder();
             CultureInfo ic = CultureInfo.InvariantCulture;
             string startScriptKey = string.Format(ic, "_{0}_start", lo.Grid.UniqueID);
-            if(lo.ReadOnly != ReadOnly.No && lo.ReadOnly != ReadOnly.PrintingFriendly)
+            if(lo.ReadOnly != ReadOnly.NotSet && lo.ReadOnly != ReadOnly.PrintingFriendly)
 			{
 				iwl(sb, gridReadOnlyInitCode);
 				iwl(sb, "var o"+this.lo.Name + " = igtblro_initGrid(\"" + this.lo.Name + "\");");
@@ -44,7 +44,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return;
 			}
 			if (lo.Grid.Bands.Count == 0 || lo.Grid.Bands[0].Columns == null || lo.Grid.Bands[0].Columns.Count == 0) return;
-            if (lo.ReadOnly != ReadOnly.No)
+            if (lo.ReadOnly != ReadOnly.NotSet)
                 return;
             if (lo.Grid.IsXmlHttpRequest)
                 return;

@@ -1022,14 +1022,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			set 
 			{
-				if ( this.StationaryMargins == Infragistics.WebUI.UltraWebGrid.StationaryMargins.None && !UseFixedHeaders || 
+				if ( this.StationaryMargins == Infragistics.WebUI.UltraWebGrid.StationaryMargins.No && !UseFixedHeaders || 
 					value == Infragistics.WebUI.UltraWebGrid.TableLayout.Fixed )
 				{
 					this.ViewState["TableLayout"] = value;
 					return;
 				}
 	
-				if ( this.StationaryMargins != Infragistics.WebUI.UltraWebGrid.StationaryMargins.None || UseFixedHeaders )
+				if ( this.StationaryMargins != Infragistics.WebUI.UltraWebGrid.StationaryMargins.No || UseFixedHeaders )
 				{
 					if ( this.Grid.IsDesign )
 						System.Windows.Forms.MessageBox.Show( SR.GetString( "TableLayoutFixedHeadersNoAuto" ), SR.GetString( "MBUltraWebGrid" ), System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error );

@@ -15,7 +15,6 @@ using System.Resources;
 using System.Threading;
 using System.Security.Permissions;
 using Infragistics.WebUI.Shared;
-using SR = Infragistics.WebUI.Shared.ResourceManager;
 
 using System.Collections.Generic;
 #endregion // Using directives
@@ -171,7 +170,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#region OnEvents
 		internal bool SortColumnHandled()
 		{
-			return ( this.az != null );
+			return ( this.sortColumnHandler != null );
 		}
 
 		/// <summary>
@@ -183,25 +182,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 			add
 			{
 	
-				UnGroupColumnEventHandler __ev = this.ba;
+				UnGroupColumnEventHandler __ev = this.unGroupColumnHandler;
 				UnGroupColumnEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UnGroupColumnEventHandler __add = (UnGroupColumnEventHandler)System.Delegate.Combine(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.ba, __add, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.unGroupColumnHandler, __add, __tmp);
 				}
 				while ( (Object)__ev != (Object)__tmp);
 			}
 			remove
 			{
-				UnGroupColumnEventHandler __ev = this.ba;
+				UnGroupColumnEventHandler __ev = this.unGroupColumnHandler;
 				UnGroupColumnEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UnGroupColumnEventHandler __remove = (UnGroupColumnEventHandler)System.Delegate.Remove(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.ba, __remove, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.unGroupColumnHandler, __remove, __tmp);
 				}
 				while ( (Object)__ev != (Object)__tmp);
 			}
@@ -214,10 +213,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <returns>True if cancelled.</returns>
 		public virtual bool OnUnGroupColumn(UltraGridColumn column)
 		{
-			if(this.ba != null)
+			if(this.unGroupColumnHandler != null)
 			{
 				ColumnEventArgs e = new ColumnEventArgs(column);
-				this.ba(this, e);
+				this.unGroupColumnHandler(this, e);
 				return e.Cancel;
 			}
 			return false;
@@ -225,7 +224,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool UnGroupColumnHandled()
 		{
-			return ( this.ba != null );
+			return ( this.unGroupColumnHandler != null );
 		}
 
 		/// <summary>
@@ -236,25 +235,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			add
 			{
-				UpdateGridEventHandler __ev = this.bb;
+				UpdateGridEventHandler __ev = this.updateGridHandler;
 				UpdateGridEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UpdateGridEventHandler __add = (UpdateGridEventHandler)System.Delegate.Combine(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bb, __add, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.updateGridHandler, __add, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}
 			remove
 			{
-				UpdateGridEventHandler __ev = this.bb;
+				UpdateGridEventHandler __ev = this.updateGridHandler;
 				UpdateGridEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UpdateGridEventHandler __remove = (UpdateGridEventHandler)System.Delegate.Remove(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bb, __remove, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.updateGridHandler, __remove, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}
@@ -267,13 +266,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="grid">The grid object</param>
 		public virtual void OnUpdateGrid(UltraWebGrid grid)
 		{
-			if ( this.bb != null)
-				this.bb(this, new UpdateEventArgs(grid));
+			if ( this.updateGridHandler != null)
+				this.updateGridHandler(this, new UpdateEventArgs(grid));
 		}
 
 		internal bool UpdateGridHandled()
 		{
-			return ( this.bb != null );
+			return ( this.updateGridHandler != null );
 		}
 
 		/// <summary>
@@ -284,25 +283,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			add
 			{
-				UpdateCellEventHandler __ev = this.bc;
+				UpdateCellEventHandler __ev = this.updateCellHandler;
 				UpdateCellEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UpdateCellEventHandler __add = (UpdateCellEventHandler)System.Delegate.Combine(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bc, __add, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.updateCellHandler, __add, __tmp);
 				}
 				while ( (Object)__ev != (Object)__tmp);
 			}
 			remove
 			{
-				UpdateCellEventHandler __ev = this.bc;
+				UpdateCellEventHandler __ev = this.updateCellHandler;
 				UpdateCellEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UpdateCellEventHandler __remove = (UpdateCellEventHandler)System.Delegate.Remove(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bc, __remove, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.updateCellHandler, __remove, __tmp);
 				}
 				while ( (Object)__ev != (Object)__tmp);
 			}
@@ -315,16 +314,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="oldValue">The old value</param>
 		public virtual void OnUpdateCell(UltraGridCell cell, object oldValue)
 		{
-			if(this.bc != null)
+			if(this.updateCellHandler != null)
 			{
 				CellEventArgs e = new CellEventArgs(cell, oldValue);
-				this.bc(this, e);
+				this.updateCellHandler(this, e);
 			}
 		}
 
 		internal bool UpdateCellHandled()
 		{
-			return(this.bc != null);
+			return(this.updateCellHandler != null);
 		}
 
 		/// <summary>
@@ -335,25 +334,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			add
 			{
-				UpdateCellBatchEventHandler __ev = this.bd;
+				UpdateCellBatchEventHandler __ev = this.updateCellBatchHandler;
 				UpdateCellBatchEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UpdateCellBatchEventHandler __add = (UpdateCellBatchEventHandler)System.Delegate.Combine(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bd, __add, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.updateCellBatchHandler, __add, __tmp);
 				}
 				while ( (Object)__ev != (Object)__tmp);
 			}
 			remove
 			{
-				UpdateCellBatchEventHandler __ev = this.bd;
+				UpdateCellBatchEventHandler __ev = this.updateCellBatchHandler;
 				UpdateCellBatchEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UpdateCellBatchEventHandler __remove = (UpdateCellBatchEventHandler)System.Delegate.Remove(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bd, __remove, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.updateCellBatchHandler, __remove, __tmp);
 				}
 				while ( (Object)__ev != (Object)__tmp);
 			}
@@ -366,16 +365,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="oldValue">The old value</param>
 		public virtual void OnUpdateCellBatch(UltraGridCell cell, object oldValue)
 		{
-			if ( this.bd != null)
+			if ( this.updateCellBatchHandler != null)
 			{
 				CellEventArgs e = new CellEventArgs(cell, oldValue);
-				this.bd(this, e);
+				this.updateCellBatchHandler(this, e);
 			}
 		}
 
 		internal bool UpdateCellBatchHandled()
 		{
-			return ( this.bd != null );
+			return ( this.updateCellBatchHandler != null );
 		}
 
 		/// <summary>
@@ -386,25 +385,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			add
 			{
-				UpdateRowEventHandler __ev = this.be;
+				UpdateRowEventHandler __ev = this.updateRowHandler;
 				UpdateRowEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UpdateRowEventHandler __add = (UpdateRowEventHandler)System.Delegate.Combine(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.be, __add, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.updateRowHandler, __add, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}
 			remove
 			{
-				UpdateRowEventHandler __ev = this.be;
+				UpdateRowEventHandler __ev = this.updateRowHandler;
 				UpdateRowEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UpdateRowEventHandler __remove = (UpdateRowEventHandler)System.Delegate.Remove(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.be, __remove, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.updateRowHandler, __remove, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}
@@ -417,10 +416,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="oldRow">The old row</param>
 		public virtual bool OnUpdateRow(UltraGridRow row, object oldRow)
 		{
-			if(this.be != null)
+			if(this.updateRowHandler != null)
 			{
 				RowEventArgs e = new RowEventArgs(row, oldRow);
-				this.be(this, e);
+				this.updateRowHandler(this, e);
 				return e.Cancel;
 			}
 			return false;
@@ -428,7 +427,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool UpdateRowHandled()
 		{
-			return ( this.be != null );
+			return ( this.updateRowHandler != null );
 		}
 
 		/// <summary>
@@ -439,25 +438,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			add
 			{
-				UpdateRowBatchEventHandler __ev = this.bf;
+				UpdateRowBatchEventHandler __ev = this.updateRowBatchHandler;
 				UpdateRowBatchEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UpdateRowBatchEventHandler __add = (UpdateRowBatchEventHandler)System.Delegate.Combine(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bf, __add, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.updateRowBatchHandler, __add, __tmp);
 				}
 				while ( (Object)__ev != (Object)__tmp);
 			}
 			remove
 			{
-				UpdateRowBatchEventHandler __ev = this.bf;
+				UpdateRowBatchEventHandler __ev = this.updateRowBatchHandler;
 				UpdateRowBatchEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					UpdateRowBatchEventHandler __remove = (UpdateRowBatchEventHandler)System.Delegate.Remove(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bf, __remove, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.updateRowBatchHandler, __remove, __tmp);
 				}
 				while ( (Object)__ev != (Object)__tmp);
 			}
@@ -470,10 +469,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="oldRow">The old row</param>
 		public virtual bool OnUpdateRowBatch(UltraGridRow row, object oldRow)
 		{
-			if(this.bf != null)
+			if(this.updateRowBatchHandler != null)
 			{
 				RowEventArgs e = new RowEventArgs(row, oldRow);
-				this.bf(this, e);
+				this.updateRowBatchHandler(this, e);
 				return e.Cancel;
 			}
 			return false;
@@ -481,7 +480,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool UpdateRowBatchHandled()
 		{
-			return ( this.bf != null );
+			return ( this.updateRowBatchHandler != null );
 		}
 
 		/// <summary>
@@ -492,25 +491,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			add
 			{
-				DemandLoadEventHandler __ev = this.bg;
+				DemandLoadEventHandler __ev = this.demandLoadHandler;
 				DemandLoadEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					DemandLoadEventHandler __add = (DemandLoadEventHandler)System.Delegate.Combine(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bg, __add, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.demandLoadHandler, __add, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}
 			remove
 			{
-				DemandLoadEventHandler __ev = this.bg;
+				DemandLoadEventHandler __ev = this.demandLoadHandler;
 				DemandLoadEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					DemandLoadEventHandler __remove = (DemandLoadEventHandler)System.Delegate.Remove(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bg, __remove, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.demandLoadHandler, __remove, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}
@@ -522,13 +521,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="row">The row</param>
 		public virtual void OnDemandLoad(UltraGridRow row)
 		{
-			if ( this.bg != null)
-				this.bg(this, new RowEventArgs(row));
+			if ( this.demandLoadHandler != null)
+				this.demandLoadHandler(this, new RowEventArgs(row));
 		}
 
 		internal bool DemandLoadHandled()
 		{
-			return (this.bg != null);
+			return (this.demandLoadHandler != null);
 		}
 		
 		/// <summary>
@@ -539,25 +538,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			add
 			{
-				EventHandler __ev = this.bh;
+				EventHandler __ev = this.firstSimpleEventHandler;
 				EventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					EventHandler __add = (EventHandler)System.Delegate.Combine(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bh, __add, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.firstSimpleEventHandler, __add, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}
 			remove
 			{
-				EventHandler __ev = this.bh;
+				EventHandler __ev = this.firstSimpleEventHandler;
 				EventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					EventHandler __remove = (EventHandler)System.Delegate.Remove(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bh, __remove, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.firstSimpleEventHandler, __remove, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}
@@ -571,25 +570,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			add
 			{
-				TemplatedColumnRestoredEventHandler __ev = this.bi;
+				TemplatedColumnRestoredEventHandler __ev = this.templatedColumnRestoredHandler;
 				TemplatedColumnRestoredEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					TemplatedColumnRestoredEventHandler __add = (TemplatedColumnRestoredEventHandler) System.Delegate.Combine(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bi, __add, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.templatedColumnRestoredHandler, __add, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}
 			remove
 			{
-				TemplatedColumnRestoredEventHandler __ev = this.bi;
+				TemplatedColumnRestoredEventHandler __ev = this.templatedColumnRestoredHandler;
 				TemplatedColumnRestoredEventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					TemplatedColumnRestoredEventHandler __remove = (TemplatedColumnRestoredEventHandler) System.Delegate.Remove(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.bi, __remove, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.templatedColumnRestoredHandler, __remove, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}
@@ -601,16 +600,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="column">The column</param>
 		public virtual void OnTemplatedColumnRestored(UltraGridColumn column)
 		{
-			if(this.bi != null)
+			if(this.templatedColumnRestoredHandler != null)
 			{
-				this.bi(this, new ColumnEventArgs(column));
+				this.templatedColumnRestoredHandler(this, new ColumnEventArgs(column));
 			}
 
 		}
 
 		internal bool TemplatedColumnRestoredHandled()
 		{
-			return (this.bi != null);
+			return (this.templatedColumnRestoredHandler != null);
 		}		
 
 		#endregion 	// OnEvents	

@@ -141,7 +141,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			// render Head if ColHeadersVisibileResolved is anything but not visible or stationary header when read-only
 			if ( !lo.Grid.IsDesign || band.ColHeadersVisibleResolved != ShowMarginInfo.No && 
-				(!band.HasStationaryHeader || ReadOnly.No != lo.ReadOnly && ReadOnly.LevelTwo != lo.ReadOnly) )
+				(!band.HasStationaryHeader || ReadOnly.NotSet != lo.ReadOnly && ReadOnly.LevelTwo != lo.ReadOnly) )
 			{
 				// generate <thead> w/applicable Id, Style and Class attributes
 				ws(res,"<thead", indent);
@@ -156,7 +156,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 				
 				if (ShowMarginInfo.No == band.ColHeadersVisibleResolved
-					|| ( band.HasStationaryHeader && ( ReadOnly.No == lo.ReadOnly || ReadOnly.LevelTwo == lo.ReadOnly ) )
+					|| ( band.HasStationaryHeader && ( ReadOnly.NotSet == lo.ReadOnly || ReadOnly.LevelTwo == lo.ReadOnly ) )
 					// MD 7/20/07 - BR24863 - v7.2 NetFxCop Issue
 					// We should not be referring to Members like this. Cast to the donor class
 					|| this.lo.HasHeaderStyleDefault && ((Style)this.lo.HeaderStyleDefault).Height != Unit.Empty )
@@ -171,7 +171,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					// hide header
 					band.renderHiddenHeader = ShowMarginInfo.No == band.ColHeadersVisibleResolved
-						|| ( band.HasStationaryHeader && ( ReadOnly.No == lo.ReadOnly || ReadOnly.LevelTwo == lo.ReadOnly ) );
+						|| ( band.HasStationaryHeader && ( ReadOnly.NotSet == lo.ReadOnly || ReadOnly.LevelTwo == lo.ReadOnly ) );
 
 					if (band.renderHiddenHeader)
 						res.Append("display:none;");
@@ -180,7 +180,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 					
 				// add event handlers for headers
-				if ( ReadOnly.No == this.lo.ReadOnly )
+				if ( ReadOnly.NotSet == this.lo.ReadOnly )
 				{
 					res.Append(" onmousedown='igtbl_headerClickDown(event,\"" + lo.Name + "\");'");
 					res.Append(" onmouseup='igtbl_headerClickUp(event,\"" + lo.Name + "\");'");	

@@ -64,8 +64,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event ColumnSizeChangeEventHandler
 			ColumnSizeChange
 		{
-			add { ad = (ColumnSizeChangeEventHandler)System.Delegate.Combine(ad, value); }
-			remove { ad = (ColumnSizeChangeEventHandler)System.Delegate.Remove(ad, value); }
+			add { columnSizeChangeHandler = (ColumnSizeChangeEventHandler)System.Delegate.Combine(columnSizeChangeHandler, value); }
+			remove { columnSizeChangeHandler = (ColumnSizeChangeEventHandler)System.Delegate.Remove(columnSizeChangeHandler, value); }
 		}
 
 		/// <summary>
@@ -77,7 +77,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				ColumnEventArgs e = new ColumnEventArgs( column, newSize );
 				
-				ad( this, e );
+				columnSizeChangeHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -87,7 +87,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool ColumnSizeChangeHandled()
 		{			
-			return ad != null;
+			return columnSizeChangeHandler != null;
 		}
 		
 		// DblClick
@@ -98,8 +98,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event ClickEventHandler
 			DblClick
 		{
-			add { ae = (ClickEventHandler)System.Delegate.Combine(ae, value); }
-			remove { ae = (ClickEventHandler)System.Delegate.Remove(ae, value); }
+			add { dblClickHandler = (ClickEventHandler)System.Delegate.Combine(dblClickHandler, value); }
+			remove { dblClickHandler = (ClickEventHandler)System.Delegate.Remove(dblClickHandler, value); }
 		}
 
 		/// <summary>
@@ -111,13 +111,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				ClickEventArgs e = new ClickEventArgs( row, column, cell );
 				
-				ae( this, e );
+				dblClickHandler( this, e );
 			}
 		}
 
 		internal bool DblClickHandled()
 		{			
-			return ae != null;
+			return dblClickHandler != null;
 		}
 
 		// DeleteRow
@@ -128,8 +128,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event DeleteRowEventHandler
 			DeleteRow
 		{
-			add { af = (DeleteRowEventHandler)System.Delegate.Combine(af, value); }
-			remove { af = (DeleteRowEventHandler)System.Delegate.Remove(af, value); }
+			add { deleteRowHandler = (DeleteRowEventHandler)System.Delegate.Combine(deleteRowHandler, value); }
+			remove { deleteRowHandler = (DeleteRowEventHandler)System.Delegate.Remove(deleteRowHandler, value); }
 		}
 
 		/// <summary>
@@ -141,7 +141,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				RowEventArgs e = new RowEventArgs( row, ( index == -1 ? null : (object)index ) );
 				
-				af( this, e );
+				deleteRowHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -151,7 +151,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool DeleteRowHandled()
 		{			
-			return af != null;
+			return deleteRowHandler != null;
 		}
 
 		// DeleteRowBatch
@@ -162,8 +162,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event DeleteRowBatchEventHandler
 			DeleteRowBatch
 		{
-			add { ag = (DeleteRowBatchEventHandler)System.Delegate.Combine(ag, value); }
-			remove { ag = (DeleteRowBatchEventHandler)System.Delegate.Remove(ag, value); }
+			add { deleteRowBatchHandler = (DeleteRowBatchEventHandler)System.Delegate.Combine(deleteRowBatchHandler, value); }
+			remove { deleteRowBatchHandler = (DeleteRowBatchEventHandler)System.Delegate.Remove(deleteRowBatchHandler, value); }
 		}
 
 		/// <summary>
@@ -175,7 +175,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				RowEventArgs e = new RowEventArgs( row, ( index == -1 ? null : (object)index ) );
 				
-				ag( this, e );
+				deleteRowBatchHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -185,7 +185,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool DeleteRowBatchHandled()
 		{			
-			return ag != null;
+			return deleteRowBatchHandler != null;
 		}
 		
 		// ExpandRow
@@ -196,8 +196,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event ExpandRowEventHandler
 			ExpandRow
 		{
-			add { ah = (ExpandRowEventHandler)System.Delegate.Combine(ah, value); }
-			remove { ah = (ExpandRowEventHandler)System.Delegate.Remove(ah, value); }
+			add { expandRowHandler = (ExpandRowEventHandler)System.Delegate.Combine(expandRowHandler, value); }
+			remove { expandRowHandler = (ExpandRowEventHandler)System.Delegate.Remove(expandRowHandler, value); }
 		}
 
 		/// <summary>
@@ -209,7 +209,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				RowEventArgs e = new RowEventArgs( row );
 				
-				ah( this, e );
+				expandRowHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -219,7 +219,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool ExpandRowHandled()
 		{			
-			return ah != null;
+			return expandRowHandler != null;
 		}
 
 		// GroupColumn
@@ -230,8 +230,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event GroupColumnEventHandler
 			GroupColumn
 		{
-			add { ai = (GroupColumnEventHandler)System.Delegate.Combine(ai, value); }
-			remove { ai = (GroupColumnEventHandler)System.Delegate.Remove(ai, value); }
+			add { groupColumnHandler = (GroupColumnEventHandler)System.Delegate.Combine(groupColumnHandler, value); }
+			remove { groupColumnHandler = (GroupColumnEventHandler)System.Delegate.Remove(groupColumnHandler, value); }
 		}
 
 		/// <summary>
@@ -243,7 +243,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				ColumnEventArgs e = new ColumnEventArgs( column );
 				
-				ai( this, e );
+				groupColumnHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -253,7 +253,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool GroupColumnHandled()
 		{			
-			return ai != null;
+			return groupColumnHandler != null;
 		}
 
 		// InitializeBand
@@ -264,8 +264,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event InitializeBandEventHandler
 			InitializeBand
 		{
-			add { aj = (InitializeBandEventHandler)System.Delegate.Combine(aj, value); }
-			remove { aj = (InitializeBandEventHandler)System.Delegate.Remove(aj, value); }
+			add { initializeBandHandler = (InitializeBandEventHandler)System.Delegate.Combine(initializeBandHandler, value); }
+			remove { initializeBandHandler = (InitializeBandEventHandler)System.Delegate.Remove(initializeBandHandler, value); }
 		}
 
 		/// <summary>
@@ -277,7 +277,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{				
 				BandEventArgs e = new BandEventArgs( band );
 				
-				aj(this, e);
+				initializeBandHandler(this, e);
 			}
 
 			band.IsInitialized = true;
@@ -285,7 +285,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool InitializeBandHandled()
 		{			
-			return aj != null;
+			return initializeBandHandler != null;
 		}
 	
 		// InitializeDataSource
@@ -296,8 +296,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event InitializeDataSourceEventHandler
 			InitializeDataSource
 		{
-			add { ak = (InitializeDataSourceEventHandler)System.Delegate.Combine(ak, value); }
-			remove { ak = (InitializeDataSourceEventHandler)System.Delegate.Remove(ak, value); }
+			add { initializeDataSourceHandler = (InitializeDataSourceEventHandler)System.Delegate.Combine(initializeDataSourceHandler, value); }
+			remove { initializeDataSourceHandler = (InitializeDataSourceEventHandler)System.Delegate.Remove(initializeDataSourceHandler, value); }
 		}
 
 		/// <summary>
@@ -320,7 +320,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{				
 				DataSourceEventArgs e = new DataSourceEventArgs( this );
 				
-				ak( this, e );
+				initializeDataSourceHandler( this, e );
 
 				if ( !e.Cancel )
 					firstTimeInit = false;
@@ -336,7 +336,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if (IsBoundUsingDataSourceID)
 				return true;
-			return ak != null;
+			return initializeDataSourceHandler != null;
 		}
 
 		// XmlHTTPRequest
@@ -347,8 +347,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event XmlHTTPRequestEventHandler
 			XmlHTTPRequest
 		{
-			add { am = (XmlHTTPRequestEventHandler)System.Delegate.Combine(am, value); }
-			remove { am = (XmlHTTPRequestEventHandler)System.Delegate.Remove(am, value); }
+			add { xmlHttpRequestHandler = (XmlHTTPRequestEventHandler)System.Delegate.Combine(xmlHttpRequestHandler, value); }
+			remove { xmlHttpRequestHandler = (XmlHTTPRequestEventHandler)System.Delegate.Remove(xmlHttpRequestHandler, value); }
 		}
 
 		/// <summary>
@@ -360,7 +360,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				XmlHTTPRequestEventArgs e = new XmlHTTPRequestEventArgs( type, band, column, rowNo, rowDataKey, data );
 				
-				am( this, e );
+				xmlHttpRequestHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -377,7 +377,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				XmlHTTPRequestEventArgs e = new XmlHTTPRequestEventArgs( type, band, column, rowNo, rowDataKey, data );
 				
-				am( this, e );
+				xmlHttpRequestHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -387,7 +387,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool XmlHTTPRequestHandled()
 		{			
-			return am != null;
+			return xmlHttpRequestHandler != null;
 		}
 
 		// InitializeFooter
@@ -398,8 +398,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event InitializeFooterEventHandler
 			InitializeFooter
 		{
-			add { an = (InitializeFooterEventHandler)System.Delegate.Combine(an, value); }
-			remove { an = (InitializeFooterEventHandler)System.Delegate.Remove(an, value); }
+			add { initializeFooterHandler = (InitializeFooterEventHandler)System.Delegate.Combine(initializeFooterHandler, value); }
+			remove { initializeFooterHandler = (InitializeFooterEventHandler)System.Delegate.Remove(initializeFooterHandler, value); }
 		}
 
 		/// <summary>
@@ -411,13 +411,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				FooterEventArgs e = new FooterEventArgs( rows );
 				
-				an( this, e );
+				initializeFooterHandler( this, e );
 			}
 		}
 
 		internal bool InitializeFooterHandled()
 		{			
-			return an != null;
+			return initializeFooterHandler != null;
 		}
 
 		// InitializeLayout
@@ -428,8 +428,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event InitializeLayoutEventHandler
 			InitializeLayout
 		{
-			add { ap = (InitializeLayoutEventHandler)System.Delegate.Combine(ap, value); }
-			remove { ap = (InitializeLayoutEventHandler)System.Delegate.Remove(ap, value); }
+			add { initializeLayoutHandler = (InitializeLayoutEventHandler)System.Delegate.Combine(initializeLayoutHandler, value); }
+			remove { initializeLayoutHandler = (InitializeLayoutEventHandler)System.Delegate.Remove(initializeLayoutHandler, value); }
 		}
 
 		/// <summary>
@@ -441,13 +441,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				LayoutEventArgs e = new LayoutEventArgs( layout );
 				
-				ap( this, e );
+				initializeLayoutHandler( this, e );
 			}
 		}
 
 		internal bool InitializeLayoutHandled()
 		{			
-			return ap != null;
+			return initializeLayoutHandler != null;
 		}
 
 		// InitializeRow
@@ -458,8 +458,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event InitializeRowEventHandler
 			InitializeRow
 		{
-			add { aq = (InitializeRowEventHandler)System.Delegate.Combine(aq, value); }
-			remove { aq = (InitializeRowEventHandler)System.Delegate.Remove(aq, value); }
+			add { initializeRowHandler = (InitializeRowEventHandler)System.Delegate.Combine(initializeRowHandler, value); }
+			remove { initializeRowHandler = (InitializeRowEventHandler)System.Delegate.Remove(initializeRowHandler, value); }
 		}
 		
 		// Added another OnInitializeRow method that will take a data object. This is useful in cases when the
@@ -478,7 +478,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				RowEventArgs e = new RowEventArgs( row );
 				
-				aq( this, e );
+				initializeRowHandler( this, e );
 
 				if (row != null)
 					row.InInitializeRowEvent = false;
@@ -497,7 +497,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				RowEventArgs e = new RowEventArgs( row, data );
 				
-				aq( this, e );
+				initializeRowHandler( this, e );
 
 				if (row != null)
 					row.InInitializeRowEvent = false;
@@ -506,7 +506,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool InitializeRowHandled()
 		{			
-			return aq != null;
+			return initializeRowHandler != null;
 		}
 
 		// InitializeGroupByRow
@@ -517,8 +517,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event InitializeGroupByRowEventHandler
 			InitializeGroupByRow
 		{
-			add { ar = (InitializeGroupByRowEventHandler)System.Delegate.Combine(ar, value); }
-			remove { ar = (InitializeGroupByRowEventHandler)System.Delegate.Remove(ar, value); }
+			add { initializeGroupByRowHandler = (InitializeGroupByRowEventHandler)System.Delegate.Combine(initializeGroupByRowHandler, value); }
+			remove { initializeGroupByRowHandler = (InitializeGroupByRowEventHandler)System.Delegate.Remove(initializeGroupByRowHandler, value); }
 		}
 
 		/// <summary>
@@ -530,13 +530,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				RowEventArgs e = new RowEventArgs( row );
 				
-				ar( this, e );
+				initializeGroupByRowHandler( this, e );
 			}
 		}
 
 		internal bool InitializeGroupByRowHandled()
 		{			
-			return ar != null;
+			return initializeGroupByRowHandler != null;
 		}
 
 		// MoveRow
@@ -547,8 +547,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event MoveRowEventHandler
 			MoveRow
 		{
-			add { at = (MoveRowEventHandler)System.Delegate.Combine(at, value); }
-			remove { at = (MoveRowEventHandler)System.Delegate.Remove(at, value); }
+			add { moveRowHandler = (MoveRowEventHandler)System.Delegate.Combine(moveRowHandler, value); }
+			remove { moveRowHandler = (MoveRowEventHandler)System.Delegate.Remove(moveRowHandler, value); }
 		}
 
 		/// <summary>
@@ -560,7 +560,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				RowEventArgs e = new RowEventArgs( row, data );
 				
-				at( this, e );
+				moveRowHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -570,7 +570,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool MoveRowHandled()
 		{			
-			return at != null;
+			return moveRowHandler != null;
 		}
 
 		// PageIndexChanged
@@ -581,8 +581,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event PageIndexChangedEventHandler
 			PageIndexChanged
 		{
-			add { au = (PageIndexChangedEventHandler)System.Delegate.Combine(au, value); }
-			remove { au = (PageIndexChangedEventHandler)System.Delegate.Remove(au, value); }
+			add { pageIndexChangedHandler = (PageIndexChangedEventHandler)System.Delegate.Combine(pageIndexChangedHandler, value); }
+			remove { pageIndexChangedHandler = (PageIndexChangedEventHandler)System.Delegate.Remove(pageIndexChangedHandler, value); }
 		}
 
 		/// <summary>
@@ -594,7 +594,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				PageEventArgs e = new PageEventArgs( newPageIndex, oldPageIndex );
 				
-				au( this, e );
+				pageIndexChangedHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -604,7 +604,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool PageIndexChangedHandled()
 		{			
-			return au != null;
+			return pageIndexChangedHandler != null;
 		}
 
 		// RowSizeChange
@@ -615,8 +615,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event RowSizeChangeEventHandler
 			RowSizeChange
 		{
-			add { av = (RowSizeChangeEventHandler)System.Delegate.Combine(av, value); }
-			remove { av = (RowSizeChangeEventHandler)System.Delegate.Remove(av, value); }
+			add { rowSizeChangeHandler = (RowSizeChangeEventHandler)System.Delegate.Combine(rowSizeChangeHandler, value); }
+			remove { rowSizeChangeHandler = (RowSizeChangeEventHandler)System.Delegate.Remove(rowSizeChangeHandler, value); }
 		}
 
 		/// <summary>
@@ -628,7 +628,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				RowEventArgs e = new RowEventArgs( row );
 				
-				av( this, e );
+				rowSizeChangeHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -638,7 +638,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool RowSizeChangeHandled()
 		{			
-			return av != null;
+			return rowSizeChangeHandler != null;
 		}
 
 		// SelectedCellsChange
@@ -649,8 +649,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event SelectedCellsChangeEventHandler
 			SelectedCellsChange
 		{
-			add { aw = (SelectedCellsChangeEventHandler)System.Delegate.Combine(aw, value); }
-			remove { aw = (SelectedCellsChangeEventHandler)System.Delegate.Remove(aw, value); }
+			add { selectedCellsChangeHandler = (SelectedCellsChangeEventHandler)System.Delegate.Combine(selectedCellsChangeHandler, value); }
+			remove { selectedCellsChangeHandler = (SelectedCellsChangeEventHandler)System.Delegate.Remove(selectedCellsChangeHandler, value); }
 		}
 
 		/// <summary>
@@ -662,7 +662,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             {
                 SelectedCellsEventArgs e = new SelectedCellsEventArgs( selectedCells );
 
-                aw( this, e );
+                selectedCellsChangeHandler( this, e );
 
                 return e.Cancel;
             }
@@ -672,7 +672,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool SelectedCellsChangeHandled()
 		{			
-			return aw != null;
+			return selectedCellsChangeHandler != null;
 		}
 
 		// SelectedColumnsChange
@@ -683,13 +683,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event SelectedColumnsChangeEventHandler
 			SelectedColumnsChange
 		{
-			add { ax = (SelectedColumnsChangeEventHandler)System.Delegate.Combine(ax, value); }
-			remove { ax = (SelectedColumnsChangeEventHandler)System.Delegate.Remove(ax, value); }
+			add { selectedColumnsChangeHandler = (SelectedColumnsChangeEventHandler)System.Delegate.Combine(selectedColumnsChangeHandler, value); }
+			remove { selectedColumnsChangeHandler = (SelectedColumnsChangeEventHandler)System.Delegate.Remove(selectedColumnsChangeHandler, value); }
 		}
 
 		internal bool SelectedColumnsChangeHandled()
 		{			
-			return ax != null;
+			return selectedColumnsChangeHandler != null;
 		}
 
 		/// <summary>
@@ -701,7 +701,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				SelectedColumnsEventArgs e = new SelectedColumnsEventArgs( selectedCols );
                 
-				ax( this, e );
+				selectedColumnsChangeHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -717,8 +717,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event SelectedRowsChangeEventHandler
 			SelectedRowsChange
 		{
-			add { ay = (SelectedRowsChangeEventHandler)System.Delegate.Combine(ay, value); }
-			remove { ay = (SelectedRowsChangeEventHandler)System.Delegate.Remove(ay, value); }
+			add { selectedRowsChangeHandler = (SelectedRowsChangeEventHandler)System.Delegate.Combine(selectedRowsChangeHandler, value); }
+			remove { selectedRowsChangeHandler = (SelectedRowsChangeEventHandler)System.Delegate.Remove(selectedRowsChangeHandler, value); }
 		}
 
 		/// <summary>
@@ -730,7 +730,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				SelectedRowsEventArgs e = new SelectedRowsEventArgs( selectedRows );
 				
-				ay( this, e );
+				selectedRowsChangeHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -740,7 +740,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal bool SelectedRowsChangeHandled()
 		{			
-			return ay != null;
+			return selectedRowsChangeHandler != null;
 		}
 
 		/// <summary>
@@ -753,8 +753,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public event SortColumnEventHandler
 			SortColumn
 		{
-			add { az = (SortColumnEventHandler)System.Delegate.Combine(az, value); }
-			remove { az = (SortColumnEventHandler)System.Delegate.Remove(az, value); }
+			add { sortColumnHandler = (SortColumnEventHandler)System.Delegate.Combine(sortColumnHandler, value); }
+			remove { sortColumnHandler = (SortColumnEventHandler)System.Delegate.Remove(sortColumnHandler, value); }
 		}
 
 		/// <summary>
@@ -766,7 +766,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				SortColumnEventArgs e = new SortColumnEventArgs( bandNo, columnNo );
 				
-				az( this, e );
+				sortColumnHandler( this, e );
 				
 				return e.Cancel;
 			}
@@ -783,7 +783,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				SortColumnEventArgs e = new SortColumnEventArgs( bandNo, columnNo, shiftKey );
 				
-				az( this, e );
+				sortColumnHandler( this, e );
 				
 				return e.Cancel;
 			}

@@ -685,7 +685,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.Lo = lo1;
 			}
 
-			if( Lo.ReadOnly != ReadOnly.None) //UWG5301
+			if( Lo.ReadOnly != ReadOnly.NotSet) //UWG5301
 				return "";
 
 
@@ -715,7 +715,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 								sbLinkresult.Append("&nbsp"); 
 							}
 							sbLinkresult.Append("\" onclick=\"");
-							if (Lo.ReadOnly==ReadOnly.None) //UWG5301
+							if (Lo.ReadOnly==ReadOnly.NotSet) //UWG5301
 								sbLinkresult.Append("javascript:igtbl_pageGrid(event,'"+Lo.Name+"',"+i.ToString()+")");
 							else
 								sbLinkresult.Append(lo.Grid.Page.ClientScript.GetPostBackClientHyperlink(lo.Grid,render.concat(
@@ -961,7 +961,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
             this.lo=lo;
 
-			if (Lo.ReadOnly !=  ReadOnly.None) //UWG5301
+			if (Lo.ReadOnly !=  ReadOnly.NotSet) //UWG5301
 				return;
 
 
@@ -1022,7 +1022,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			
 			render.w("\"");
 
-			if ( Lo.ReadOnly == ReadOnly.None )
+			if ( Lo.ReadOnly == ReadOnly.NotSet )
 				render.w(render.concat(" onclick=\"igtbl_onPagerClick('", lo.Name, "',event)\""));
 			
 			render.w(">");		
@@ -1037,7 +1037,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	
 		internal void RenderPagerDnLvl(RenderDnLvlHTML render, UltraGridLayout lo)
 		{
-			if (lo.ReadOnly != ReadOnly.None) //UWG5301
+			if (lo.ReadOnly != ReadOnly.NotSet) //UWG5301
 				return;
 
 
@@ -1247,7 +1247,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal string RenderNext()
 		{
-			if (this.Lo.ReadOnly != ReadOnly.None)
+			if (this.Lo.ReadOnly != ReadOnly.NotSet)
 				return "";
 
 			int newIndex;
@@ -1292,7 +1292,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal string RenderPrev()
 		{
-			if (this.Lo.ReadOnly != ReadOnly.None)
+			if (this.Lo.ReadOnly != ReadOnly.NotSet)
 				return "";
 
 			int newIndex;
@@ -1347,7 +1347,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal string RenderLink(string page, string linkName)
 		{
-			if (this.Lo.ReadOnly != ReadOnly.None)
+			if (this.Lo.ReadOnly != ReadOnly.NotSet)
 				return "";
 
 			int newIndex = -1;

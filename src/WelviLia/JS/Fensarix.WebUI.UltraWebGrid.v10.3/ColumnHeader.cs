@@ -106,7 +106,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
                     // make all columns with fixed header to be first columns    
                     int	colIndex = 0;
-                    while( colIndex < Column.PrimaryCollection.Count && Column.PrimaryCollection[ colIndex ].Header.Fixed ) 
+                    while( colIndex < Column.PrimaryCollection.Count && ((ColumnsCollection)Column.PrimaryCollection)[ colIndex ].Header.Fixed ) 
                         colIndex++;
 
                     colIndex -= value ? 0 : 1;

@@ -70,7 +70,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			string s = "<table border='0' cellpadding='" + currentBand.CellPaddingResolved + "' cellspacing='" + currentBand.CellSpacingResolved + "'" + (lo.Section508Compliant ? " summary=''" : "");
 			StyleBuilder _attr = new StyleBuilder("position:relative;table-layout:fixed;height:100%;");
-			_attr.AddStyle(currentBand.CellSpacingResolved <= 0 && currentBand.BorderCollapseResolved != Infragistics.WebUI.Shared.BorderCollapse.Separate, "border-collapse", "collapse");
+			_attr.AddStyle(currentBand.CellSpacingResolved <= 0 && currentBand.BorderCollapseResolved != BorderCollapse.Separate, "border-collapse", "collapse");
 			if (!lo.UseFixedHeaders)
 				_attr.AddStyle(lo.ScrollLeft > 0, "left", Unit.Pixel(lo.ScrollLeft * -1));
 				
@@ -82,7 +82,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			
 			s += _attr.ToStyleAttribute();
 			
-			s += "' bandNo='0'";
+			s += " bandNo='0'";
 			if (RenderStaticTableFirefox(lo.Grid.Rows))
 			{
 				// Since we don't really know what the proper width should be, the goal is to set it to a wide value that way
@@ -91,8 +91,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			w(s);
 
-			if (currentBand.AddNewRow.VisibleResolved == Infragistics.WebUI.Shared.AddNewRowVisible.Yes &&
-				currentBand.AddNewRow.ViewResolved == Infragistics.WebUI.Shared.AddNewRowView.Top ||
+			if (currentBand.AddNewRow.VisibleResolved == AddNewRowVisible.Yes &&
+				currentBand.AddNewRow.ViewResolved == AddNewRowView.Top ||
 				currentBand.FilterUITypeResolved == FilterUIType.FilterRow &&
 				currentBand.FilterRowViewResolved == RowLocation.Top)
 				RenderTableEvent();
@@ -168,7 +168,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					w(optStyleName);
 					w("\"");
 				}
-				if (lo.ReadOnly == ReadOnly.No)
+				if (lo.ReadOnly == ReadOnly.NotSet)
 				{
 					w(" onmousedown='igtbl_headerClickDown(event,\"" + lo.Name + "\");'" +
 						" onmouseup='igtbl_headerClickUp(event,\"" + lo.Name + "\");'" +
@@ -459,8 +459,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					siwl("</tbody>");
 				}
 
-				if (currentBand.AddNewRow.VisibleResolved == Infragistics.WebUI.Shared.AddNewRowVisible.Yes &&
-					currentBand.AddNewRow.ViewResolved == Infragistics.WebUI.Shared.AddNewRowView.Top &&
+				if (currentBand.AddNewRow.VisibleResolved == AddNewRowVisible.Yes &&
+					currentBand.AddNewRow.ViewResolved == AddNewRowView.Top &&
 					currentBand.AllowAddResolved == AllowAddNew.Yes)
 				{
                     if (lo.OptimizeCSSClassNamesOutputResolved)

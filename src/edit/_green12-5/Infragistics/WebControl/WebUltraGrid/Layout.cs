@@ -244,7 +244,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			get
 			{
                 object obj = this.ViewState["UseFixedHeaders"];
-				if (this.Grid != null && this.Grid.IsRendertime && this.ReadOnly != ReadOnly.False)
+				if (this.Grid != null && this.Grid.IsRendertime && this.ReadOnly != ReadOnly.NotSet)
 				{
 					return false;
 				}

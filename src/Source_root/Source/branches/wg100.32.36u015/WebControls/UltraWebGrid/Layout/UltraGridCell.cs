@@ -786,7 +786,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					UltraGridBand band = column.Band;
 					if( band != null && band.Layout != null
-						&& ( band.Layout.ReadOnly == ReadOnly.No 
+						&& ( band.Layout.ReadOnly == ReadOnly.NotSet 
 							||	value != Infragistics.WebUI.UltraWebGrid.AllowEditing.Yes ) )
 						ViewState["AllowEditing"] = value;
 				}
@@ -1923,7 +1923,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				stream.Write( '\"' );
 
 			if( colObj.Type == ColumnType.Button  &&
-				( colObj.CellButtonDisplay == CellButtonDisplay.Always && layout.ReadOnly == ReadOnly.No ) )
+				( colObj.CellButtonDisplay == CellButtonDisplay.Always && layout.ReadOnly == ReadOnly.NotSet ) )
 				stream.WriteAttribute("onmousedown", "return igtbl_cancelEvent(event);");
 			
 			if ( cellObj.AllowEditing != Infragistics.WebUI.UltraWebGrid.AllowEditing.NotSet ) 

@@ -208,7 +208,7 @@ de.style.overflowY=""hidden"";
 				+ ( lo.Section508Compliant ? " summary=''" : "") );
 
 			RenderTableFrameStyle();
-			if(lo.ReadOnly == ReadOnly.No)
+			if(lo.ReadOnly == ReadOnly.NotSet)
 			{
 				w(" onresize=\"" 
 					+ ( ( Shared.Util.ClientScript.ScriptManager.IsInsideUpdatePanelAndAsyncPostBack(lo.Grid) 
@@ -443,11 +443,11 @@ de.style.overflowY=""hidden"";
 						w("height:100%;");
 
 				w("\"");
-				if(lo.ReadOnly == ReadOnly.No)
+				if(lo.ReadOnly == ReadOnly.NotSet)
 				{
 					w(" onscroll='igtbl_onScroll(event,\"" + lo.Name + "\");'");
 				}
-				else if(lo.ReadOnly == ReadOnly.LevelTwo && lo.StationaryMargins != StationaryMargin.None)
+				else if(lo.ReadOnly == ReadOnly.LevelTwo && lo.StationaryMargins != StationaryMargins.No)
 				{
 					w(" onscroll='igtblro_onScrollResize(\"" + lo.Name + "\");'" 
 						+ " onresize=\"igtblro_onScrollResize('" + lo.Name + "');\"");
@@ -493,7 +493,7 @@ de.style.overflowY=""hidden"";
 			// Some of the rendering is outside of this block
 			// since it should not be with the read only layout.
 			//
-			if(lo.ReadOnly == ReadOnly.No)
+			if(lo.ReadOnly == ReadOnly.NotSet)
 			{
 				// Need to check to see which ones to really render.
 				bool atLeastOneColumnHasDropDown = false;

@@ -480,13 +480,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Behavior")]
 		public event FilterPopulatingEventHandler FilterPopulating
 		{
-			add { this.g += value; }
-			remove { this.g -= value; }
+			add { this.filterPopulatingHandler += value; }
+			remove { this.filterPopulatingHandler -= value; }
 		}
 		
 		internal bool HasFilterPopulatingHander()
 		{
-			return this.g != null;
+			return this.filterPopulatingHandler != null;
 		}
 
 		/// <summary>
@@ -494,11 +494,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>		
 		public virtual bool OnFilterPopulating( UltraGridColumn c, string parentDataKey, System.Collections.ArrayList al, ValueListItemsCollection vc )
 		{
-			if ( this.g != null )
+			if ( this.filterPopulatingHandler != null )
 			{
 				FilterDropDownEventArgs e = new FilterDropDownEventArgs( c, parentDataKey, al, vc );
 
-				this.g( this, e );
+				this.filterPopulatingHandler( this, e );
 
 				if ( e.Cancel || e.Handled )
 					return e.Cancel;
@@ -522,11 +522,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual bool OnFilterPopulating( UltraGridColumn c, string parentDataKey, System.Collections.ArrayList al )
 		{
-			if ( this.g != null )
+			if ( this.filterPopulatingHandler != null )
 			{
 				FilterDropDownEventArgs e = new FilterDropDownEventArgs( c, parentDataKey, al );
 
-				this.g( this, e );
+				this.filterPopulatingHandler( this, e );
 
 				if ( e.Cancel || e.Handled )
 					return e.Cancel;
@@ -574,13 +574,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Behavior")]
 		public event FilterPopulatedEventHandler FilterPopulated
 		{
-			add { this.i += value; }
-			remove { this.i -= value; }
+			add { this.filterPopulatedHandler += value; }
+			remove { this.filterPopulatedHandler -= value; }
 		}
 
 		internal bool HasFilterPopulatedHander()
 		{
-			return this.i != null;
+			return this.filterPopulatedHandler != null;
 		}
 		
 		/// <summary>
@@ -588,11 +588,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual void OnFilterPopulated( UltraGridColumn c, string parentDataKey, System.Collections.ArrayList al )
 		{
-			if ( this.i != null )
+			if ( this.filterPopulatedHandler != null )
 			{
 				FilterDropDownEventArgs e = new FilterDropDownEventArgs( c, parentDataKey, al, null );
 
-				this.i( this, e );
+				this.filterPopulatedHandler( this, e );
 			}
 		}
 
@@ -601,11 +601,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual void OnFilterPopulated( UltraGridColumn c, string parentDataKey, System.Collections.ArrayList al, ValueListItemsCollection vc )
 		{
-			if ( this.i != null )
+			if ( this.filterPopulatedHandler != null )
 			{
 				FilterDropDownEventArgs e = new FilterDropDownEventArgs( c, parentDataKey, al, vc );
 
-				this.i( this, e );
+				this.filterPopulatedHandler( this, e );
 			}
 		}
 
@@ -621,13 +621,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Behavior")]
 		public event RowFilterApplyingEventHandler RowFilterApplying
 		{
-			add { this.j += value; }
-			remove { this.j -= value; }
+			add { this.rowFilterApplyingHandler += value; }
+			remove { this.rowFilterApplyingHandler -= value; }
 		}
 
 		internal bool HasRowFilterApplyingHander()
 		{
-			return this.j != null;
+			return this.rowFilterApplyingHandler != null;
 		}
 
 		/// <summary>
@@ -635,11 +635,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual bool OnRowFilterApplying( ColumnFilter cf, FilterCondition fc )
 		{
-			if ( this.j != null )
+			if ( this.rowFilterApplyingHandler != null )
 			{
 				FilterEventArgs e = new FilterEventArgs( cf, fc );
 
-				this.j( this, e );
+				this.rowFilterApplyingHandler( this, e );
 				
 				return e.Cancel;
 			}
@@ -663,13 +663,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Behavior")]
 		public event RowFilterAppliedEventHandler RowFilterApplied
 		{
-			add { this.k += value; }
-			remove { this.k -= value; }
+			add { this.rowFilterAppliedHandler += value; }
+			remove { this.rowFilterAppliedHandler -= value; }
 		}
 
 		internal bool HasRowFilterAppliedHander()
 		{
-			return this.k != null;
+			return this.rowFilterAppliedHandler != null;
 		}
 
 		/// <summary>
@@ -677,11 +677,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual void OnRowFilterApplied( ColumnFilter cf )
 		{
-			if ( this.k != null )
+			if ( this.rowFilterAppliedHandler != null )
 			{
 				FilterEventArgs e = new FilterEventArgs( cf, null );
 
-				this.k( this, e );
+				this.rowFilterAppliedHandler( this, e );
 			}
 		}
 
@@ -701,8 +701,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Behavior")]
 		public event ActiveCellChangeEventHandler ActiveCellChange
 		{
-			add { this.l += value; }
-			remove { this.l -= value; }
+			add { this.activeCellChangeHandler += value; }
+			remove { this.activeCellChangeHandler -= value; }
 		}
 		
 		/// <summary>
@@ -710,11 +710,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual bool OnActiveCellChange( UltraGridCell cell )
 		{
-			if ( this.l != null ) 
+			if ( this.activeCellChangeHandler != null ) 
 			{
 				CellEventArgs e = new CellEventArgs( cell );
 
-				this.l( this, e );
+				this.activeCellChangeHandler( this, e );
 				
 				return e.Cancel;
 			}
@@ -729,11 +729,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="data">data passed with the event arguments.</param>
 		public virtual bool OnActiveCellChange( UltraGridCell cell, object data )
 		{
-			if ( this.l != null ) 
+			if ( this.activeCellChangeHandler != null ) 
 			{
 				CellEventArgs e = new CellEventArgs( cell, data );
 
-				this.l( this, e );
+				this.activeCellChangeHandler( this, e );
 
 				 
 				return e.Cancel;
@@ -745,7 +745,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <exclude />
 		internal bool ActiveCellChangeHandled()
 		{
-			return this.l != null;
+			return this.activeCellChangeHandler != null;
 		}
 
 		/// <summary>
@@ -755,8 +755,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Behavior")]
 		public event ActiveRowChangeEventHandler ActiveRowChange
 		{
-			add { this.n += value; }
-			remove { this.n -= value; }
+			add { this.activeRowChangeHandler += value; }
+			remove { this.activeRowChangeHandler -= value; }
 		}
 
 		/// <summary>
@@ -764,11 +764,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>			
 		public virtual bool OnActiveRowChange( UltraGridRow row )
 		{
-			if ( this.n != null ) 
+			if ( this.activeRowChangeHandler != null ) 
 			{
 				RowEventArgs e = new RowEventArgs( row );
 
-				this.n( this, e );
+				this.activeRowChangeHandler( this, e );
 				
 				return e.Cancel;
 			}
@@ -781,11 +781,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual bool OnActiveRowChange( UltraGridRow row, Object data )
 		{
-			if ( this.n != null ) 
+			if ( this.activeRowChangeHandler != null ) 
 			{
 				RowEventArgs e = new RowEventArgs( row, data );
 
-				this.n( this, e );
+				this.activeRowChangeHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -796,7 +796,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <exclude />
 		internal bool ActiveRowChangeHandled()
 		{
-			return this.n != null;
+			return this.activeRowChangeHandler != null;
 		}
 
 
@@ -808,8 +808,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Data")]
 		public event AddRowEventHandler AddRow
 		{
-			add { this.q += value; }
-			remove { this.q -= value; }
+			add { this.addRowHandler += value; }
+			remove { this.addRowHandler -= value; }
 		}
 
 		/// <summary>
@@ -817,11 +817,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual bool OnAddRow( UltraGridRow row )
 		{
-			if ( this.q != null ) 
+			if ( this.addRowHandler != null ) 
 			{
 				RowEventArgs e = new RowEventArgs( row );
 
-				this.q( this, e );
+				this.addRowHandler( this, e );
 				
 				return e.Cancel;
 			}
@@ -832,7 +832,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <exclude />
 		internal bool AddRowHandled()
 		{
-			return this.q != null;
+			return this.addRowHandler != null;
 		}
 
 		/// <summary>
@@ -842,8 +842,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Data")]
 		public event AddRowBatchEventHandler AddRowBatch
 		{
-			add { this.u += value; }
-			remove { this.u -= value; }
+			add { this.addRowBatchHandler += value; }
+			remove { this.addRowBatchHandler -= value; }
 		}
 		
 		/// <summary>
@@ -851,11 +851,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual bool OnAddRowBatch( UltraGridRow row )
 		{
-			if ( this.u != null ) 
+			if ( this.addRowBatchHandler != null ) 
 			{
 				RowEventArgs e = new RowEventArgs( row );
 
-				this.u( this, e );
+				this.addRowBatchHandler( this, e );
 	
 				return e.Cancel;
 			}
@@ -866,7 +866,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <exclude />
 		internal bool AddRowBatchHandled()
 		{
-			return this.u != null;
+			return this.addRowBatchHandler != null;
 		}
 
 		/// <summary>
@@ -876,8 +876,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Behavior")]
 		public event ClickCellButtonEventHandler ClickCellButton
 		{
-			add { this.z += value; }
-			remove { this.z -= value; }
+			add { this.clickCellButtonHandler += value; }
+			remove { this.clickCellButtonHandler -= value; }
 		}
 
 		/// <summary>
@@ -885,16 +885,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual void OnClickCellButton( UltraGridCell cell )
 		{
-			if ( this.z != null ) 
+			if ( this.clickCellButtonHandler != null ) 
 			{
-				this.z( this, new CellEventArgs( cell ) );
+				this.clickCellButtonHandler( this, new CellEventArgs( cell ) );
 			}
 		}
 
 		/// <exclude />
 		internal bool ClickCellButtonHandled()
 		{
-			return this.z != null;
+			return this.clickCellButtonHandler != null;
 		}
 
 		/// <summary>
@@ -904,8 +904,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Behavior")]
 		public event ClickEventHandler Click
 		{
-			add { this.aa += value; }
-			remove { this.aa -= value; }
+			add { this.clickHandler += value; }
+			remove { this.clickHandler -= value; }
 		}
 
 		/// <summary>
@@ -913,16 +913,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual void OnClick( UltraGridRow row, UltraGridColumn column, UltraGridCell cell )
 		{
-			if ( this.aa != null ) 
+			if ( this.clickHandler != null ) 
 			{
-				this.aa( this, new ClickEventArgs( row, column, cell ) );
+				this.clickHandler( this, new ClickEventArgs( row, column, cell ) );
 			}
 		}
 
 		/// <exclude />
 		internal bool ClickHandled()
 		{
-			return this.aa != null;
+			return this.clickHandler != null;
 		}
 
 		/// <summary>
@@ -932,8 +932,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Behavior")]
 		public event CollapseRowEventHandler CollapseRow
 		{
-			add { this.ab += value; }
-			remove { this.ab -= value; }
+			add { this.collapseRowHandler += value; }
+			remove { this.collapseRowHandler -= value; }
 		}
 
 		/// <summary>
@@ -941,11 +941,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		public virtual bool OnCollapseRow( UltraGridRow row )
 		{
-			if ( this.ab != null ) 
+			if ( this.collapseRowHandler != null ) 
 			{
 				RowEventArgs e = new RowEventArgs( row );
 
-				this.ab( this, e );
+				this.collapseRowHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -956,7 +956,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <exclude />
 		internal bool CollapseRowHandled()
 		{
-			return this.ab != null;
+			return this.collapseRowHandler != null;
 		}
 
 		/// <summary>
@@ -967,8 +967,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory("LC_Behavior")]
 		public event ColumnMoveEventHandler ColumnMove
 		{
-			add { this.ac += value; }
-			remove { this.ac -= value; }
+			add { this.columnMoveHandler += value; }
+			remove { this.columnMoveHandler -= value; }
 		}
 		
 		/// <summary>
@@ -980,7 +980,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				ColumnEventArgs e = new ColumnEventArgs( column, index );
 
-				this.ac( this, e );
+				this.columnMoveHandler( this, e );
 
 				return e.Cancel;
 			}
@@ -990,7 +990,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	
 		internal bool ColumnMoveHandled()
 		{
-			return this.ac != null;
+			return this.columnMoveHandler != null;
 		}
 
 		/// <summary>
@@ -1002,7 +1002,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				ColumnMoveEventArgs e = new ColumnMoveEventArgs( column, fromIndex, toIndex, oldData );
 
-				this.ac( this, e );
+				this.columnMoveHandler( this, e );
 
 				return e.Cancel;
 			}

@@ -1,0 +1,183 @@
+namespace Infragistics.WebUI.UltraWebGrid
+{
+	#region Using directives
+
+	using System;
+	using System.Globalization;
+	using System.Web.UI;
+	using System.Xml;
+
+	#endregion //Using directives
+
+	#region RenderXmlGrid Class
+	/// <summary>
+	/// Renders the grid's rows as XML for callbacks and XML load on demand (Browser = Xml): the child rows of
+	/// the expanded row, the next block of rows, the updated row, or the rows of the current page.
+	/// </summary>
+	internal class RenderXmlGrid : GridRendererBase
+	{
+		#region Constructors
+
+		/// <summary>
+		/// Creates an XML renderer without a layout.
+		/// </summary>
+		public RenderXmlGrid()
+		{
+		}
+
+		/// <summary>
+		/// Creates an XML renderer for the given layout.
+		/// </summary>
+		public RenderXmlGrid(UltraGridLayout lo) : base(lo)
+		{
+		}
+
+		#endregion //Constructors
+
+		#region Overrides
+
+		/// <summary>
+		/// XML output has no client script.
+		/// </summary>
+		protected override bool ClientScriptEnabled
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Writes &lt;Grid&gt; with the request type, the server row count and the rows the request asks for.
+		/// </summary>
+		public override void VisitObjects(HtmlTextWriter output)
+		{
+			if (this.lo == null)
+				return;
+			this.o = output;
+			UltraWebGrid grid = this.lo.Grid;
+
+			XmlWriterSettings settings = new XmlWriterSettings();
+			settings.OmitXmlDeclaration = true;
+			settings.ConformanceLevel = ConformanceLevel.Fragment;
+			XmlWriter xml = XmlWriter.Create(output, settings);
+
+			xml.WriteStartElement("Grid");
+			xml.WriteAttributeString("id", this.lo.Name);
+			xml.WriteAttributeString("requestType", ((int)grid.XmlRequestType).ToString(CultureInfo.InvariantCulture));
+			xml.WriteAttributeString("rowsCount", grid.serverRowsLength.ToString(CultureInfo.InvariantCulture));
+			if (grid.ClientResponse != null && grid.ClientResponse.Cancel)
+				xml.WriteAttributeString("cancel", "true");
+
+			if (!this.ShouldEmitNoDataMessage(grid.Bands))
+			{
+				switch (grid.XmlRequestType)
+				{
+					case XmlHTTPRequestType.LoadChildRows:
+						UltraGridRow parent = this.FindRow(grid.rowToExpand);
+						this.WriteRows(xml, parent != null ? parent.Rows : this.lo.Rows, 0, int.MaxValue, false);
+						break;
+					case XmlHTTPRequestType.LoadMoreRows:
+						this.WriteRows(xml, this.lo.Rows, grid.rowToStart, this.lo.RowsRange > 0 ? this.lo.RowsRange : int.MaxValue, true);
+						break;
+					case XmlHTTPRequestType.UpdateCell:
+					case XmlHTTPRequestType.UpdateRow:
+					case XmlHTTPRequestType.AddNewRow:
+					case XmlHTTPRequestType.GetRow:
+						UltraGridRow updated = grid.ClientResponse == null ? null : grid.ClientResponse.Row;
+						if (updated != null)
+						{
+							xml.WriteStartElement("Rows");
+							this.WriteRow(xml, updated, false);
+							xml.WriteEndElement();
+						}
+						break;
+					default:
+						int start = 0, count = int.MaxValue;
+						if (this.lo.Pager.AllowPaging && !this.lo.Pager.AllowCustomPaging)
+						{
+							start = (this.lo.Pager.CurrentPageIndex - 1) * this.lo.Pager.PageSize;
+							count = this.lo.Pager.PageSize;
+						}
+						this.WriteRows(xml, this.lo.Rows, start, count, true);
+						break;
+				}
+			}
+			xml.WriteEndElement();
+			xml.Flush();
+		}
+
+		#endregion //Overrides
+
+		#region Private Methods
+
+		// The row at the path of indexes (root index first), or null.
+		private UltraGridRow FindRow(int[] path)
+		{
+			if (path == null || path.Length == 0)
+				return null;
+			RowsCollection rows = this.lo.Rows;
+			UltraGridRow row = null;
+			foreach (int index in path)
+			{
+				if (rows == null || index < 0 || index >= rows.Count)
+					return null;
+				row = rows[index];
+				rows = row.HasChildRows ? row.Rows : null;
+			}
+			return row;
+		}
+
+		// Writes <Rows> with count rows from start; expanded rows carry their child rows when asked.
+		private void WriteRows(XmlWriter xml, RowsCollection rows, int start, int count, bool children)
+		{
+			xml.WriteStartElement("Rows");
+			xml.WriteAttributeString("band", rows.Band == null ? "0" : rows.Band.Index.ToString(CultureInfo.InvariantCulture));
+			xml.WriteAttributeString("count", rows.Count.ToString(CultureInfo.InvariantCulture));
+			for (int i = start; i < rows.Count && i - start < count; i++)
+				this.WriteRow(xml, rows[i], children);
+			xml.WriteEndElement();
+		}
+
+		// Writes <R> with the row's level, key and state and one <C> per client column.
+		private void WriteRow(XmlWriter xml, UltraGridRow row, bool children)
+		{
+			xml.WriteStartElement("R");
+			xml.WriteAttributeString("level", row.GetRowLevel(true));
+			GroupByRow groupRow = row as GroupByRow;
+			if (groupRow != null)
+			{
+				xml.WriteAttributeString("groupRow", groupRow.Column.Id);
+				xml.WriteAttributeString("text", groupRow.Text);
+			}
+			if (row.DataKey != null && !(row.DataKey is object[]))
+				xml.WriteAttributeString("dataKey", UrlEncode(row.DataKey.ToString()).Replace("+", " "));
+			if (row.Expanded)
+				xml.WriteAttributeString("expanded", "true");
+			if (row.Selected)
+				xml.WriteAttributeString("selected", "true");
+			if (row.Hidden || row.IsFilteredOut())
+				xml.WriteAttributeString("hidden", "true");
+			if (row.ShowExpand || row.HasChildRows)
+				xml.WriteAttributeString("showExpand", "true");
+
+			if (groupRow == null)
+			{
+				foreach (UltraGridColumn column in row.Band.Columns)
+				{
+					if (column.ServerOnly || column.Index >= row.Cells.Count)
+						continue;
+					UltraGridCell cell = row.Cells[column.Index];
+					xml.WriteStartElement("C");
+					if (cell.Value != null && !(cell.Value is DBNull))
+						xml.WriteAttributeString("value", Convert.ToString(cell.Value, CultureInfo.InvariantCulture));
+					xml.WriteString(cell.Text == null ? string.Empty : cell.Text);
+					xml.WriteEndElement();
+				}
+			}
+			if ((children && row.Expanded || groupRow != null) && row.HasChildRows)
+				this.WriteRows(xml, row.Rows, 0, int.MaxValue, children);
+			xml.WriteEndElement();
+		}
+
+		#endregion //Private Methods
+	}
+	#endregion //RenderXmlGrid Class
+}

@@ -1,0 +1,191 @@
+// Stand-in for the maker's assembly Infragistics.WebUI.Shared, written from the grid's callers.
+// This stand-in grants no licence: the maker's key check is not part of it.
+using System;
+using System.ComponentModel;
+
+namespace Infragistics.WebUI.Shared
+{
+	#region UltraLicenseProvider
+
+	/// <summary>
+	/// The licence provider of the maker's components. The stand-in has no licence keys, so it never
+	/// grants a licence: <see cref="GetLicense"/> returns null, or throws when exceptions are allowed.
+	/// </summary>
+	public class UltraLicenseProvider : LicenseProvider
+	{
+		/// <summary>
+		/// Returns no licence; throws a <see cref="LicenseException"/> when <paramref name="allowExceptions"/> is true.
+		/// </summary>
+		public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions)
+		{
+			if (!allowExceptions)
+				return null;
+
+			string component = type != null ? type.FullName : string.Empty;
+			if (type != null)
+			{
+				object[] attributes = type.GetCustomAttributes(typeof(UltraLicenseAttributeBase), false);
+				if (attributes.Length > 0 && ((UltraLicenseAttributeBase)attributes[0]).ComponentName.Length > 0)
+					component = ((UltraLicenseAttributeBase)attributes[0]).ComponentName;
+			}
+
+			throw new LicenseException(type, instance, string.Format(
+				"No valid licence was found for {0}. This build contains no licence keys.", component));
+		}
+	}
+
+	#endregion //UltraLicenseProvider
+
+	#region UltraLicense
+
+	/// <summary>
+	/// A licence of one of the maker's components.
+	/// </summary>
+	public class UltraLicense : License
+	{
+		private readonly Type type;
+		private string licenseKey;
+
+		/// <summary>
+		/// Creates a licence of <paramref name="type"/> with the given key.
+		/// </summary>
+		public UltraLicense(Type type, string licenseKey)
+		{
+			this.type = type;
+			this.licenseKey = licenseKey;
+		}
+
+		/// <summary>
+		/// The licensed type.
+		/// </summary>
+		public Type LicensedType
+		{
+			get { return this.type; }
+		}
+
+		/// <summary>
+		/// The licence key.
+		/// </summary>
+		public override string LicenseKey
+		{
+			get { return this.licenseKey; }
+		}
+
+		/// <summary>
+		/// Releases the licence.
+		/// </summary>
+		public override void Dispose()
+		{
+			this.licenseKey = null;
+		}
+	}
+
+	#endregion //UltraLicense
+
+	#region UltraLicenseAttributeBase
+
+	/// <summary>
+	/// Base of the attribute that names a licensed component and the products it is licensed with.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class)]
+	public abstract class UltraLicenseAttributeBase : Attribute
+	{
+		private readonly string componentName;
+
+		/// <summary>
+		/// Creates the attribute without a component name.
+		/// </summary>
+		protected UltraLicenseAttributeBase() : this(string.Empty)
+		{
+		}
+
+		/// <summary>
+		/// Creates the attribute for the named component.
+		/// </summary>
+		protected UltraLicenseAttributeBase(string componentName)
+		{
+			this.componentName = componentName ?? string.Empty;
+		}
+
+		/// <summary>
+		/// The name of the licensed component.
+		/// </summary>
+		public string ComponentName
+		{
+			get { return this.componentName; }
+		}
+
+		/// <summary>
+		/// The products the component is licensed with.
+		/// </summary>
+		public abstract UltraProductInfoBase[] LicensedWithProducts { get; }
+	}
+
+	#endregion //UltraLicenseAttributeBase
+
+	#region UltraProductInfoBase / UltraProductInfo
+
+	/// <summary>
+	/// Describes a product a component can be licensed with.
+	/// </summary>
+	public abstract class UltraProductInfoBase
+	{
+	}
+
+	/// <summary>
+	/// Describes one product (name, registry path, key prefix, id, type and version).
+	/// </summary>
+	public class UltraProductInfo : UltraProductInfoBase
+	{
+		private readonly string productName;
+		private readonly string registryPath;
+		private readonly string keyPrefix;
+		private readonly Guid productId;
+		private readonly bool isSuite;
+		private readonly ProductType productType;
+		private readonly byte majorVersion;
+		private readonly byte minorVersion;
+
+		/// <summary>
+		/// Creates the product description.
+		/// </summary>
+		public UltraProductInfo(string productName, string registryPath, string keyPrefix, Guid productId,
+			bool isSuite, ProductType productType, byte majorVersion, byte minorVersion)
+		{
+			this.productName = productName;
+			this.registryPath = registryPath;
+			this.keyPrefix = keyPrefix;
+			this.productId = productId;
+			this.isSuite = isSuite;
+			this.productType = productType;
+			this.majorVersion = majorVersion;
+			this.minorVersion = minorVersion;
+		}
+
+		/// <summary>The product name.</summary>
+		public string ProductName { get { return this.productName; } }
+
+		/// <summary>The registry path of the product.</summary>
+		public string RegistryPath { get { return this.registryPath; } }
+
+		/// <summary>The prefix of the product's keys.</summary>
+		public string KeyPrefix { get { return this.keyPrefix; } }
+
+		/// <summary>The product id.</summary>
+		public Guid ProductId { get { return this.productId; } }
+
+		/// <summary>True when the product is a suite.</summary>
+		public bool IsSuite { get { return this.isSuite; } }
+
+		/// <summary>The product type.</summary>
+		public ProductType ProductType { get { return this.productType; } }
+
+		/// <summary>The major version.</summary>
+		public byte MajorVersion { get { return this.majorVersion; } }
+
+		/// <summary>The minor version.</summary>
+		public byte MinorVersion { get { return this.minorVersion; } }
+	}
+
+	#endregion //UltraProductInfoBase / UltraProductInfo
+}
