@@ -60,7 +60,7 @@ namespace Infragistics.WebUI.Shared
 			"Button", "PagerArea", "DropDown", "FxdCell", "FxdHeader", "FxdFooter", "GroupByBox", "PageLink",
 			"PageCurrent", "ActiveBorderTopBottom", "ActiveBorderLeft", "ActiveBorderRight", "DropDownSel",
 			"GroupBandLabel", "FilterDropDown", "FilterOperandDropDown", "FilterOperandButton", "AddNewBtn",
-			"ItemCell", "HeaderCol", "FooterCol", "SelHeader", "AddNewBox", "SelGrp", "FormulaError", "FormulaFooterError" };
+			"ItemCell", "HeaderCol", "FooterCol", "SelHeader", "AddNewBox", "SelGrp", "FormulaError", "FormulaFooterError", "Col" };
 
 		private readonly string prefix;
 		private readonly StyleRoleInfo[] roleInfo;
