@@ -164,8 +164,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		Yes = 2,
 		/// <summary>Sorting on the client.</summary>
 		OnClient = 3,
-		/// <summary>The default sorting behaviour.</summary>
-		Default = 4
+		/// <summary>Same as NotSet.</summary>
+		Default = NotSet
 	}
 	#endregion
 
@@ -488,8 +488,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	{
 		/// <summary>Inherit.</summary>
 		NotSet = 0,
-		/// <summary>The default trigger.</summary>
-		Default = 1,
+		/// <summary>Same as NotSet.</summary>
+		Default = NotSet,
 		/// <summary>When Enter is pressed.</summary>
 		OnEnterKey = 2,
 		/// <summary>When the filter cell is left.</summary>
@@ -672,8 +672,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	{
 		/// <summary>Inherit.</summary>
 		NotSet = 0,
-		/// <summary>The default action.</summary>
-		Default = 1,
+		/// <summary>Same as NotSet.</summary>
+		Default = NotSet,
 		/// <summary>Selects the column.</summary>
 		Select = 2,
 		/// <summary>Sorts by this column only.</summary>
@@ -829,8 +829,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	{
 		/// <summary>Inherit.</summary>
 		NotSet = 0,
-		/// <summary>The default mode.</summary>
-		Default = 1,
+		/// <summary>Same as NotSet.</summary>
+		Default = NotSet,
 		/// <summary>All rows of the band.</summary>
 		AllRowsInBand = 2,
 		/// <summary>Only the sibling rows.</summary>
@@ -863,8 +863,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	{
 		/// <summary>Inherit.</summary>
 		NotSet = 0,
-		/// <summary>Not shown.</summary>
-		None = 1,
+		/// <summary>Same as NotSet.</summary>
+		None = NotSet,
 		/// <summary>At the top.</summary>
 		Top = 2,
 		/// <summary>At the bottom.</summary>
@@ -961,8 +961,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		Single = 2,
 		/// <summary>Several objects.</summary>
 		Extended = 3,
-		/// <summary>The default selection.</summary>
-		Default = 4
+		/// <summary>Same as NotSet.</summary>
+		Default = NotSet
 	}
 	#endregion
 

@@ -302,7 +302,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if (this.innerList.Count == 0)
 				return null;
-			return this.innerList[0] as IXPathDataNavigable;
+			// the item decides which node comes first (cells skip server-only columns)
+			IXPathDataNavigable first = this.innerList[0] as IXPathDataNavigable;
+			return first == null ? null : first.GetFirstSibling();
 		}
 
 		#endregion IXPathDataNavigable Members

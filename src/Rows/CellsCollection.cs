@@ -160,6 +160,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			return this.row;
 		}
+
+		/// <summary>
+		/// The row's child rows follow its cells.
+		/// </summary>
+		protected override IXPathDataNavigable GetNextSiblingNode()
+		{
+			return this.row != null && this.row.HasChildRows ? this.row.rows : null;
+		}
 		#endregion
 
 		#region IStateManager implementation

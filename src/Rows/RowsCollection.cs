@@ -546,6 +546,22 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return this.owner;
 			return this.Band == null ? null : this.Band.Layout;
 		}
+
+		/// <summary>
+		/// Child rows come after the owner row's cells.
+		/// </summary>
+		protected override IXPathDataNavigable GetFirstSiblingNode()
+		{
+			return this.owner != null ? this.owner.Cells : (IXPathDataNavigable)this;
+		}
+
+		/// <summary>
+		/// Child rows come after the owner row's cells.
+		/// </summary>
+		protected override IXPathDataNavigable GetPreviousSiblingNode()
+		{
+			return this.owner != null ? this.owner.Cells : null;
+		}
 		#endregion
 
 		#region IStateManager implementation

@@ -457,7 +457,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Selects the row (adds it to the layout's SelectedRows).
+		/// Selects the row (adds it to the layout's SelectedRows) as the band's row select type allows.
 		/// </summary>
 		public bool Selected
 		{
@@ -472,7 +472,17 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (layout == null)
 					return;
 				if (value)
+				{
+					UltraGridBand band = this.Band != null ? this.Band : this.lastBand;
+					SelectType selectType = band == null ? SelectType.Default : band.SelectTypeRow;
+					if (selectType == SelectType.Default)
+						selectType = layout.SelectTypeRowDefault;
+					if (selectType == SelectType.Default || selectType == SelectType.None)
+						return;
+					if (selectType == SelectType.Single)
+						layout.SelectedRows.Clear();
 					layout.SelectedRows.Add(this);
+				}
 				else
 					layout.SelectedRows.Remove(this);
 			}

@@ -217,7 +217,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 
 				row.setParentCollection(rows);
-				rows.Add(row);
+				rows.Add(row, true, true);
 
 				if (childRows != null && bandIndex + 1 < layout.Bands.Count)
 				{

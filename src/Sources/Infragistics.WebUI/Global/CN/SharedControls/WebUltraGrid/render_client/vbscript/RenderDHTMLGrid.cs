@@ -195,7 +195,7 @@ de.style.overflowY=""hidden"";
 				if(lo.scrollLeft > 0 || lo.scrollTop > 0)
 				{
 					sb1.Append("%3CWEBGRID%3E%3CScrollLeft%20value%3D%22" + lo.scrollLeft.ToString() 
-						+"0%22%3E%3C/ScrollLeft%3E%3CScrollTop%20value%3D%22" 
+						+"%22%3E%3C/ScrollLeft%3E%3CScrollTop%20value%3D%22" 
 						+ lo.scrollTop.ToString() + "%22%3E%3C/ScrollTop%3E%3C/WEBGRID%3E");
 				}
 				siwl("<input type='hidden' id='" + lo.Grid.ClientID +"' name='" 

@@ -1,0 +1,134 @@
+using System.Drawing;
+using System.Web.UI.WebControls;
+using Xunit;
+
+namespace Infragistics.WebUI.UltraWebGrid.Tests
+{
+	/// <summary>
+	/// Styles and images (J18): merging, CSS output, backup/rollback, resolution order, image directory.
+	/// </summary>
+	public class StyleTests
+	{
+		[Fact]
+		public void MergeWithTakesOnlyUnsetPropertiesAndSkipsExcludedOnes()
+		{
+			GridItemStyle own = new GridItemStyle();
+			own.BackColor = Color.Red;
+			own.CustomRules = "cursor:pointer";
+			GridItemStyle parent = new GridItemStyle();
+			parent.BackColor = Color.Blue;
+			parent.ForeColor = Color.Green;
+			parent.Padding.Left = Unit.Pixel(3);
+			parent.BorderDetails.WidthLeft = Unit.Pixel(2);
+			parent.CustomRules = "Cursor:hand;overflow:hidden";
+
+			own.MergeWith(parent, "border");
+
+			Assert.Equal(Color.Red, own.BackColor);
+			Assert.Equal(Color.Green, own.ForeColor);
+			Assert.Equal(Unit.Pixel(3), own.Padding.Left);
+			Assert.False(own.HasBorderDetails);
+			Assert.Equal("cursor:pointer;overflow:hidden;", own.CustomRules);
+		}
+
+		[Theory]
+		[InlineData("none", "none")]
+		[InlineData("img/back.png", "url(img/back.png)")]
+		public void CssTextHoldsAlignmentPaddingBackgroundImageAndCustomRules(string image, string expectedImage)
+		{
+			GridItemStyle style = new GridItemStyle();
+			style.HorizontalAlign = HorizontalAlign.Center;
+			style.Wrap = false;
+			style.Padding.Top = Unit.Pixel(4);
+			style.BackgroundImage = image;
+			style.CustomRules = " cursor : pointer ;broken; ";
+
+			System.Web.UI.CssStyleCollection css = style.GetStyleAttributes(null);
+
+			Assert.Equal("center", css["text-align"]);
+			Assert.Equal("nowrap", css["white-space"]);
+			Assert.Equal("4px", css["padding-top"]);
+			Assert.Null(css["padding-left"]);
+			Assert.Equal(expectedImage, css["background-image"]);
+			Assert.Equal("pointer", css["cursor"]);
+			Assert.Null(css["broken"]);
+		}
+
+		[Fact]
+		public void RollbackRestoresTheBackupAndCommitKeepsTheChanges()
+		{
+			GridItemStyle style = new GridItemStyle();
+			style.BackColor = Color.Red;
+			style.CreateBackup();
+			Assert.False(style.HasChanges);
+
+			style.BackColor = Color.Blue;
+			style.Padding.Left = Unit.Pixel(1);
+			Assert.True(style.HasChanges);
+			style.Rollback();
+			Assert.Equal(Color.Red, style.BackColor);
+			Assert.False(style.HasPadding);
+
+			style.CreateBackup();
+			style.ForeColor = Color.Green;
+			style.Commit();
+			style.Rollback();
+			Assert.Equal(Color.Green, style.ForeColor);
+		}
+
+		[Fact]
+		public void ResolverLetsCellWinOverColumnOverBandOverLayoutAndFoldsTheFrameOnlyForExport()
+		{
+			UltraGridLayout layout = new UltraGridLayout();
+			UltraGridBand band = new UltraGridBand();
+			layout.Bands.Add(band);
+			band.Columns.Add("A");
+			band.Columns.Add("B");
+			layout.Rows.Add(new UltraGridRow());
+			layout.Rows.Add(new UltraGridRow());
+			UltraGridCell cell = layout.Rows[0].Cells[0];
+			UltraGridCell alternateCell = layout.Rows[1].Cells[0];
+			cell.Style.BackColor = Color.Red;
+			band.Columns[0].CellStyle.BackColor = Color.Blue;
+			band.Columns[0].CellStyle.ForeColor = Color.Blue;
+			band.RowStyle.ForeColor = Color.Green;
+			band.RowStyle.BorderColor = Color.Green;
+			band.RowAlternateStyle.BorderColor = Color.Orange;
+			layout.RowStyleDefault.BorderColor = Color.Gray;
+			layout.RowStyleDefault.Height = Unit.Pixel(20);
+			layout.FrameStyle.BackColor = Color.Yellow;
+			layout.FrameStyle.Font.Bold = true;
+
+			StyleResolver resolver = new StyleResolver(layout);
+			GridItemStyle resolved = resolver.Resolve(cell);
+			Assert.Equal(Color.Red, resolved.BackColor);
+			Assert.Equal(Color.Blue, resolved.ForeColor);
+			Assert.Equal(Color.Green, resolved.BorderColor);
+			Assert.Equal(Unit.Pixel(20), resolved.Height);
+			Assert.False(resolved.Font.Bold);
+			Assert.Equal(Color.Orange, resolver.Resolve(alternateCell).BorderColor);
+			Assert.Equal(Color.Blue, resolver.Resolve(band.Columns[0]).BackColor);
+
+			resolver.Context = StyleContext.Export;
+			Assert.True(resolver.Resolve(cell).Font.Bold);
+			GridItemStyle plain = resolver.Resolve(band.Columns[1]);
+			Assert.True(plain.Font.Bold);
+			Assert.True(plain.BackColor.IsEmpty);
+		}
+
+		[Theory]
+		[InlineData(@"images\grid", "images/grid/")]
+		[InlineData("/ig/img/", "/ig/img/")]
+		[InlineData("", "")]
+		[InlineData(null, null)]
+		public void ImageDirectorySetThroughTheObsoleteImageUrlsIsNormalisedForTheImages(string directory, string expected)
+		{
+			UltraGridLayout layout = new UltraGridLayout();
+
+			layout.ImageUrls.ImageDirectory = directory;
+
+			Assert.Equal(expected, layout.Images.ImageDirectory);
+			Assert.Same(layout.Images, layout.ImageUrls.innerImpl);
+		}
+	}
+}
