@@ -72,59 +72,57 @@ namespace Infragistics.WebUI.Shared
 	/// Colour, style and width of each side of a border, kept in a view state bag.
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class BorderDetails : IStateManager
+	public class BorderDetails : WebComponentBase
 	{
-		private readonly StateBag viewState = new StateBag(false);
-
 		#region Properties
 
 		/// <summary>Colour of the left border.</summary>
 		[NotifyParentProperty(true)]
-		public Color ColorLeft { get { return this.GetColor("ColorLeft"); } set { this.viewState["ColorLeft"] = value; } }
+		public Color ColorLeft { get { return this.GetColor("ColorLeft"); } set { this.ViewState["ColorLeft"] = value; } }
 
 		/// <summary>Colour of the top border.</summary>
 		[NotifyParentProperty(true)]
-		public Color ColorTop { get { return this.GetColor("ColorTop"); } set { this.viewState["ColorTop"] = value; } }
+		public Color ColorTop { get { return this.GetColor("ColorTop"); } set { this.ViewState["ColorTop"] = value; } }
 
 		/// <summary>Colour of the right border.</summary>
 		[NotifyParentProperty(true)]
-		public Color ColorRight { get { return this.GetColor("ColorRight"); } set { this.viewState["ColorRight"] = value; } }
+		public Color ColorRight { get { return this.GetColor("ColorRight"); } set { this.ViewState["ColorRight"] = value; } }
 
 		/// <summary>Colour of the bottom border.</summary>
 		[NotifyParentProperty(true)]
-		public Color ColorBottom { get { return this.GetColor("ColorBottom"); } set { this.viewState["ColorBottom"] = value; } }
+		public Color ColorBottom { get { return this.GetColor("ColorBottom"); } set { this.ViewState["ColorBottom"] = value; } }
 
 		/// <summary>Style of the left border.</summary>
 		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
-		public BorderStyle StyleLeft { get { return this.GetStyle("StyleLeft"); } set { this.viewState["StyleLeft"] = value; } }
+		public BorderStyle StyleLeft { get { return this.GetStyle("StyleLeft"); } set { this.ViewState["StyleLeft"] = value; } }
 
 		/// <summary>Style of the top border.</summary>
 		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
-		public BorderStyle StyleTop { get { return this.GetStyle("StyleTop"); } set { this.viewState["StyleTop"] = value; } }
+		public BorderStyle StyleTop { get { return this.GetStyle("StyleTop"); } set { this.ViewState["StyleTop"] = value; } }
 
 		/// <summary>Style of the right border.</summary>
 		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
-		public BorderStyle StyleRight { get { return this.GetStyle("StyleRight"); } set { this.viewState["StyleRight"] = value; } }
+		public BorderStyle StyleRight { get { return this.GetStyle("StyleRight"); } set { this.ViewState["StyleRight"] = value; } }
 
 		/// <summary>Style of the bottom border.</summary>
 		[NotifyParentProperty(true), DefaultValue(BorderStyle.NotSet)]
-		public BorderStyle StyleBottom { get { return this.GetStyle("StyleBottom"); } set { this.viewState["StyleBottom"] = value; } }
+		public BorderStyle StyleBottom { get { return this.GetStyle("StyleBottom"); } set { this.ViewState["StyleBottom"] = value; } }
 
 		/// <summary>Width of the left border.</summary>
 		[NotifyParentProperty(true)]
-		public Unit WidthLeft { get { return this.GetUnit("WidthLeft"); } set { this.viewState["WidthLeft"] = value; } }
+		public Unit WidthLeft { get { return this.GetUnit("WidthLeft"); } set { this.ViewState["WidthLeft"] = value; } }
 
 		/// <summary>Width of the top border.</summary>
 		[NotifyParentProperty(true)]
-		public Unit WidthTop { get { return this.GetUnit("WidthTop"); } set { this.viewState["WidthTop"] = value; } }
+		public Unit WidthTop { get { return this.GetUnit("WidthTop"); } set { this.ViewState["WidthTop"] = value; } }
 
 		/// <summary>Width of the right border.</summary>
 		[NotifyParentProperty(true)]
-		public Unit WidthRight { get { return this.GetUnit("WidthRight"); } set { this.viewState["WidthRight"] = value; } }
+		public Unit WidthRight { get { return this.GetUnit("WidthRight"); } set { this.ViewState["WidthRight"] = value; } }
 
 		/// <summary>Width of the bottom border.</summary>
 		[NotifyParentProperty(true)]
-		public Unit WidthBottom { get { return this.GetUnit("WidthBottom"); } set { this.viewState["WidthBottom"] = value; } }
+		public Unit WidthBottom { get { return this.GetUnit("WidthBottom"); } set { this.ViewState["WidthBottom"] = value; } }
 
 		#endregion //Properties
 
@@ -174,47 +172,23 @@ namespace Infragistics.WebUI.Shared
 
 		private Color GetColor(string key)
 		{
-			object o = this.viewState[key];
+			object o = this.ViewState[key];
 			return o != null ? (Color)o : Color.Empty;
 		}
 
 		private BorderStyle GetStyle(string key)
 		{
-			object o = this.viewState[key];
+			object o = this.ViewState[key];
 			return o != null ? (BorderStyle)o : BorderStyle.NotSet;
 		}
 
 		private Unit GetUnit(string key)
 		{
-			object o = this.viewState[key];
+			object o = this.ViewState[key];
 			return o != null ? (Unit)o : Unit.Empty;
 		}
 
 		#endregion //Methods
-
-		#region IStateManager
-
-		bool IStateManager.IsTrackingViewState
-		{
-			get { return ((IStateManager)this.viewState).IsTrackingViewState; }
-		}
-
-		void IStateManager.LoadViewState(object state)
-		{
-			((IStateManager)this.viewState).LoadViewState(state);
-		}
-
-		object IStateManager.SaveViewState()
-		{
-			return ((IStateManager)this.viewState).SaveViewState();
-		}
-
-		void IStateManager.TrackViewState()
-		{
-			((IStateManager)this.viewState).TrackViewState();
-		}
-
-		#endregion //IStateManager
 	}
 
 	#endregion //BorderDetails
@@ -225,27 +199,25 @@ namespace Infragistics.WebUI.Shared
 	/// Four lengths (left, top, right, bottom), e.g. the padding or margin of a style, kept in a view state bag.
 	/// </summary>
 	[TypeConverter(typeof(ExpandableObjectConverter))]
-	public class Rectangle : IStateManager
+	public class Rectangle : WebComponentBase
 	{
-		private readonly StateBag viewState = new StateBag(false);
-
 		#region Properties
 
 		/// <summary>The left length.</summary>
 		[NotifyParentProperty(true)]
-		public Unit Left { get { return this.GetUnit("Left"); } set { this.viewState["Left"] = value; } }
+		public Unit Left { get { return this.GetUnit("Left"); } set { this.ViewState["Left"] = value; } }
 
 		/// <summary>The top length.</summary>
 		[NotifyParentProperty(true)]
-		public Unit Top { get { return this.GetUnit("Top"); } set { this.viewState["Top"] = value; } }
+		public Unit Top { get { return this.GetUnit("Top"); } set { this.ViewState["Top"] = value; } }
 
 		/// <summary>The right length.</summary>
 		[NotifyParentProperty(true)]
-		public Unit Right { get { return this.GetUnit("Right"); } set { this.viewState["Right"] = value; } }
+		public Unit Right { get { return this.GetUnit("Right"); } set { this.ViewState["Right"] = value; } }
 
 		/// <summary>The bottom length.</summary>
 		[NotifyParentProperty(true)]
-		public Unit Bottom { get { return this.GetUnit("Bottom"); } set { this.viewState["Bottom"] = value; } }
+		public Unit Bottom { get { return this.GetUnit("Bottom"); } set { this.ViewState["Bottom"] = value; } }
 
 		#endregion //Properties
 
@@ -294,35 +266,11 @@ namespace Infragistics.WebUI.Shared
 
 		private Unit GetUnit(string key)
 		{
-			object o = this.viewState[key];
+			object o = this.ViewState[key];
 			return o != null ? (Unit)o : Unit.Empty;
 		}
 
 		#endregion //Methods
-
-		#region IStateManager
-
-		bool IStateManager.IsTrackingViewState
-		{
-			get { return ((IStateManager)this.viewState).IsTrackingViewState; }
-		}
-
-		void IStateManager.LoadViewState(object state)
-		{
-			((IStateManager)this.viewState).LoadViewState(state);
-		}
-
-		object IStateManager.SaveViewState()
-		{
-			return ((IStateManager)this.viewState).SaveViewState();
-		}
-
-		void IStateManager.TrackViewState()
-		{
-			((IStateManager)this.viewState).TrackViewState();
-		}
-
-		#endregion //IStateManager
 	}
 
 	#endregion //Rectangle
