@@ -39,45 +39,10 @@ namespace Infragistics.WebUI.Shared
 	#region UltraLicense
 
 	/// <summary>
-	/// A licence of one of the maker's components.
+	/// A licence of one of the maker's components. The stand-in provider grants none, so none is ever made.
 	/// </summary>
-	public class UltraLicense : License
+	public abstract class UltraLicense : License
 	{
-		private readonly Type type;
-		private string licenseKey;
-
-		/// <summary>
-		/// Creates a licence of <paramref name="type"/> with the given key.
-		/// </summary>
-		public UltraLicense(Type type, string licenseKey)
-		{
-			this.type = type;
-			this.licenseKey = licenseKey;
-		}
-
-		/// <summary>
-		/// The licensed type.
-		/// </summary>
-		public Type LicensedType
-		{
-			get { return this.type; }
-		}
-
-		/// <summary>
-		/// The licence key.
-		/// </summary>
-		public override string LicenseKey
-		{
-			get { return this.licenseKey; }
-		}
-
-		/// <summary>
-		/// Releases the licence.
-		/// </summary>
-		public override void Dispose()
-		{
-			this.licenseKey = null;
-		}
 	}
 
 	#endregion //UltraLicense
@@ -133,7 +98,7 @@ namespace Infragistics.WebUI.Shared
 	}
 
 	/// <summary>
-	/// Describes one product (name, registry path, key prefix, id, type and version).
+	/// Describes one product (name, registry path, key prefix, id, type and version); the stand-in reads no keys.
 	/// </summary>
 	public class UltraProductInfo : UltraProductInfoBase
 	{
@@ -161,30 +126,6 @@ namespace Infragistics.WebUI.Shared
 			this.majorVersion = majorVersion;
 			this.minorVersion = minorVersion;
 		}
-
-		/// <summary>The product name.</summary>
-		public string ProductName { get { return this.productName; } }
-
-		/// <summary>The registry path of the product.</summary>
-		public string RegistryPath { get { return this.registryPath; } }
-
-		/// <summary>The prefix of the product's keys.</summary>
-		public string KeyPrefix { get { return this.keyPrefix; } }
-
-		/// <summary>The product id.</summary>
-		public Guid ProductId { get { return this.productId; } }
-
-		/// <summary>True when the product is a suite.</summary>
-		public bool IsSuite { get { return this.isSuite; } }
-
-		/// <summary>The product type.</summary>
-		public ProductType ProductType { get { return this.productType; } }
-
-		/// <summary>The major version.</summary>
-		public byte MajorVersion { get { return this.majorVersion; } }
-
-		/// <summary>The minor version.</summary>
-		public byte MinorVersion { get { return this.minorVersion; } }
 	}
 
 	#endregion //UltraProductInfoBase / UltraProductInfo
