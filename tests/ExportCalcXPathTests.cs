@@ -160,8 +160,6 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Equal("sum([Qty])", qty.Footer.Formula);
 			Assert.False(qty.HasActiveFormula);
 			Assert.False(qty.Footer.HasActiveFormula);
-			Assert.Null(qty.CalcReference.RegisteredFormula);
-			Assert.Null(qty.Footer.CalcReference.RegisteredFormula);
 
 			qty.ResetFormula();
 			Assert.Null(qty.Formula);

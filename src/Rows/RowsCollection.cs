@@ -500,7 +500,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			UltraGridBand band = this.Band;
 			UltraGridLayout layout = band == null ? null : band.Layout;
-			if (layout != null && layout.CalcManager != null && !layout.CalcManagerNotificationsSuspended && cell.HasCalcReference)
+			if (layout != null && layout.CalcManager != null && !layout.CalcManagerNotificationsSuspended && cell.HasCalcReference
+				&& !cell.CalcReference.IsSettingCalcValue)
 				layout.CalcManager.NotifyValueChanged(cell.CalcReference);
 		}
 

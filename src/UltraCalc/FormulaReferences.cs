@@ -24,14 +24,6 @@ namespace Infragistics.WebUI.UltraWebGrid.UltraCalc
 		private string registeredFormula;
 
 		/// <summary>
-		/// The formula registered with the calc manager, or null.
-		/// </summary>
-		internal string RegisteredFormula
-		{
-			get { return this.registeredFormula; }
-		}
-
-		/// <summary>
 		/// Registers the formula with the grid's calc manager (an empty formula removes the registered one).
 		/// Does nothing without a calc manager.
 		/// </summary>

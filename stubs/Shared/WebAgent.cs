@@ -149,7 +149,8 @@ namespace Infragistics.WebUI.Shared
 		private readonly StyleInfoNames styleInfoName;
 		private StyleInfo styleInfo;
 		private string styleSetName = string.Empty;
-		private string styleSetPath = "~/ig_res";
+		// The directory holding the style sets (one sub-directory per set).
+		private const string StyleSetPath = "~/ig_res";
 		private bool enableAppStyling;
 		private bool useRender;
 		private readonly ArrayList registrations = new ArrayList();
@@ -242,16 +243,6 @@ namespace Infragistics.WebUI.Shared
 		public virtual string StyleSetNameResolved
 		{
 			get { return this.styleSetName.Length > 0 ? this.styleSetName : "Default"; }
-		}
-
-		/// <summary>
-		/// The directory holding the style sets (one sub-directory per set).
-		/// </summary>
-		[DefaultValue("~/ig_res")]
-		public string StyleSetPath
-		{
-			get { return this.styleSetPath; }
-			set { this.styleSetPath = value ?? string.Empty; }
 		}
 
 		#endregion //Properties
@@ -498,7 +489,7 @@ namespace Infragistics.WebUI.Shared
 			if (string.IsNullOrEmpty(url))
 				return url;
 			if (!(url.StartsWith("/") || url.StartsWith("~") || url.StartsWith(".") || url.IndexOf("://", StringComparison.Ordinal) > 0))
-				url = this.styleSetPath.TrimEnd('/') + "/" + this.StyleSetNameResolved + "/images/" + url;
+				url = StyleSetPath.TrimEnd('/') + "/" + this.StyleSetNameResolved + "/images/" + url;
 			return ClientScript.ResolveUrl(url, this.control);
 		}
 
