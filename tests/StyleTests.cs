@@ -10,25 +10,30 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 	public class StyleTests
 	{
 		[Fact]
-		public void MergeWithTakesOnlyUnsetPropertiesAndSkipsExcludedOnes()
+		public void MergedStylesTakeOnlyTheNamedPropertiesOfTheirParentAndSizesOnlyWhenCascaded()
 		{
-			GridItemStyle own = new GridItemStyle();
-			own.BackColor = Color.Red;
-			own.CustomRules = "cursor:pointer";
-			GridItemStyle parent = new GridItemStyle();
-			parent.BackColor = Color.Blue;
-			parent.ForeColor = Color.Green;
-			parent.Padding.Left = Unit.Pixel(3);
-			parent.BorderDetails.WidthLeft = Unit.Pixel(2);
-			parent.CustomRules = "Cursor:hand;overflow:hidden";
+			UltraGridLayout layout = new UltraGridLayout();
+			UltraGridBand band = new UltraGridBand(false);
+			layout.Bands.Add(band);
+			layout.FrameStyle.BackColor = Color.Blue;
+			layout.FrameStyle.Height = Unit.Pixel(300);
+			layout.FrameStyle.Padding.Left = Unit.Pixel(3);
+			layout.RowStyleDefault.ForeColor = Color.Green;
+			layout.RowStyleDefault.Width = Unit.Pixel(80);
+			layout.RowStyleDefault.Height = Unit.Pixel(20);
+			band.RowStyle.ForeColor = Color.Red;
 
-			own.MergeWith(parent, "border");
+			// The pager takes background, font and colours of the frame, not its size or padding.
+			GridItemStyle pager = layout.Pager.PagerStyleMerged;
+			Assert.Equal(Color.Blue, pager.BackColor);
+			Assert.True(pager.Height.IsEmpty);
+			Assert.False(pager.HasPadding);
 
-			Assert.Equal(Color.Red, own.BackColor);
-			Assert.Equal(Color.Green, own.ForeColor);
-			Assert.Equal(Unit.Pixel(3), own.Padding.Left);
-			Assert.False(own.HasBorderDetails);
-			Assert.Equal("cursor:pointer;overflow:hidden;", own.CustomRules);
+			// A band's rows keep their own colour and take the layout's height, cascaded by name, but not its width.
+			GridItemStyle rows = band.RowStyleMerged;
+			Assert.Equal(Color.Red, rows.ForeColor);
+			Assert.Equal(Unit.Pixel(20), rows.Height);
+			Assert.True(rows.Width.IsEmpty);
 		}
 
 		[Theory]

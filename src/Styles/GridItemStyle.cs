@@ -292,7 +292,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Takes over every property of <paramref name="s"/> that is not set on this style.
+		/// Takes over every property of <paramref name="s"/> that is not set on this style, but for width and
+		/// height: a size is handed down only when named (the callers cascade it with MergeWith(s, "height")).
 		/// </summary>
 		public override void MergeWith(System.Web.UI.WebControls.Style s)
 		{
@@ -300,15 +301,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Takes over every property of <paramref name="s"/> that is not set on this style, except those
-		/// named in <paramref name="excludedCssProperties"/> (CSS names separated by ';', e.g. "background;padding";
-		/// a name also excludes its sub-properties, so "border" excludes "border-left-width").
+		/// Takes over the properties of <paramref name="s"/> named in <paramref name="cssProperties"/> that are not
+		/// set on this style (CSS names separated by ';', e.g. "background;padding"; a name also covers its
+		/// sub-properties, so "border" covers "border-left-width"); with no names, as <see cref="MergeWith(System.Web.UI.WebControls.Style)"/>.
 		/// </summary>
-		public void MergeWith(System.Web.UI.WebControls.Style s, string excludedCssProperties)
+		public void MergeWith(System.Web.UI.WebControls.Style s, string cssProperties)
 		{
 			if (s == null || s == this)
 				return;
-			string[] ex = SplitExcluded(excludedCssProperties);
+			string[] ex = SplitNames(cssProperties);
 
 			if (this.BackColor.IsEmpty && !s.BackColor.IsEmpty && !IsExcluded(ex, "background-color"))
 				this.BackColor = s.BackColor;
@@ -634,27 +635,28 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		#region Private helpers
 
-		private static string[] SplitExcluded(string excluded)
+		private static string[] SplitNames(string names)
 		{
-			if (excluded == null || excluded.Length == 0)
+			if (names == null || names.Length == 0)
 				return null;
-			string[] parts = excluded.Split(';');
+			string[] parts = names.Split(';');
 			for (int i = 0; i < parts.Length; i++)
 				parts[i] = parts[i].Trim().ToLower(CultureInfo.InvariantCulture);
 			return parts;
 		}
 
-		// A CSS name is excluded when it or one of its parents (e.g. "border" for "border-left-width") is listed.
-		private static bool IsExcluded(string[] excluded, string cssName)
+		// True when a merge limited to "names" leaves the CSS property out: one that neither it nor a parent of it
+		// (e.g. "border" for "border-left-width") is named; without names only the sizes are left out.
+		private static bool IsExcluded(string[] names, string cssName)
 		{
-			if (excluded == null)
-				return false;
-			foreach (string e in excluded)
+			if (names == null)
+				return cssName == "width" || cssName == "height";
+			foreach (string e in names)
 			{
 				if (e.Length > 0 && (cssName == e || cssName.StartsWith(e + "-")))
-					return true;
+					return false;
 			}
-			return false;
+			return true;
 		}
 
 		private static void CopyRect(Infragistics.WebUI.Shared.Rectangle from, Infragistics.WebUI.Shared.Rectangle to, bool onlyUnset, string[] ex, string name)

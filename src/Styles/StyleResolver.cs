@@ -13,8 +13,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	internal class StyleResolver
 	{
-		// Properties of the frame style that belong to the frame box itself and do not pass on to cells.
-		private const string FrameExclusions = "background;border;padding;margin;width;height;cursor";
+		// Properties of the frame style that pass on to the cells (the rest belongs to the frame box itself).
+		private const string FrameInherited = "font;color;text-align;vertical-align;white-space";
 
 		private UltraGridLayout layout;
 		private StyleContext context = StyleContext.Default;
@@ -60,14 +60,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return result;
 
 			if (cell.HasStyle)
-				result.MergeWith(cell.Style);
+				Merge(result, cell.Style);
 
 			UltraGridRow row = cell.Row;
 			UltraGridColumn column = cell.Column;
 			if (column != null && column.HasCellStyle)
-				result.MergeWith(column.CellStyle);
+				Merge(result, column.CellStyle);
 			if (row != null && row.HasStyle)
-				result.MergeWith(row.Style);
+				Merge(result, row.Style);
 
 			UltraGridBand band = cell.Band;
 			if (band == null && column != null)
@@ -87,7 +87,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return result;
 
 			if (column.HasCellStyle)
-				result.MergeWith(column.CellStyle);
+				Merge(result, column.CellStyle);
 			this.MergeRowLevels(result, column.Band, false);
 			return result;
 		}
@@ -102,20 +102,27 @@ namespace Infragistics.WebUI.UltraWebGrid
 					lo = band.Layout;
 				alternate = alternate && band.RowAlternateStylingResolved;
 				if (alternate && band.HasRowAlternateStyle)
-					result.MergeWith(band.RowAlternateStyle);
+					Merge(result, band.RowAlternateStyle);
 				if (band.HasRowStyle)
-					result.MergeWith(band.RowStyle);
+					Merge(result, band.RowStyle);
 			}
 			if (lo == null)
 				return;
 			if (alternate && lo.HasRowAlternateStyleDefault)
-				result.MergeWith(lo.RowAlternateStyleDefault);
+				Merge(result, lo.RowAlternateStyleDefault);
 			if (lo.HasRowStyleDefault)
-				result.MergeWith(lo.RowStyleDefault);
+				Merge(result, lo.RowStyleDefault);
 			// In the browser the frame's font and colours reach the cells through the CSS cascade;
 			// an export has no cascade, so the frame style is folded in.
 			if (this.context == StyleContext.Export && lo.HasFrameStyle)
-				result.MergeWith(lo.FrameStyle, FrameExclusions);
+				result.MergeWith(lo.FrameStyle, FrameInherited);
+		}
+
+		// Takes over what the level sets and the result does not, sizes included: the effective style of an item.
+		private static void Merge(GridItemStyle result, GridItemStyle level)
+		{
+			result.MergeWith(level);
+			result.MergeWith(level, "width;height");
 		}
 		#endregion //Resolve
 	}
