@@ -126,5 +126,25 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			layout.LoadOnDemand = LoadOnDemand.Xml;
 			Assert.Equal(LoadOnDemand.Xml, layout.LoadOnDemand);
 		}
+
+		[Fact]
+		public void RowIdsMatchTheRendererAndSingleFieldKeysResolveFromARowPath()
+		{
+			UltraGridLayout layout = new UltraGridLayout();
+			layout.Name = "G";
+			layout.Bands.Add(new UltraGridBand(false));
+			layout.Bands.Add(new UltraGridBand(false));
+			UltraGridRow parent = new UltraGridRow(false);
+			layout.Rows.Add(parent, true, false);
+			parent.DataKey = 7;
+			UltraGridRow child = new UltraGridRow(false);
+			parent.Rows.Add(child, true, false);
+
+			// RenderRowPreArea writes id = Name + "_r" + GetRowLevel(); GetRowId must give the same.
+			Assert.Equal("G_r_0_0", child.GetRowId());
+			// ResolveRowLevel passes the keys of the whole path ("7\b3") for single-field keys.
+			Assert.Same(parent, layout.Rows.FromDataKey(new string[] { "7", "3" }));
+			Assert.Null(layout.Rows.FromDataKey(new string[] { "8", "3" }));
+		}
 	}
 }

@@ -118,7 +118,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.True(resolver.Resolve(cell).Font.Bold);
 			GridItemStyle plain = resolver.Resolve(band.Columns[1]);
 			Assert.True(plain.Font.Bold);
-			Assert.True(plain.BackColor.IsEmpty);
+			Assert.Equal(Color.Yellow, plain.BackColor);
 		}
 
 		[Theory]

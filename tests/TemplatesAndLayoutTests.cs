@@ -157,5 +157,24 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Equal("onInit", restored.ClientSideEvents.InitializeLayoutHandler);
 			Assert.Equal("", restored.ClientSideEvents.CellClickHandler);
 		}
+
+		[Fact]
+		public void HeaderOfAColumnAddedWhileTrackingKeepsItsSettingsInViewState()
+		{
+			UltraGridLayout layout = new UltraGridLayout();
+			layout.Bands.Add(new UltraGridBand());
+			((IStateManager)layout).TrackViewState();
+			layout.Bands[0].Columns.Add("K");
+			layout.Bands[0].Columns[0].Header.Title = "Tip";
+			layout.Bands[0].Columns[0].Footer.Caption = "Sum";
+
+			UltraGridLayout restored = new UltraGridLayout();
+			restored.Bands.Add(new UltraGridBand());
+			((IStateManager)restored).TrackViewState();
+			((IStateManager)restored).LoadViewState(((IStateManager)layout).SaveViewState());
+
+			Assert.Equal("Tip", restored.Bands[0].Columns[0].Header.Title);
+			Assert.Equal("Sum", restored.Bands[0].Columns[0].Footer.Caption);
+		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	[Serializable]
 	[PersistenceMode(PersistenceMode.InnerProperty)]
-	public class BandsCollection : KeyedObjectCollectionBase, IStateManager, IDisposable
+	public class BandsCollection : KeyedObjectCollectionBase, IList, IStateManager, IDisposable
 	{
 		private UltraGridLayout lo = null;
 		private bool isTrackingViewState = false;
@@ -215,6 +215,51 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.lo = null;
 		}
 		#endregion IDisposable implementation
+
+		#region IList implementation
+		// The page parser adds the UltraGridBands declared in markup through IList.
+
+		int IList.Add(object value)
+		{
+			return this.Add((UltraGridBand)value);
+		}
+
+		void IList.Insert(int index, object value)
+		{
+			this.InternalInsert(index, (UltraGridBand)value);
+			this.Link((UltraGridBand)value);
+		}
+
+		void IList.Remove(object value)
+		{
+			this.Remove((UltraGridBand)value);
+		}
+
+		bool IList.Contains(object value)
+		{
+			return this.InnerList.Contains(value);
+		}
+
+		int IList.IndexOf(object value)
+		{
+			return this.InnerList.IndexOf(value);
+		}
+
+		object IList.this[int index]
+		{
+			get { return this.InnerList[index]; }
+			set
+			{
+				this.RemoveAt(index);
+				((IList)this).Insert(index, value);
+			}
+		}
+
+		bool IList.IsFixedSize
+		{
+			get { return false; }
+		}
+		#endregion IList implementation
 	}
 	#endregion BandsCollection Class
 }

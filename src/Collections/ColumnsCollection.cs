@@ -16,7 +16,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	[Serializable]
 	[PersistenceMode(PersistenceMode.InnerProperty)]
-	public class ColumnsCollection : KeyedObjectCollectionBase, IStateManager, ISupportRollback, IDisposable
+	public class ColumnsCollection : KeyedObjectCollectionBase, IList, IStateManager, ISupportRollback, IDisposable
 	{
 		private UltraGridBand band = null;
 		private bool isInitialized = false;
@@ -112,7 +112,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if (this.isTrackingViewState)
 			{
-				this.changes.Add(UltraWebGrid.CreateCollectionChangeTriplet(0, (uint)this.Count, 0));
+				this.changes.Add(UltraWebGrid.CreateCollectionChangeTriplet(0, (uint)this.Count, ObjectType(webGridColumn)));
 				if (!((IStateManager)webGridColumn).IsTrackingViewState)
 					((IStateManager)webGridColumn).TrackViewState();
 				webGridColumn.SetDirty();
@@ -161,7 +161,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if (updateState && this.isTrackingViewState)
 			{
-				this.changes.Add(UltraWebGrid.CreateCollectionChangeTriplet(0, (uint)index, 0));
+				this.changes.Add(UltraWebGrid.CreateCollectionChangeTriplet(0, (uint)index, ObjectType(column)));
 				if (!((IStateManager)column).IsTrackingViewState)
 					((IStateManager)column).TrackViewState();
 				column.SetDirty();
@@ -169,6 +169,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			this.InternalInsert(index, column);
 			column.setPrimaryCollection(this);
+		}
+
+		// object type of a column in the change triplets: 1 for a templated column
+		private static ushort ObjectType(UltraGridColumn column)
+		{
+			return (ushort)(column is TemplatedColumn ? 1 : 0);
 		}
 
 		#endregion Add / Insert
@@ -387,10 +393,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 					switch (operation)
 					{
 						case 0:
+							// a templated column comes back templated (without templates: TemplatedColumnRestored)
+							UltraGridColumn column = UltraWebGrid.GetObjectTypeFromCollectionChangeTriplet(change) == 1
+								? new TemplatedColumn(this.isTrackingViewState) : new UltraGridColumn(this.isTrackingViewState);
 							if (index >= this.Count)
-								this.Add(new UltraGridColumn(this.isTrackingViewState));
+								this.Add(column);
 							else
-								this.Insert(index, new UltraGridColumn(this.isTrackingViewState));
+								this.Insert(index, column);
 							break;
 						case 1:
 							this.RemoveAt(index);
@@ -497,6 +506,50 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.band = null;
 		}
 		#endregion IDisposable implementation
+
+		#region IList implementation
+		// The page parser adds the UltraGridColumns declared in markup through IList.
+
+		int IList.Add(object value)
+		{
+			return this.Add((UltraGridColumn)value);
+		}
+
+		void IList.Insert(int index, object value)
+		{
+			this.Insert(index, (UltraGridColumn)value);
+		}
+
+		void IList.Remove(object value)
+		{
+			this.Remove((UltraGridColumn)value);
+		}
+
+		bool IList.Contains(object value)
+		{
+			return this.InnerList.Contains(value);
+		}
+
+		int IList.IndexOf(object value)
+		{
+			return this.InnerList.IndexOf(value);
+		}
+
+		object IList.this[int index]
+		{
+			get { return this.InnerList[index]; }
+			set
+			{
+				this.RemoveAt(index);
+				((IList)this).Insert(index, value);
+			}
+		}
+
+		bool IList.IsFixedSize
+		{
+			get { return false; }
+		}
+		#endregion IList implementation
 	}
 	#endregion ColumnsCollection Class
 }

@@ -310,6 +310,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 		protected internal virtual void SetColumn(UltraGridColumn column)
 		{
 			this.column = column;
+			// a header created after its column began tracking (UltraGridColumn.Header/Footer) tracks too
+			if (column != null && !this.isTrackingViewState && ((IStateManager)column).IsTrackingViewState)
+				((IStateManager)this).TrackViewState();
 			this.styleMerged = null;
 			this.selectedStyleMerged = null;
 		}

@@ -13,7 +13,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// <summary>
 	/// Base class of the grid's collections whose items can be found by position and by key.
 	/// </summary>
-	public abstract class KeyedObjectCollectionBase : IEnumerable, IXPathDataNavigable, IXPathNavigable
+	public abstract class KeyedObjectCollectionBase : ICollection, IXPathDataNavigable, IXPathNavigable
 	{
 		private ArrayList innerList = new ArrayList();
 
@@ -179,6 +179,23 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return this.innerList.GetEnumerator();
 		}
 		#endregion GetEnumerator
+
+		#region ICollection implementation
+		void ICollection.CopyTo(Array array, int index)
+		{
+			this.innerList.CopyTo(array, index);
+		}
+
+		object ICollection.SyncRoot
+		{
+			get { return this.innerList.SyncRoot; }
+		}
+
+		bool ICollection.IsSynchronized
+		{
+			get { return false; }
+		}
+		#endregion ICollection implementation
 
 		#endregion Methods
 

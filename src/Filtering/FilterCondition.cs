@@ -130,11 +130,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 				case FilterComparisionOperator.DoesNotContain:
 					return s.IndexOf(c, StringComparison.Ordinal) < 0;
 				case FilterComparisionOperator.Like:
-					return LikeRegex(c, false).IsMatch(s);
+					return LikeRegex(c, false, column).IsMatch(s);
 				case FilterComparisionOperator.NotLike:
-					return !LikeRegex(c, false).IsMatch(s);
+					return !LikeRegex(c, false, column).IsMatch(s);
 				case FilterComparisionOperator.LikeCustom:
-					return LikeRegex(c, true).IsMatch(s);
+					return LikeRegex(c, true, column).IsMatch(s);
 			}
 			return true;
 		}
@@ -170,20 +170,28 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Turns a like pattern into a regular expression: '*' or '%' match any text,
-		/// '?' or '_' match one character. A custom pattern is used as a regular expression as given.
+		/// Turns a like pattern into a regular expression: the layout's multi-character wildcard
+		/// ('*' by default) or '%' match any text, its single-character one ('?') or '_' match one character. A custom pattern is used as a regular expression as given.
 		/// </summary>
-		private static Regex LikeRegex(string pattern, bool custom)
+		private static Regex LikeRegex(string pattern, bool custom, UltraGridColumn column)
 		{
 			if (custom)
 				return new Regex(pattern, RegexOptions.Singleline);
 
+			// The layout's wildcard characters; a pattern without a multi-character
+			// wildcard matches as a prefix (as DBBinding.FilterLikeBuilder builds it).
+			UltraGridLayout layout = column != null && column.Band != null ? column.Band.Layout : null;
+			char multi = layout == null ? '*' : layout.FilterOptionsDefault.LikeMultiCharacterReplace;
+			char single = layout == null ? '?' : layout.FilterOptionsDefault.LikeSingleCharacterReplace;
+			if (pattern.IndexOf(multi) < 0 && pattern.IndexOf('%') < 0)
+				pattern += multi;
+
 			StringBuilder sb = new StringBuilder("^");
 			foreach (char ch in pattern)
 			{
-				if (ch == '*' || ch == '%')
+				if (ch == multi || ch == '%')
 					sb.Append(".*");
-				else if (ch == '?' || ch == '_')
+				else if (ch == single || ch == '_')
 					sb.Append('.');
 				else
 					sb.Append(Regex.Escape(ch.ToString()));

@@ -226,6 +226,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 					this.ProcessChanges( this.DisplayLayout.StateChanges, true );
 					break;
 				}
+				case "Page":
+				{
+					// Page:index from the pager links (GetPostBackClientHyperlink in Pager).
+					( (IList)this.DisplayLayout.StateChanges ).Add( CreateStateChange( "Page", null, null, parts[0] ) );
+					this.ProcessChanges( this.DisplayLayout.StateChanges, false );
+					this.ProcessChanges( this.DisplayLayout.StateChanges, true );
+					break;
+				}
 				case "Click":
 				case "DblClick":
 				{
@@ -304,13 +312,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 		void ICallbackEventHandler.RaiseCallbackEvent( string eventArgument )
 		{
 			this.ClientResponse.Reset();
-			Control parent = this.Parent;
+			Page page = this.Page;
 			this.callbackCancelled = false;
 
 			this.RaiseCallbackEventHandler( eventArgument );
 
 			// A handler that took the request over cleared the page's controls.
-			this.callbackCancelled = parent != null && this.Parent == null;
+			this.callbackCancelled = page != null && page.Controls.Count == 0;
 		}
 
 		string ICallbackEventHandler.GetCallbackResult()
@@ -348,6 +356,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( FireEvents && _AppliedCount < StateChanges.Count )
 				{
 					Grid.ApplyPostData();
+					_FireEvents = true;	// the apply pass ApplyPostData ran turned it off
 
 					if ( _AppliedCount < StateChanges.Count )
 					{
@@ -362,12 +371,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			private void RunPass( int start )
 			{
+				bool fire = FireEvents;
 				for ( CurrentStateChangeIndex = start; CurrentStateChangeIndex < StateChanges.Count; CurrentStateChangeIndex++ )
 				{
 					ProcessChange( StateChanges[ CurrentStateChangeIndex ] );
+					// A DataBind run by a handler turns FireEvents off (DBBinding.ProcessFiltering).
+					_FireEvents = fire;
 				}
 
-				if ( FireEvents )
+				if ( fire )
 					_FiredCount = StateChanges.Count;
 				else
 					_AppliedCount = StateChanges.Count;

@@ -292,6 +292,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				start = (this.lo.Pager.CurrentPageIndex - 1) * this.lo.Pager.PageSize;
 				end = start + this.lo.Pager.PageSize;
+				// Too few pages for the pager to show: all rows are rendered.
+				if (start == 0 && Math.Ceiling((double)this.lo.Rows.Count / this.lo.Pager.PageSize) < this.lo.Pager.MinimumPagesForDisplay)
+					end = int.MaxValue;
 			}
 			int index = 0;
 			foreach (UltraGridRow row in rows)

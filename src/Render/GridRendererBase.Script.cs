@@ -76,7 +76,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.WriteScriptInclude(UltraGridLayout.JS_ft);
 			if (template)
 				this.WriteScriptInclude(UltraGridLayout.JS_ro);
-			if (this.lo.LoadOnDemand == LoadOnDemand.Xml || this.lo.XmlLoadOnDemandType != XmlLoadOnDemandType.None)
+			if (this.lo.LoadOnDemand == LoadOnDemand.Xml)
 			{
 				this.WriteScriptInclude(UltraGridLayout.JS_xml);
 				if (grid.Browser == BrowserLevel.Xml)

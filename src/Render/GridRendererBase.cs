@@ -75,13 +75,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#region Constructors
 
 		/// <summary>
-		/// Creates a renderer without a layout.
-		/// </summary>
-		protected GridRendererBase()
-		{
-		}
-
-		/// <summary>
 		/// Creates a renderer for the given layout.
 		/// </summary>
 		protected GridRendererBase(UltraGridLayout lo)

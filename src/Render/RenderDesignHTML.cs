@@ -9,20 +9,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 	#region RenderDesignHTML Class
 	/// <summary>
-	/// Renders the design-time view of the grid (GetDesignTimeHtml): the plain table of headers, the rows the
-	/// grid filled with sample data, and footers, sized by the frame style: the down-level table at design time.
+	/// Renders the design-time view of the grid (GetDesignTimeHtml): the DHTML output, whose IsDesign and
+	/// DesignTime branches drop the scripts and show hidden columns, over the rows the grid filled with sample data.
 	/// </summary>
-	internal class RenderDesignHTML : RenderDnLvlHTML
+	internal class RenderDesignHTML : RenderDHTMLGrid
 	{
 		#region Constructors
-
-		/// <summary>
-		/// Creates a design-time renderer without a layout.
-		/// </summary>
-		public RenderDesignHTML()
-		{
-			this.designTime = true;
-		}
 
 		/// <summary>
 		/// Creates a design-time renderer for the given layout.

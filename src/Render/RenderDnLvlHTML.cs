@@ -17,13 +17,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#region Constructors
 
 		/// <summary>
-		/// Creates a down-level renderer without a layout.
-		/// </summary>
-		public RenderDnLvlHTML()
-		{
-		}
-
-		/// <summary>
 		/// Creates a down-level renderer for the given layout.
 		/// </summary>
 		public RenderDnLvlHTML(UltraGridLayout lo) : base(lo)

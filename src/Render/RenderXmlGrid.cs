@@ -12,18 +12,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 	#region RenderXmlGrid Class
 	/// <summary>
 	/// Renders the grid's rows as XML for callbacks and XML load on demand (Browser = Xml): the child rows of
-	/// the expanded row, the next block of rows, the updated row, or the rows of the current page.
+	/// the expanded row (or of the parent row a sort, refresh or filter names), the next block of rows, the updated
+	/// row, the values of a filter drop-down, or the rows of the current page.
 	/// </summary>
 	internal class RenderXmlGrid : GridRendererBase
 	{
 		#region Constructors
-
-		/// <summary>
-		/// Creates an XML renderer without a layout.
-		/// </summary>
-		public RenderXmlGrid()
-		{
-		}
 
 		/// <summary>
 		/// Creates an XML renderer for the given layout.
@@ -71,8 +65,17 @@ namespace Infragistics.WebUI.UltraWebGrid
 				switch (grid.XmlRequestType)
 				{
 					case XmlHTTPRequestType.LoadChildRows:
+					case XmlHTTPRequestType.Sort:
+					case XmlHTTPRequestType.Refresh:
+					case XmlHTTPRequestType.Filter:
+						// These requests name the parent row (rowToExpand) when they are about a child band's rows.
 						UltraGridRow parent = this.FindRow(grid.rowToExpand);
-						this.WriteRows(xml, parent != null ? parent.Rows : this.lo.Rows, 0, int.MaxValue, false);
+						if (parent == null)
+							goto default;
+						this.WriteRows(xml, parent.Rows, 0, int.MaxValue, false);
+						break;
+					case XmlHTTPRequestType.FilterDropFill:
+						this.WriteFilterList(xml, grid);
 						break;
 					case XmlHTTPRequestType.LoadMoreRows:
 						this.WriteRows(xml, this.lo.Rows, grid.rowToStart, this.lo.RowsRange > 0 ? this.lo.RowsRange : int.MaxValue, true);
@@ -123,6 +126,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 				rows = row.HasChildRows ? row.Rows : null;
 			}
 			return row;
+		}
+
+		// Writes <FilterList> with the column, the parent row and the values the callback gathered for the filter drop-down.
+		private void WriteFilterList(XmlWriter xml, UltraWebGrid grid)
+		{
+			xml.WriteStartElement("FilterList");
+			xml.WriteAttributeString("columnId", grid.filterConditionsColumn);
+			xml.WriteAttributeString("parentRowId", grid.filterConditionsParentRowId);
+			if (grid.filterConditionsValueListViaXmlRequest != null)
+			{
+				foreach (ValueListItem item in grid.filterConditionsValueListViaXmlRequest)
+				{
+					xml.WriteStartElement("Item");
+					xml.WriteAttributeString("value", item.DataValue == null ? string.Empty : Convert.ToString(item.DataValue, CultureInfo.InvariantCulture));
+					xml.WriteString(item.DisplayText == null ? string.Empty : item.DisplayText);
+					xml.WriteEndElement();
+				}
+			}
+			xml.WriteEndElement();
 		}
 
 		// Writes <Rows> with count rows from start; expanded rows carry their child rows when asked.

@@ -355,7 +355,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				object[] keys = key as object[];
 				if (keys == null)
 					keys = new object[] { key };
-				if (keys.Length != dataKeys.Length)
+				// A single-field key is matched against the first value only (ResolveRowLevel passes
+				// the keys of the whole row path then).
+				if (key is object[] ? keys.Length != dataKeys.Length : dataKeys.Length == 0)
 					continue;
 				bool equal = true;
 				for (int i = 0; equal && i < keys.Length; i++)
@@ -500,8 +502,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			UltraGridBand band = this.Band;
 			UltraGridLayout layout = band == null ? null : band.Layout;
-			if (layout != null && layout.CalcManager != null && !layout.CalcManagerNotificationsSuspended && cell.HasCalcReference
-				&& !cell.CalcReference.IsSettingCalcValue)
+			if (layout != null && layout.CalcManager != null && !layout.CalcManagerNotificationsSuspended
+				&& cell.CalcReference != null && !cell.CalcReference.IsSettingCalcValue)
 				layout.CalcManager.NotifyValueChanged(cell.CalcReference);
 		}
 

@@ -450,7 +450,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			for (int i = 0; i < layout.StateChanges.Count; i++)
 			{
 				StateChange change = layout.StateChanges[i];
-				if (change.Type == "ExpandedRows" && change.InternalTag == this)
+				// The tag is set where DBBinding resolved the change (automatic load on demand);
+				// otherwise the posted level is compared.
+				if (change.Type == "ExpandedRows" && (change.InternalTag == this ||
+					change.InternalTag == null && change.Level == this.GetRowLevel(true).Substring(1)))
 					return true;
 			}
 			return false;
@@ -582,11 +585,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 				UltraGridColumn column = cell.Column;
 				if (column != null && (column.Hidden || column.ServerOnly))
 					continue;
-				string text = cell.Text;
-				if (text == null)
+				// Same rule as UltraGridColumn.Find: the value's text equals or starts with the string.
+				object value = cell.Value;
+				if (value == null)
 					continue;
-				text = text.ToLower(CultureInfo.CurrentCulture);
-				if (grid.findExact ? text == looking : text.IndexOf(looking) >= 0)
+				string text = value.ToString().ToLower(CultureInfo.CurrentCulture);
+				if (grid.findExact ? text == looking : text.StartsWith(looking))
 				{
 					grid.lastSearchedCell = cell;
 					return cell;
@@ -643,7 +647,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			UltraGridLayout layout = this.Layout;
 			string prefix = layout == null ? string.Empty : layout.Name;
-			return prefix + (this is GroupByRow ? "_gr" : "r") + this.GetRowLevel(true);
+			return prefix + (this is GroupByRow ? "_gr" : "_r") + this.GetRowLevel(true);
 		}
 
 		/// <summary>

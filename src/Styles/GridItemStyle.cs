@@ -383,13 +383,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			base.FillStyleAttributes(attributes, urlResolver);
 
-			if (this.HorizontalAlign != HorizontalAlign.NotSet)
-				attributes["text-align"] = this.HorizontalAlign.ToString().ToLower(CultureInfo.InvariantCulture);
-			if (this.VerticalAlign != VerticalAlign.NotSet)
-				attributes["vertical-align"] = this.VerticalAlign.ToString().ToLower(CultureInfo.InvariantCulture);
-			if (!this.Wrap)
-				attributes["white-space"] = "nowrap";
-
 			if (this.HasPadding)
 				this.padding.AddStyleAttributes(attributes, "padding");
 			if (this.HasMargin)

@@ -19,13 +19,6 @@ internal sealed class StyleBuilder
 
 	#region Constructors
 	/// <summary>
-	/// Creates an empty style builder.
-	/// </summary>
-	public StyleBuilder() : this(null)
-	{
-	}
-
-	/// <summary>
 	/// Creates a style builder that starts with the given CSS rules (e.g. "position:relative;").
 	/// </summary>
 	/// <param name="initialRules">CSS text the attribute starts with.</param>

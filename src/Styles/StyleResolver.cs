@@ -13,8 +13,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	internal class StyleResolver
 	{
-		// Properties of the frame style that pass on to the cells (the rest belongs to the frame box itself).
-		private const string FrameInherited = "font;color;text-align;vertical-align;white-space";
+		// Properties of the frame style that pass on to the rows (as the layout's merged row style takes them).
+		private const string FrameInherited = "background;font;color;cursor;text-align;vertical-align;white-space;text-overflow";
 
 		private UltraGridLayout layout;
 		private StyleContext context = StyleContext.Default;
@@ -37,14 +37,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			get { return this.context; }
 			set { this.context = value; }
-		}
-
-		/// <summary>
-		/// The layout whose defaults end the resolution chain.
-		/// </summary>
-		public UltraGridLayout Layout
-		{
-			get { return this.layout; }
 		}
 		#endregion //Properties
 
@@ -112,7 +104,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				Merge(result, lo.RowAlternateStyleDefault);
 			if (lo.HasRowStyleDefault)
 				Merge(result, lo.RowStyleDefault);
-			// In the browser the frame's font and colours reach the cells through the CSS cascade;
+			// In the browser the frame's font, colours and background reach the cells through the CSS cascade;
 			// an export has no cascade, so the frame style is folded in.
 			if (this.context == StyleContext.Export && lo.HasFrameStyle)
 				result.MergeWith(lo.FrameStyle, FrameInherited);

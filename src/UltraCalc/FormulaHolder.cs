@@ -15,7 +15,6 @@ namespace Infragistics.WebUI.UltraWebGrid.UltraCalc
 	/// </summary>
 	public class FormulaHolder
 	{
-		private IFormulaProvider owner;
 		private string formula;
 
 		/// <summary>
@@ -23,15 +22,6 @@ namespace Infragistics.WebUI.UltraWebGrid.UltraCalc
 		/// </summary>
 		public FormulaHolder( IFormulaProvider owner )
 		{
-			this.owner = owner;
-		}
-
-		/// <summary>
-		/// The column or footer that owns the formula.
-		/// </summary>
-		internal IFormulaProvider Owner
-		{
-			get { return this.owner; }
 		}
 
 		/// <summary>

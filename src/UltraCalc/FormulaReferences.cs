@@ -112,14 +112,6 @@ namespace Infragistics.WebUI.UltraWebGrid.UltraCalc
 		}
 
 		/// <summary>
-		/// The referenced column.
-		/// </summary>
-		internal UltraGridColumn Column
-		{
-			get { return this.column; }
-		}
-
-		/// <summary>
 		/// The grid of the column.
 		/// </summary>
 		public override UltraWebGrid Grid

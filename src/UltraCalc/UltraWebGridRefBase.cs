@@ -235,14 +235,6 @@ namespace Infragistics.WebUI.UltraWebGrid.UltraCalc
 		}
 
 		/// <summary>
-		/// The referenced band.
-		/// </summary>
-		internal UltraGridBand Band
-		{
-			get { return this.band; }
-		}
-
-		/// <summary>
 		/// The grid of the band.
 		/// </summary>
 		public override UltraWebGrid Grid

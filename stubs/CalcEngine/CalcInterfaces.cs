@@ -137,7 +137,8 @@ namespace Infragistics.WebUI.CalcEngine
 		void NotifyValueChanged( IUltraCalcReference reference );
 
 		/// <summary>
-		/// Makes sure that the given reference, and with <paramref name="wait"/> everything it depends on, is calculated.
+		/// Makes sure that the given reference is calculated; with <paramref name="wait"/> the call returns only once it is
+		/// (the grid reads the results right after it).
 		/// </summary>
 		void EnsureCalculated( IUltraCalcReference reference, bool wait );
 	}

@@ -45,7 +45,7 @@ namespace Infragistics.WebUI.Shared
 	public enum StyleRegistrationIntent
 	{
 		/// <summary>The default style of a pager area.</summary>
-		PagerDefault = 300,
+		PagerDefault = 75,
 		/// <summary>The default style of a drop-down list.</summary>
 		DropDownDefault = 350
 	}

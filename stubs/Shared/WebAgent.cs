@@ -162,13 +162,6 @@ namespace Infragistics.WebUI.Shared
 		#region Constructors
 
 		/// <summary>
-		/// Creates an agent without a control.
-		/// </summary>
-		public WebAgent() : this(null, StyleInfoNames.UltraWebGrid)
-		{
-		}
-
-		/// <summary>
 		/// Creates the agent of <paramref name="control"/>.
 		/// </summary>
 		public WebAgent(Control control) : this(control, StyleInfoNames.UltraWebGrid)
@@ -354,13 +347,14 @@ namespace Infragistics.WebUI.Shared
 
 		/// <summary>
 		/// Registers <paramref name="style"/> as the style of role <paramref name="role"/>; the class name is built from <paramref name="key"/>.
+		/// Role styles keep the order they are registered in (the grid registers them by priority).
 		/// </summary>
 		public void InitializeStyleRole(System.Web.UI.WebControls.Style style, int role, string key)
 		{
 			if (style == null)
 				return;
 			StyleRoleInfo info = this.StyleInfo.RoleInfo[role];
-			Registration r = this.Register(style, null, this.GetAppStyleClassName(info.Name), info.Selector, role, key);
+			Registration r = this.Register(style, null, this.GetAppStyleClassName(info.Name), info.Selector, 0, key);
 			info.ClassName = r.ClassName;
 		}
 

@@ -1136,7 +1136,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					s = s.Substring(1);
 
 				// otherwise map directly to the image directory plus url
-				return imageDirectory + url;
+				return imageDirectory + s;
 			}
 			return ClientScript.ResolveUrl(url, this );
 		}
