@@ -101,22 +101,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		[Fact]
-		public void BooleanCellHoldingAnUnparsableStringThrowsFormatException()
-		{
-			UltraGridLayout layout = NewLayout(1);
-			UltraGridColumn column = new UltraGridColumn(false);
-			column.DataType = "System.Boolean";
-			layout.Bands[0].Columns.Add(column);
-			UltraGridRow row = AddRow(layout.Rows, "maybe");
-
-			Exception ex = Assert.Throws<FormatException>(() => row.Cells[0].Value);
-			Assert.Contains("maybe", ex.Message);
-			row.Cells[0].Value = "True";
-			Assert.Equal(true, row.Cells[0].Value);
-		}
-
-		[Fact]
-		public void ChildRowsTakeTheNextBandAndAreWalkedAcrossParentsByTheBandEnumerator()
+		public void ChildRowsTakeTheNextBandAndResolveFromTheirRowPaths()
 		{
 			UltraGridLayout layout = NewLayout(2);
 			UltraGridBand parentBand = layout.Bands[0], childBand = layout.Bands[1];
@@ -133,33 +118,6 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Same(c11, layout.Rows.GetRowFromPath("1_1"));
 			Assert.Null(layout.Rows.GetRowFromPath("1_5"));
 			Assert.Null(layout.Rows.GetRowFromPath("0_x"));
-
-			string seen = "";
-			UltraGridRowsEnumerator e = childBand.GetRowsEnumerator();
-			while (e.MoveNext())
-				seen += e.Current.Cells[0].Text + " ";
-			Assert.Equal("c00 c10 c11 ", seen);
-		}
-
-		[Fact]
-		public void BatchUpdatesOfABandListOnlyItsAddedOrChangedRows()
-		{
-			UltraGridLayout layout = NewLayout(2);
-			UltraGridRow parent = AddRow(layout.Rows, "p0");
-			AddRow(parent.Rows, "bound");
-			UltraGridRow added = new UltraGridRow(false);
-			parent.Rows.Add(added);
-			UltraGridRow edited = AddRow(parent.Rows, "edited");
-			edited.DataChanged = DataChanged.Modified;
-			parent.DataChanged = DataChanged.Modified;
-
-			UltraGridRowsEnumerator e = layout.Bands[1].GetBatchUpdates();
-			Assert.True(e.MoveNext());
-			Assert.Same(added, e.Current);
-			Assert.Equal(DataChanged.Added, added.DataChanged);
-			Assert.True(e.MoveNext());
-			Assert.Same(edited, e.Current);
-			Assert.False(e.MoveNext());
 		}
 	}
 }

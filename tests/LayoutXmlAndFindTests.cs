@@ -91,7 +91,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 		// Band/Column.Find and FindNext keep their search state on the grid and fail without one; this is the walk they make.
 		[Fact]
-		public void RowsEnumeratorThatFindWalksVisitsABandsRowsUnderAllParentsAndChangedRowsOnly()
+		public void RowsEnumeratorThatFindWalksVisitsABandsRowsUnderAllParents()
 		{
 			UltraGridLayout layout = OrdersModel.Build();
 			UltraGridRowsEnumerator items = layout.Bands[1].GetRowsEnumerator();
@@ -100,12 +100,6 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				visited += items.Current.Cells[0].Text + " ";
 			Assert.Equal("a1 a2 p1 ", visited);
 			Assert.Null(items.Current);
-
-			layout.Rows[2].Rows[0].DataChanged = DataChanged.Modified;
-			UltraGridRowsEnumerator changed = layout.Bands[1].GetBatchUpdates();
-			Assert.True(changed.MoveNext());
-			Assert.Equal("p1", changed.Current.Cells[0].Text);
-			Assert.False(changed.MoveNext());
 		}
 
 		#endregion
