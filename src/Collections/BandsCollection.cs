@@ -15,7 +15,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	[Serializable]
 	[PersistenceMode(PersistenceMode.InnerProperty)]
-	public class BandsCollection : KeyedObjectCollectionBase, IList, IStateManager, IDisposable
+	public class BandsCollection : KeyedObjectCollectionBase, IStateManager, IDisposable
 	{
 		private UltraGridLayout lo = null;
 		private bool isTrackingViewState = false;
@@ -216,50 +216,24 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 		#endregion IDisposable implementation
 
-		#region IList implementation
-		// The page parser adds the UltraGridBands declared in markup through IList.
-
-		int IList.Add(object value)
+		#region IList hooks
+		/// <summary>
+		/// Adds a band given through IList (e.g. declared in markup).
+		/// </summary>
+		protected override int ListAdd(object value)
 		{
 			return this.Add((UltraGridBand)value);
 		}
 
-		void IList.Insert(int index, object value)
+		/// <summary>
+		/// Inserts a band given through IList.
+		/// </summary>
+		protected override void ListInsert(int index, object value)
 		{
 			this.InternalInsert(index, (UltraGridBand)value);
 			this.Link((UltraGridBand)value);
 		}
-
-		void IList.Remove(object value)
-		{
-			this.Remove((UltraGridBand)value);
-		}
-
-		bool IList.Contains(object value)
-		{
-			return this.InnerList.Contains(value);
-		}
-
-		int IList.IndexOf(object value)
-		{
-			return this.InnerList.IndexOf(value);
-		}
-
-		object IList.this[int index]
-		{
-			get { return this.InnerList[index]; }
-			set
-			{
-				this.RemoveAt(index);
-				((IList)this).Insert(index, value);
-			}
-		}
-
-		bool IList.IsFixedSize
-		{
-			get { return false; }
-		}
-		#endregion IList implementation
+		#endregion IList hooks
 	}
 	#endregion BandsCollection Class
 }

@@ -16,7 +16,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// </summary>
 	[Serializable]
 	[PersistenceMode(PersistenceMode.InnerProperty)]
-	public class ColumnsCollection : KeyedObjectCollectionBase, IList, IStateManager, ISupportRollback, IDisposable
+	public class ColumnsCollection : KeyedObjectCollectionBase, IStateManager, ISupportRollback, IDisposable
 	{
 		private UltraGridBand band = null;
 		private bool isInitialized = false;
@@ -507,49 +507,31 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 		#endregion IDisposable implementation
 
-		#region IList implementation
-		// The page parser adds the UltraGridColumns declared in markup through IList.
-
-		int IList.Add(object value)
+		#region IList hooks
+		/// <summary>
+		/// Adds a column given through IList (e.g. declared in markup).
+		/// </summary>
+		protected override int ListAdd(object value)
 		{
 			return this.Add((UltraGridColumn)value);
 		}
 
-		void IList.Insert(int index, object value)
+		/// <summary>
+		/// Inserts a column given through IList.
+		/// </summary>
+		protected override void ListInsert(int index, object value)
 		{
 			this.Insert(index, (UltraGridColumn)value);
 		}
 
-		void IList.Remove(object value)
+		/// <summary>
+		/// Removes the column at the position given through IList.
+		/// </summary>
+		protected override void ListRemoveAt(int index)
 		{
-			this.Remove((UltraGridColumn)value);
+			this.RemoveAt(index);
 		}
-
-		bool IList.Contains(object value)
-		{
-			return this.InnerList.Contains(value);
-		}
-
-		int IList.IndexOf(object value)
-		{
-			return this.InnerList.IndexOf(value);
-		}
-
-		object IList.this[int index]
-		{
-			get { return this.InnerList[index]; }
-			set
-			{
-				this.RemoveAt(index);
-				((IList)this).Insert(index, value);
-			}
-		}
-
-		bool IList.IsFixedSize
-		{
-			get { return false; }
-		}
-		#endregion IList implementation
+		#endregion IList hooks
 	}
 	#endregion ColumnsCollection Class
 }

@@ -13,7 +13,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	/// <summary>
 	/// Base class of the grid's collections whose items can be found by position and by key.
 	/// </summary>
-	public abstract class KeyedObjectCollectionBase : ICollection, IXPathDataNavigable, IXPathNavigable
+	public abstract class KeyedObjectCollectionBase : IList, IXPathDataNavigable, IXPathNavigable
 	{
 		private ArrayList innerList = new ArrayList();
 
@@ -196,6 +196,87 @@ namespace Infragistics.WebUI.UltraWebGrid
 			get { return false; }
 		}
 		#endregion ICollection implementation
+
+		#region IList implementation
+		// The page parser adds the items declared in markup through IList; the hooks let a collection link its items.
+
+		int IList.Add(object value)
+		{
+			return this.ListAdd(value);
+		}
+
+		void IList.Insert(int index, object value)
+		{
+			this.ListInsert(index, value);
+		}
+
+		void IList.Remove(object value)
+		{
+			int index = this.innerList.IndexOf(value);
+			if (index != -1)
+				this.ListRemoveAt(index);
+		}
+
+		void IList.RemoveAt(int index)
+		{
+			this.ListRemoveAt(index);
+		}
+
+		void IList.Clear()
+		{
+			while (this.Count > 0)
+				this.ListRemoveAt(this.Count - 1);
+		}
+
+		bool IList.Contains(object value)
+		{
+			return this.innerList.Contains(value);
+		}
+
+		int IList.IndexOf(object value)
+		{
+			return this.innerList.IndexOf(value);
+		}
+
+		object IList.this[int index]
+		{
+			get { return this.innerList[index]; }
+			set
+			{
+				this.ListRemoveAt(index);
+				this.ListInsert(index, value);
+			}
+		}
+
+		bool IList.IsFixedSize
+		{
+			get { return false; }
+		}
+
+		/// <summary>
+		/// Adds an item given through IList.
+		/// </summary>
+		protected virtual int ListAdd(object value)
+		{
+			return this.InternalAdd((KeyedObjectBase)value);
+		}
+
+		/// <summary>
+		/// Inserts an item given through IList.
+		/// </summary>
+		protected virtual void ListInsert(int index, object value)
+		{
+			this.InternalInsert(index, (KeyedObjectBase)value);
+		}
+
+		/// <summary>
+		/// Removes the item at the position given through IList.
+		/// </summary>
+		protected virtual void ListRemoveAt(int index)
+		{
+			this.InternalRemoveAt(index);
+		}
+		#endregion IList implementation
 
 		#endregion Methods
 
