@@ -706,8 +706,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 	{
 		/// <summary>Every row is loaded.</summary>
 		NotSet = 0,
-		/// <summary>No load on demand.</summary>
-		None = 1,
+		/// <summary>Same as NotSet.</summary>
+		None = NotSet,
 		/// <summary>Child rows are loaded when expanded.</summary>
 		Automatic = 2,
 		/// <summary>Rows are loaded by XmlHTTP requests.</summary>

@@ -122,6 +122,32 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		[Fact]
+		public void SwappingTheSelectedRowForAnotherRaisesSelectedRowsChange()
+		{
+			int raised = 0;
+			GridHost host = new GridHost((page, g) =>
+			{
+				g.DisplayLayout.SelectTypeRowDefault = SelectType.Extended;
+				g.SelectedRowsChange += (s, e) => raised++;
+			});
+			host.Table = GridHost.Products();
+			host.Load = (page, g) =>
+			{
+				if (!page.IsPostBack)
+					g.Rows[1].Selected = true;
+			};
+			host.Run();
+			host.PreRender = (page, g) => Assert.Same(g.Rows[0], g.DisplayLayout.SelectedRows[0]);
+			string posted = GridRendererBase.UrlEncode("<WEBGRID><SelectedRows><r level=\"0\"/></SelectedRows></WEBGRID>");
+			host.Run("G", posted);
+			Assert.Equal(1, raised);
+
+			// the same selection posted again is no change
+			host.Run("G", posted);
+			Assert.Equal(1, raised);
+		}
+
+		[Fact]
 		public void ActiveBorderTakesEachSideFromBorderDetailsBeforeTheGeneralBorder()
 		{
 			UltraGridLayout layout = NewLayout();

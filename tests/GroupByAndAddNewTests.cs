@@ -98,6 +98,42 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		[Fact]
+		public void RowAddedInCodeKeepsItsValuesAndKeyAcrossAPostBackAndTheBoxShowsTheBandsCaption()
+		{
+			GridHost host = new GridHost((page, g) =>
+			{
+				g.DataKeyField = "ID";
+				g.DisplayLayout.AllowAddNewDefault = AllowAddNew.Yes;
+				g.DisplayLayout.AddNewBox.Hidden = false;
+			});
+			host.Table = GridHost.Products();
+			host.Load = (page, g) =>
+			{
+				if (page.IsPostBack)
+					return;
+				g.Bands[0].AddButtonCaption = "Add product";
+				g.Bands[0].AddButtonToolTipText = "New row";
+				UltraGridRow row = new UltraGridRow();
+				row.Cells.Add(new UltraGridCell(4));
+				row.Cells.Add(new UltraGridCell("Code row"));
+				row.Cells.Add(new UltraGridCell(5.5m));
+				g.Rows.Add(row);
+			};
+			string html = host.Run();
+			Assert.Contains("value=\"Add product\" title=\"New row\"", html);
+
+			host.PreRender = (page, g) =>
+			{
+				UltraGridRow row = g.Rows[3];
+				Assert.Equal(DataChanged.Added, row.DataChanged);
+				Assert.Equal(4, row.DataKey);
+				Assert.Equal("Code row", row.Cells[1].Value);
+				Assert.Equal(5.5m, row.Cells[2].Value);
+			};
+			host.Run("G", GridRendererBase.UrlEncode("<WEBGRID></WEBGRID>"));
+		}
+
+		[Fact]
 		public void ReadOnlyLayoutHidesTheAddNewBoxAndRowsAndKeepsThemHidden()
 		{
 			UltraGridBand band;

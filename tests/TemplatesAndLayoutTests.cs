@@ -158,6 +158,21 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Equal("", restored.ClientSideEvents.CellClickHandler);
 		}
 
+		[Theory]
+		[InlineData(LoadOnDemand.NotSet, 0)]
+		[InlineData(LoadOnDemand.Automatic, 1)]
+		public void BeforeRowExpandedPostsBackOnlyWhenRowsLoadOnDemand(LoadOnDemand loadOnDemand, int postBack)
+		{
+			GridHost host = new GridHost((page, g) =>
+			{
+				g.DisplayLayout.LoadOnDemand = loadOnDemand;
+				g.DisplayLayout.ClientSideEvents.BeforeRowExpandedHandler = "onExpand";
+			});
+			host.Table = GridHost.Products();
+
+			Assert.Contains("[\"onExpand\", " + postBack + "]", host.Run());
+		}
+
 		[Fact]
 		public void HeaderOfAColumnAddedWhileTrackingKeepsItsSettingsInViewState()
 		{

@@ -135,6 +135,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							if ( row != null )
 								row.Selected = true;
 						}
+						this.selRowsChanged = SelectionDiffers( this.oldSelRows, this.DisplayLayout.SelectedRows );
 						break;
 					case "SelectedCells":
 						this.DisplayLayout.SelectedCells.Clear();
@@ -144,6 +145,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							if ( cell != null )
 								cell.Selected = true;
 						}
+						this.selCellsChanged = SelectionDiffers( this.oldSelCells, this.DisplayLayout.SelectedCells );
 						break;
 					case "SelectedColumns":
 						this.DisplayLayout.SelectedColumns.Clear();
@@ -153,6 +155,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							if ( column != null )
 								column.Selected = true;
 						}
+						this.selColsChanged = SelectionDiffers( this.oldSelCols, this.DisplayLayout.SelectedColumns );
 						break;
 				}
 			}
@@ -161,6 +164,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			if ( this.DisplayLayout.StateChanges.Count > 0 )
 				this.ProcessChanges( this.DisplayLayout.StateChanges, false );
+		}
+
+		// True when the posted selection holds other items than the one before the post-back.
+		private static bool SelectionDiffers( IList previous, IList current )
+		{
+			if ( previous.Count != current.Count )
+				return true;
+			foreach ( object item in current )
+			{
+				if ( !previous.Contains( item ) )
+					return true;
+			}
+			return false;
 		}
 
 		private static StateChange CreateStateChange( string type, string level, string dataKey, string value )

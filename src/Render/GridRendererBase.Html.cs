@@ -216,7 +216,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				if (band.AllowAddResolved != AllowAddNew.Yes)
 					continue;
-				this.w(" <input type='button' value=\"" + HttpUtility.HtmlEncode(band.BaseTableName != null && band.BaseTableName.Length > 0 ? band.BaseTableName : band.Key) + "\"");
+				string caption = band.AddButtonCaption.Length > 0 ? band.AddButtonCaption : band.BaseTableName != null && band.BaseTableName.Length > 0 ? band.BaseTableName : band.Key;
+				this.w(" <input type='button' value=\"" + HttpUtility.HtmlEncode(caption) + "\"");
+				if (band.AddButtonToolTipText.Length > 0)
+					this.w(" title=\"" + HttpUtility.HtmlEncode(band.AddButtonToolTipText) + "\"");
 				if (buttonCss.Length > 0)
 					this.w(" style=\"" + buttonCss + "\"");
 				if (this.ClientScriptEnabled && this.lo.ReadOnly == ReadOnly.NotSet && !this.DesignTime)

@@ -164,12 +164,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		#region Add / Insert / Remove
 		/// <summary>
-		/// Appends a row (a new row: marked Added, change recorded).
+		/// Appends a row (a new row: marked Added, change recorded, its key and the values set before kept in view state).
 		/// </summary>
 		public void Add(UltraGridRow row)
 		{
 			this.Add(row, true, true);
 			row.DataChanged = DataChanged.Added;
+			row.GenerateDataKey();
+			row.SetDirty();
 		}
 
 		/// <summary>

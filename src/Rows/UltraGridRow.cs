@@ -361,12 +361,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Marks the whole row state dirty so it is saved in view state.
+		/// Marks the whole row state and its cells dirty so they are saved in view state.
 		/// </summary>
 		public void SetDirty()
 		{
 			if (this.viewState != null)
 				this.viewState.SetDirty(true);
+			if (this.cells != null)
+				foreach (UltraGridCell cell in this.cells)
+					cell.SetDirty();
 		}
 
 		/// <summary>
