@@ -10,6 +10,18 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 	public class BindingAndHierarchyTests
 	{
 		[Fact]
+		public void BoundRowsRenderedUpLevelShowEachCellsText()
+		{
+			GridHost host = new GridHost();
+			host.Table = GridHost.Products();
+			string html = host.Run();
+			const string row = "<tr id='G_r_{0}'[^>]*><th[^>]*><img[^>]*><td[^>]*>{1}</td><td[^>]*>{2}</td><td[^>]*>{3}</td></tr>";
+			Assert.Matches(string.Format(row, 0, 1, "Chai", 18), html);
+			Assert.Matches(string.Format(row, 1, 2, "Chang", 19), html);
+			Assert.Matches(string.Format(row, 2, 3, "Aniseed Syrup", 10), html);
+		}
+
+		[Fact]
 		public void BoundCellsResolveTypedValuesAndValueListTextThroughTheirColumns()
 		{
 			DataTable table = new DataTable("Orders");

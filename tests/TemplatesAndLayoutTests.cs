@@ -1,4 +1,5 @@
 using System.Web.UI;
+using System.Web.UI.WebControls;
 using Xunit;
 
 namespace Infragistics.WebUI.UltraWebGrid.Tests
@@ -13,6 +14,17 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			public void InstantiateIn(Control container)
 			{
 				container.Controls.Add(new LiteralControl("x"));
+			}
+		}
+
+		// A label showing the cell's text in brackets.
+		private sealed class ValueLabelTemplate : ITemplate
+		{
+			public void InstantiateIn(Control container)
+			{
+				Label label = new Label();
+				label.DataBinding += (sender, e) => label.Text = "[" + ((CellItem)container).Text + "]";
+				container.Controls.Add(label);
 			}
 		}
 
@@ -37,6 +49,26 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			foreach (UltraGridColumn column in band.Columns)
 				s += column.Key;
 			return s;
+		}
+
+		[Theory]
+		[InlineData(BrowserLevel.Auto)]
+		[InlineData(BrowserLevel.DownLevel)]
+		public void TemplatedCellsBoundOnTheFirstRequestRenderTheirTemplatesControlsWithTheRowsValue(BrowserLevel browser)
+		{
+			GridHost host = new GridHost((page, g) =>
+			{
+				TemplatedColumn price = new TemplatedColumn();
+				price.Key = "Price";
+				price.BaseColumnName = "Price";
+				price.CellTemplate = new ValueLabelTemplate();
+				g.Bands.Add(new UltraGridBand());
+				g.Bands[0].Columns.Add(price);
+				g.Browser = browser;
+			});
+			host.Table = GridHost.Products();
+			string html = host.Run();
+			Assert.Matches(@"<td[^>]*><span>\[18\]</span></td>.*<td[^>]*><span>\[19\]</span></td>.*<td[^>]*><span>\[10\]</span></td>", html);
 		}
 
 		[Fact]

@@ -653,7 +653,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Writes the cell as a plain &lt;td&gt; with its text, class and inline style (no script attributes).
+		/// Writes the cell as a plain &lt;td&gt; with its text node (text or template item), class and inline style (no script attributes).
 		/// </summary>
 		protected void RenderPlainCell(UltraGridRow row, UltraGridColumn column)
 		{
@@ -672,8 +672,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (css.Length > 0)
 					this.w(" style=\"" + css.Replace("\"", "'") + "\"");
 			}
-			string text = cell.Text;
-			this.swl(">" + (text == null || text.Length == 0 ? "&nbsp;" : this.ReplaceLeadTrialSpaces(column.ConvertToBrowserFriendly(text), column.CellMultiline == CellMultiline.Yes)) + "</td>");
+			this.w(">");
+			((IRenderable)((IXPathDataNavigable)cell).GetFirstChild()).Render(this.o);
+			this.swl("</td>");
 		}
 
 		/// <summary>

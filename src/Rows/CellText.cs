@@ -3,15 +3,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 	#region Using directives
 
 	using System;
+	using System.Web.UI;
 	using System.Xml.XPath;
 
 	#endregion //Using directives
 
 	#region CellText Class
 	/// <summary>
-	/// The text node under a cell in the grid's XPath view (the cell's text).
+	/// The text node under a cell in the grid's XPath view (the cell's text), rendered inside the cell's element.
 	/// </summary>
-	public class CellText : IXPathDataNavigable
+	public class CellText : IXPathDataNavigable, IRenderable
 	{
 		private UltraGridCell cell;
 
@@ -106,6 +107,34 @@ namespace Infragistics.WebUI.UltraWebGrid
 		XPathNodeType IXPathDataNavigable.GetType()
 		{
 			return XPathNodeType.Text;
+		}
+
+		#endregion
+
+		#region IRenderable Members
+
+		void IRenderable.Render(HtmlTextWriter stream)
+		{
+			((IRenderable)this).RenderInner(stream);
+		}
+
+		/// <summary>
+		/// Writes the controls of the cell's template item, or the cell's text browser-friendly (a non-breaking space when empty).
+		/// </summary>
+		void IRenderable.RenderInner(HtmlTextWriter stream)
+		{
+			UltraGridColumn column = this.cell.Column;
+			TemplatedColumn templatedColumn = column as TemplatedColumn;
+			if (templatedColumn != null && templatedColumn.CellTemplate != null && this.cell.CellItemIndex != -1 && templatedColumn.CellItems.Count > this.cell.CellItemIndex)
+			{
+				templatedColumn.CellItems[this.cell.CellItemIndex].RenderControl(stream);
+				return;
+			}
+			string text = this.cell.Text;
+			if (text == null || text.Length == 0)
+				stream.Write("&nbsp;");
+			else
+				stream.Write(column.Band.Layout.Grid.getRenderer(false).ReplaceLeadTrialSpaces(column.ConvertToBrowserFriendly(text), column.CellMultiline == CellMultiline.Yes));
 		}
 
 		#endregion

@@ -119,6 +119,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				dataBinding.DataBind( this.DataSource, this.DataMember );
 			}
 
+			// The cell items of templated columns, as CreateChildControls makes them from the rows
+			this.InstantiateCellItems( this.DisplayLayout.Rows );
+			this.FillCellItemsControlsCollection( this.DisplayLayout.Rows );
 
 			this.ChildControlsCreated = true;
 
