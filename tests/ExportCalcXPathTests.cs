@@ -220,6 +220,21 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		#region J21 XPath
 
 		[Fact]
+		public void XPathOverTheGridReachesEachBoundRowOnce()
+		{
+			GridHost host = new GridHost();
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) =>
+			{
+				XPathNavigator nav = ((IXPathNavigable)g).CreateNavigator();
+				Assert.Equal(3.0, nav.Evaluate("count(//Row)"));
+				Assert.Equal(47.0, nav.Evaluate("sum(//Row/Cells/C[3])"));
+				Assert.Equal(1, nav.Select("//C[.='Chang']").Count);
+			};
+			host.Run();
+		}
+
+		[Fact]
 		public void XPathOverTheLayoutSelectsBandsColumnsRowsAndCellValues()
 		{
 			UltraGridLayout layout = OrdersModel.Build();

@@ -82,6 +82,44 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Null(blank[1].Caption);
 		}
 
+		[Fact]
+		public void BoundGridFootersShowTheirColumnsTotals()
+		{
+			GridHost host = new GridHost((page, g) =>
+			{
+				g.DisplayLayout.ColFootersVisibleDefault = ShowMarginInfo.Yes;
+				g.InitializeLayout += (s, e) =>
+				{
+					ColumnsCollection columns = e.Layout.Bands[0].Columns;
+					columns.FromKey("ID").Footer.Total = SummaryInfo.Avg;
+					columns.FromKey("Name").Footer.Total = SummaryInfo.Count;
+					columns.FromKey("Price").Footer.Total = SummaryInfo.Sum;
+				};
+			});
+			host.Table = GridHost.Products();
+			string html = host.Run();
+
+			Assert.Matches("id='G_f_0_0'[^>]*>2</th>", html);
+			Assert.Matches("id='G_f_0_1'[^>]*>3</th>", html);
+			Assert.Matches("id='G_f_0_2'[^>]*>47</th>", html);
+		}
+
+		[Fact]
+		public void FooterTextSetForTheRowsIsKeptAcrossAPostBack()
+		{
+			GridHost host = new GridHost((page, g) => g.DisplayLayout.ColFootersVisibleDefault = ShowMarginInfo.Yes);
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) =>
+			{
+				if (!page.IsPostBack)
+					g.Rows.SetFooterText(2, "Total 47");
+			};
+			host.Run();
+			string html = host.Run("__EVENTTARGET", "");
+
+			Assert.Matches("id='G_f_0_2'[^>]*>Total 47</th>", html);
+		}
+
 		[Theory]
 		[InlineData(SummaryInfo.Sum, "15")]
 		[InlineData(SummaryInfo.Avg, "5")]

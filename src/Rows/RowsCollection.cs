@@ -472,16 +472,22 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// The footer text of a column for these rows; the column's FooterText if none was set.
+		/// The footer text of a column for these rows; if none was set, the result of the footer's formula,
+		/// the footer's summary of these rows, or the column's FooterText.
 		/// </summary>
 		public string GetFooterText(int columnIndex)
 		{
 			if (this.footerTexts != null && this.footerTexts.ContainsKey(columnIndex))
 				return (string)this.footerTexts[columnIndex];
 			UltraGridBand band = this.Band;
-			if (band != null && columnIndex >= 0 && columnIndex < band.Columns.Count)
-				return band.Columns[columnIndex].FooterText;
-			return null;
+			if (band == null || columnIndex < 0 || columnIndex >= band.Columns.Count)
+				return null;
+			UltraGridColumn column = band.Columns[columnIndex];
+			if (column.Footer.HasActiveFormula && column.Footer.CalcReference.HasCalcValue)
+				return column.GetFormattedText(column.Footer.CalcReference.CalcValue);
+			if (column.FooterTotal != SummaryInfo.Text)
+				return GridRendererBase.ColumnFooterSummary(this, column, column.FooterTotal);
+			return column.FooterText;
 		}
 		#endregion
 
@@ -547,23 +553,30 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if (this.owner != null)
 				return this.owner;
-			return this.Band == null ? null : this.Band.Layout;
+			return this.Band == null || this.Band.Layout == null ? null : this.Band.Layout.Grid;
 		}
 
 		/// <summary>
-		/// Child rows come after the owner row's cells.
+		/// Child rows come after the owner row's cells; the top level rows after the layout.
 		/// </summary>
 		protected override IXPathDataNavigable GetFirstSiblingNode()
 		{
-			return this.owner != null ? this.owner.Cells : (IXPathDataNavigable)this;
+			if (this.owner != null)
+				return this.owner.Cells;
+			return this.Band == null || this.Band.Layout == null ? (IXPathDataNavigable)this : this.Band.Layout;
 		}
 
 		/// <summary>
-		/// Child rows come after the owner row's cells.
+		/// Child rows come after the owner row's cells; the top level rows after the bands (or the layout).
 		/// </summary>
 		protected override IXPathDataNavigable GetPreviousSiblingNode()
 		{
-			return this.owner != null ? this.owner.Cells : null;
+			if (this.owner != null)
+				return this.owner.Cells;
+			UltraGridLayout layout = this.Band == null ? null : this.Band.Layout;
+			if (layout == null)
+				return null;
+			return layout.Bands.Count > 0 ? (IXPathDataNavigable)layout.Bands : layout;
 		}
 		#endregion
 
@@ -593,9 +606,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				groupRows[i] = this.InnerList[i] is GroupByRow;
 			}
 			object filters = this.columnFilters == null ? null : ((IStateManager)this.columnFilters).SaveViewState();
-			if (rowStates.Length == 0 && filters == null)
+			if (rowStates.Length == 0 && filters == null && this.footerTexts == null)
 				return null;
-			return new object[] { rowStates, filters, groupRows };
+			return new object[] { rowStates, filters, groupRows, this.footerTexts };
 		}
 
 		void IStateManager.LoadViewState(object savedState)
@@ -615,6 +628,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				((IStateManager)this.InnerList[i]).LoadViewState(rowStates[i]);
 			if (state[1] != null)
 				((IStateManager)this.ColumnFilters).LoadViewState(state[1]);
+			if (state[3] != null)
+				this.footerTexts = (Hashtable)state[3];
 		}
 
 		#endregion IStateManager implementation
