@@ -45,6 +45,22 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			return s.TrimEnd();
 		}
 
+		// Products and three more: two pages of three; a grid re-bound in InitializeDataSource (default mode).
+		private static GridHost PagedHost(System.Action<System.Web.UI.Page, UltraWebGrid> init)
+		{
+			System.Data.DataTable table = GridHost.Products();
+			table.Rows.Add(4, "Ikura", 31m);
+			table.Rows.Add(5, "Konbu", 6m);
+			table.Rows.Add(6, "Carnarvon Tigers", 62m);
+			return new GridHost((page, g) =>
+			{
+				g.DisplayLayout.Pager.AllowPaging = true;
+				g.DisplayLayout.Pager.PageSize = 3;
+				g.InitializeDataSource += (sender, e) => g.DataSource = table;
+				init(page, g);
+			});
+		}
+
 		#region J3 Paging
 
 		// The page links themselves need lo.Grid (WebAgent, crawler check); the plain-text boundaries do not.
@@ -94,6 +110,19 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			UltraGridRow child = AddRow(AddRow(layout.Rows, "r1").Rows, "c");
 
 			Assert.Equal(expected, child.GetPageRowLevel(layout));
+		}
+
+		[Fact]
+		public void DownLevelPageOfAGridReboundWithThatPageRendersItsRows()
+		{
+			GridHost host = PagedHost((page, g) => g.Browser = BrowserLevel.DownLevel);
+			host.Run();
+
+			string html = host.Run("__EVENTTARGET", "G", "__EVENTARGUMENT", "Page:2");
+
+			Assert.Contains("Ikura", html);
+			Assert.Contains("Carnarvon Tigers", html);
+			Assert.DoesNotContain("Chai", html);
 		}
 
 		#endregion
@@ -243,6 +272,22 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 			child.FilterOptions.AllowRowFiltering = RowFiltering.No;
 			Assert.False(r0.IsFilteredOut());
+		}
+
+		[Fact]
+		public void FilterPostedWhilePagingBringsMatchingRowsOfLaterPagesOntoTheFirstPage()
+		{
+			GridHost host = PagedHost((page, g) => g.DisplayLayout.FilterOptionsDefault.AllowRowFiltering = RowFiltering.OnServer);
+			host.Run();
+			host.PreRender = (page, g) =>
+			{
+				Assert.Equal("Chai Chang Carnarvon Tigers", Column(g.Rows, 1));
+				Assert.Equal(1, g.DisplayLayout.Pager.PageCount);
+			};
+
+			// StartsWith "c" on Name, for the root rows, applied by the grid ("client").
+			string change = GridRendererBase.UrlEncode("11\u0001c\u0001\u0001\u0001client");
+			host.Run("G", GridRendererBase.UrlEncode("<WEBGRID><StateChanges><StateChange Type='FilterColumn' Level='0_1' Value='" + change + "'/></StateChanges></WEBGRID>"));
 		}
 
 		#endregion

@@ -106,6 +106,38 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		[Theory]
+		[InlineData(false, "PriceIDName")]
+		[InlineData(true, "IDNamePrice")]
+		public void PostedColumnMoveStaysUnlessItsHandlerCancelsIt(bool cancel, string keys)
+		{
+			string moved = null;
+			GridHost host = new GridHost((page, g) => g.ColumnMove += (sender, e) =>
+			{
+				moved = e.Column.Key;
+				e.Cancel = cancel;
+			});
+			host.Table = GridHost.Products();
+			host.Run();
+			host.PreRender = (page, g) => Assert.Equal(keys, Keys(g.Bands[0]));
+
+			host.Run("G", GridRendererBase.UrlEncode("<WEBGRID><StateChanges><StateChange Type='ColumnMove' Level='0_2' Value='0'/></StateChanges></WEBGRID>"));
+
+			Assert.Equal("Price", moved);
+		}
+
+		[Fact]
+		public void PostedRowSizeShowsInTheRow()
+		{
+			GridHost host = new GridHost();
+			host.Table = GridHost.Products();
+			host.Run();
+
+			string html = host.Run("__EVENTTARGET", "G", "__EVENTARGUMENT", "RowSizeChange:1:40px");
+
+			Assert.Matches("<tr id='G_r_1'[^>]* style='height:40px;'", html);
+		}
+
+		[Theory]
 		[InlineData(true, "CABD", true)]
 		[InlineData(false, "ABCD", false)]
 		public void FixingAHeaderMovesItsColumnBehindTheFixedOnesOnlyWithFixedHeaders(bool useFixedHeaders, string keys, bool isFixed)

@@ -292,7 +292,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						break;
 					Unit height = Unit.Parse( parts[1], CultureInfo.InvariantCulture );
 					if ( !this.OnRowSizeChange( row ) )
-						row.Style.Height = height;
+						row.Height = height;
 					break;
 				}
 				case "DemandLoad":
@@ -367,6 +367,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 
 				RunPass( FireEvents ? _FiredCount : _AppliedCount );
+
+				// A filter applied while paging (ProcessFilterColumn) needs the rows of every page.
+				if ( Grid.needDataBind )
+				{
+					Grid.needDataBind = false;
+					if ( !Grid.OnInitializeDataSource() )
+						Grid.DataBind();
+				}
 			}
 
 			private void RunPass( int start )

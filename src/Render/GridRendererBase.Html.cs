@@ -299,7 +299,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			int index = 0;
 			foreach (UltraGridRow row in rows)
 			{
-				if (index >= start && index < end)
+				// A grid re-bound per page (no internal rows management) holds only the current page's rows.
+				if ((index >= start && index < end) || (!this.lo.EnableInternalRowsManagement && index < this.lo.Pager.PageSize))
 				{
 					GroupByRow groupRow = row as GroupByRow;
 					if (groupRow != null)

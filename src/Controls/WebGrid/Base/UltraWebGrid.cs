@@ -600,14 +600,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 						if (stateChange.Applied) 
 						{
-							UltraGridColumn colAfter = column.Band.Columns[targetIndex];
-							if (!Grid.OnColumnMove(colAfter, origIndex, posAdjust, targetIndex)) 
-							{
+							if (Grid.OnColumnMove(column, origIndex, posAdjust, targetIndex)) 
 								column.Move((int)stateChange.OldValue);
-								return;
-							}
-	
-							colAfter.Move((int)stateChange.OldValue);
 						}
 				}
 				else
