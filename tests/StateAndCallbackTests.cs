@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Data;
 using System.Xml;
 using Xunit;
 
@@ -15,6 +16,58 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			StateChange change = new StateChange();
 			change.Type = type;
 			return change;
+		}
+
+		// Parents P1..P4 (ID 1..4) and their children; the InitializeDataSource handler sets DataSource, as for XML load on demand.
+		private static GridHost XmlLoadOnDemandHost()
+		{
+			DataSet data = new DataSet();
+			DataTable parents = data.Tables.Add("Parents");
+			parents.Columns.Add("ID", typeof(int));
+			parents.Columns.Add("Name", typeof(string));
+			DataTable children = data.Tables.Add("Children");
+			children.Columns.Add("ParentID", typeof(int));
+			children.Columns.Add("Item", typeof(string));
+			for (int i = 1; i <= 4; i++)
+			{
+				parents.Rows.Add(i, "P" + i);
+				for (int j = 0; j < i; j++)
+					children.Rows.Add(i, "c" + i + j);
+			}
+			data.Relations.Add("Items", parents.Columns["ID"], children.Columns["ParentID"]);
+			return new GridHost((page, g) =>
+			{
+				g.Browser = BrowserLevel.Xml;
+				g.DisplayLayout.ViewType = ViewType.Hierarchical;
+				g.DisplayLayout.LoadOnDemand = LoadOnDemand.Xml;
+				g.InitializeDataSource += (s, e) => g.DataSource = data;
+			});
+		}
+
+		[Fact]
+		public void XmlLoadOnDemandRendersTheGridWithItsCallbackAndAnswersChildRowsAsXml()
+		{
+			GridHost host = XmlLoadOnDemandHost();
+			string html = host.Run();
+			Assert.Contains("id='G_main'", html);
+			Assert.Contains("igtbl_initGrid(\"G\"", html);
+			Assert.Contains("WebForm_DoCallback('G',arg,igtbl_onReadyStateChange", html);
+			Assert.DoesNotContain("<Grid", html);
+
+			string answer = host.Callback("LODXml\u00010\u0002\u0002\u0002\u00021");
+			// WebForm_DoCallback takes an answer that begins with "e" as an error
+			Assert.StartsWith("0|<Grid", answer);
+			Assert.Contains("<Rows band=\"1\" count=\"1\"><R level=\"_0_0\"><C value=\"1\">1</C><C value=\"c10\">c10</C></R></Rows>", answer);
+		}
+
+		[Fact]
+		public void ChildRowsCallbackByDataKeyAnswersTheChildrenOfTheKeyedRowNotTheRow()
+		{
+			GridHost host = XmlLoadOnDemandHost();
+			host.Run();
+			// row 3 of the client, keyed ID=4: the where-clause leaves P4 alone in band 0
+			string answer = host.Callback("LODXml\u00013\u0002ID=4\u0002\u0002\u00021");
+			Assert.Contains("<Rows band=\"1\" count=\"4\">", answer);
 		}
 
 		[Fact]

@@ -11,11 +11,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 	#region RenderXmlGrid Class
 	/// <summary>
-	/// Renders the grid's rows as XML for callbacks and XML load on demand (Browser = Xml): the child rows of
-	/// the expanded row (or of the parent row a sort, refresh or filter names), the next block of rows, the updated
-	/// row, the values of a filter drop-down, or the rows of the current page.
+	/// Renders the grid for XML load on demand (Browser = Xml): the DHTML grid on the page, and for callbacks the
+	/// rows as XML: the child rows of the expanded row (or of the parent row a sort, refresh or filter names), the
+	/// next block of rows, the updated row, the values of a filter drop-down, or the rows of the current page.
 	/// </summary>
-	internal class RenderXmlGrid : GridRendererBase
+	internal class RenderXmlGrid : RenderDHTMLGrid
 	{
 		#region Constructors
 
@@ -31,20 +31,18 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#region Overrides
 
 		/// <summary>
-		/// XML output has no client script.
-		/// </summary>
-		protected override bool ClientScriptEnabled
-		{
-			get { return false; }
-		}
-
-		/// <summary>
-		/// Writes &lt;Grid&gt; with the request type, the server row count and the rows the request asks for.
+		/// Writes the DHTML grid, or for a callback &lt;Grid&gt; with the request type, the server row count and
+		/// the rows the request asks for.
 		/// </summary>
 		public override void VisitObjects(HtmlTextWriter output)
 		{
 			if (this.lo == null)
 				return;
+			if (!this.lo.Grid.IsXmlHttpRequest)
+			{
+				base.VisitObjects(output);
+				return;
+			}
 			this.o = output;
 			UltraWebGrid grid = this.lo.Grid;
 
@@ -111,7 +109,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		#region Private Methods
 
-		// The row at the path of indexes (root index first), or null.
+		// The row at the path of indexes (root index first), or null. A band bound with a where-clause (the data key
+		// of the row) holds only the keyed row, whatever its index on the client.
 		private UltraGridRow FindRow(int[] path)
 		{
 			if (path == null || path.Length == 0)
@@ -120,9 +119,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			UltraGridRow row = null;
 			foreach (int index in path)
 			{
-				if (rows == null || index < 0 || index >= rows.Count)
+				int at = rows != null && rows.Band != null && !string.IsNullOrEmpty(rows.Band.sqlWhere) ? 0 : index;
+				if (rows == null || at < 0 || at >= rows.Count)
 					return null;
-				row = rows[index];
+				row = rows[at];
 				rows = row.HasChildRows ? row.Rows : null;
 			}
 			return row;

@@ -1227,7 +1227,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			
 			// Set the data source to the don't bind state
 			//
-			this.DataSourceID	= String.Empty;
+			if ( this.DataSourceID.Length > 0 )
+				this.DataSourceID	= String.Empty;
 		}
 		#endregion
 
