@@ -135,5 +135,53 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Equal(expected, layout.Images.ImageDirectory);
 			Assert.Same(layout.Images, layout.ImageUrls.innerImpl);
 		}
+
+		// The sheet goes to the server head, or without one the renderer writes it; either way once and scoped.
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void RowAndHeaderStylesReachThePageAsScopedRulesOnceAndTheCellsCarryTheirClasses(bool serverHead)
+		{
+			string row = null, header = null, nameHeader = null, nameFooter = null;
+			GridHost host = new GridHost((page, g) =>
+			{
+				if (serverHead)
+				{
+					System.Web.UI.HtmlControls.HtmlHead head = new System.Web.UI.HtmlControls.HtmlHead();
+					head.ID = "head";
+					page.Controls.AddAt(0, head);
+				}
+				g.DisplayLayout.RowStyleDefault.BackColor = Color.LightYellow;
+				g.DisplayLayout.HeaderStyleDefault.ForeColor = Color.Red;
+				g.InitializeLayout += (s, e) =>
+				{
+					e.Layout.Bands[0].ColFootersVisible = ShowMarginInfo.Yes;
+					e.Layout.Bands[0].Columns.FromKey("Name").HeaderStyle.ForeColor = Color.Blue;
+					e.Layout.Bands[0].Columns.FromKey("Name").FooterStyle.ForeColor = Color.Blue;
+				};
+			});
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) =>
+			{
+				row = g.WebAgent.GetClassName(g.DisplayLayout.RowStyleDefault, false);
+				header = g.WebAgent.GetClassName(g.DisplayLayout.HeaderStyleDefault, false);
+				nameHeader = g.WebAgent.GetClassName(g.Columns.FromKey("Name").HeaderStyle, false);
+				nameFooter = g.WebAgent.GetClassName(g.Columns.FromKey("Name").FooterStyle, false);
+			};
+
+			string html = host.Run();
+
+			int sheet = html.IndexOf("<style");
+			Assert.Equal(sheet, html.LastIndexOf("<style"));
+			Assert.Equal(serverHead, sheet >= 0 && sheet < html.IndexOf("<form"));
+			Assert.Contains("TBODY." + row + " TR TH{background-color:LightYellow;", html);
+			Assert.Contains("TBODY." + header + " TR TH{color:Red;", html);
+			Assert.Contains("THEAD." + header + " TR TH." + nameHeader + "{color:Blue;}", html);
+			Assert.Contains("<tbody class=\"" + row + " ", html);
+			Assert.Contains("class='" + header + " " + nameHeader + "'>Name</th>", html);
+			Assert.Contains("id='G_f_0_1' class='" + nameFooter + "' ", html);
+			// The corner image has no click handler unless one is set.
+			Assert.DoesNotContain("onclick='(\"G\");'", html);
+		}
 	}
 }

@@ -618,6 +618,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			#endregion //Register Script Blocks w/ the Page
             
+            this.WebAgent.InitializeStyles();
             this.WebAgent.HandleAppStylingPreRender();
             
 			this.isRendertime = true;

@@ -106,8 +106,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal string ResolveStyleString(UltraGridColumn column, int kind)
 		{
 			string cls = column.AppStylingParticipant.GetObjectRoleClassName(GridStyleRole.HeaderCol);
-			if (column.HasHeaderStyle)
-				cls = JoinClasses(cls, this.lo.Grid.WebAgent.GetClassName(column.HeaderStyle));
 			if (kind != 0)
 				return cls;
 			return (cls.Length > 0 ? " class='" + cls + "'" : string.Empty) + (column.Hidden ? " style='display:none;'" : string.Empty);
@@ -123,8 +121,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal string ResolveColumnFooterStyleString(UltraGridColumn column, int kind)
 		{
 			string cls = column.AppStylingParticipant.GetObjectRoleClassName(GridStyleRole.FooterCol);
-			if (column.HasFooterStyle)
-				cls = JoinClasses(cls, this.lo.Grid.WebAgent.GetClassName(column.FooterStyle));
 			if (kind != 0)
 				return cls;
 			return cls.Length > 0 ? " class='" + cls + "'" : string.Empty;
@@ -161,8 +157,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		#region RenderCSSClasses
 
 		/// <summary>
-		/// Writes a &lt;style&gt; block with one class per style default of the layout, its bands and columns,
-		/// when the styles cannot go to the page header (design time, callbacks, no server-side head).
+		/// Writes the agent's style sheet in a &lt;style&gt; block when it cannot go to the page header
+		/// (design time, callbacks, no server-side head).
 		/// </summary>
 		internal void RenderCSSClasses()
 		{
@@ -172,60 +168,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (inHeader)
 				return;
 
-			StringBuilder css = new StringBuilder();
-			Hashtable done = new Hashtable();
-			UltraGridLayout l = this.lo;
-			this.AppendCssClass(css, done, l.HasRowStyleDefault, l.RowStyleDefault);
-			this.AppendCssClass(css, done, l.HasRowAlternateStyleDefault, l.RowAlternateStyleDefault);
-			this.AppendCssClass(css, done, l.HasHeaderStyleDefault, l.HeaderStyleDefault);
-			this.AppendCssClass(css, done, l.HasFooterStyleDefault, l.FooterStyleDefault);
-			this.AppendCssClass(css, done, l.HasRowSelectorStyleDefault, l.RowSelectorStyleDefault);
-			this.AppendCssClass(css, done, l.HasRowExpAreaStyleDefault, l.RowExpAreaStyleDefault);
-			this.AppendCssClass(css, done, l.HasGroupByRowStyleDefault, l.GroupByRowStyleDefault);
-			this.AppendCssClass(css, done, l.HasSelectedRowStyleDefault, l.SelectedRowStyleDefault);
-			this.AppendCssClass(css, done, l.HasSelectedHeaderStyleDefault, l.SelectedHeaderStyleDefault);
-			this.AppendCssClass(css, done, l.HasSelectedGroupByRowStyleDefault, l.SelectedGroupByRowStyleDefault);
-			this.AppendCssClass(css, done, l.HasEditCellStyleDefault, l.EditCellStyleDefault);
-			this.AppendCssClass(css, done, l.HasFixedCellStyleDefault, l.FixedCellStyleDefault);
-			foreach (UltraGridBand band in l.Bands)
-			{
-				this.AppendCssClass(css, done, band.HasRowStyle, band.RowStyle);
-				this.AppendCssClass(css, done, band.HasRowAlternateStyle, band.RowAlternateStyle);
-				this.AppendCssClass(css, done, band.HasHeaderStyle, band.HeaderStyle);
-				this.AppendCssClass(css, done, band.HasFooterStyle, band.FooterStyle);
-				this.AppendCssClass(css, done, band.HasRowSelectorStyle, band.RowSelectorStyle);
-				this.AppendCssClass(css, done, band.HasRowExpAreaStyle, band.RowExpAreaStyle);
-				this.AppendCssClass(css, done, band.HasGroupByRowStyle, band.GroupByRowStyle);
-				this.AppendCssClass(css, done, band.HasSelectedRowStyle, band.SelectedRowStyle);
-				foreach (UltraGridColumn column in band.Columns)
-				{
-					this.AppendCssClass(css, done, column.HasCellStyle, column.CellStyle);
-					this.AppendCssClass(css, done, column.HasHeaderStyle, column.HeaderStyle);
-					this.AppendCssClass(css, done, column.HasFooterStyle, column.FooterStyle);
-					this.AppendCssClass(css, done, column.HasSelectedCellStyle, column.SelectedCellStyle);
-				}
-			}
+			string css = grid.WebAgent.GetStyleSheet();
 			if (css.Length == 0)
 				return;
 			this.wl("<style type=\"text/css\">");
-			this.w(css.ToString());
+			this.w(css);
 			this.wl("</style>");
-		}
-
-		// Appends ".class{rules}" for a style that is set and has rules, once per class name.
-		private void AppendCssClass(StringBuilder css, Hashtable done, bool has, GridItemStyle style)
-		{
-			if (!has || style == null)
-				return;
-			string name = this.lo.Grid.WebAgent.GetClassName(style, false);
-			if (name == null || name.Length == 0 || done.ContainsKey(name))
-				return;
-			done[name] = name;
-			string saved = this.newLine;
-			string rules = this.writeStyles(style, string.Empty);
-			this.newLine = saved;
-			if (rules.Length > 0)
-				css.Append('.').Append(name).Append('{').Append(rules).Append('}').Append(CrLf);
 		}
 
 		#endregion //RenderCSSClasses

@@ -272,8 +272,8 @@ namespace Infragistics.WebUI.Shared
 		}
 
 		/// <summary>
-		/// Adds the style sheet of the registered styles to the page: to its header when it has one,
-		/// otherwise as a block at the top of the form.
+		/// Adds the style sheet of the registered styles to the page's header when it has one;
+		/// otherwise the control writes the sheet itself.
 		/// </summary>
 		public void HandleAppStylingPreRender()
 		{
@@ -288,9 +288,6 @@ namespace Infragistics.WebUI.Shared
 			Page page = this.control.Page;
 			if (page.Header != null && !ClientScript.ScriptManager.IsInsideUpdatePanelAndAsyncPostBack(this.control))
 				page.Header.Controls.Add(new LiteralControl(block));
-			else
-				ClientScript.RegisterScriptBlock(this.control, typeof(WebAgent), this.control.UniqueID + "_styles",
-					new StringBuilder(block), false, 1);
 		}
 
 		/// <summary>

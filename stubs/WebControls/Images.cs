@@ -45,7 +45,7 @@ namespace Infragistics.WebUI.WebControls
 		private StateBag viewState;
 		private bool isTrackingViewState;
 		private bool useDefaults;
-		private string defaultUrl;
+		private string defaultUrl = String.Empty;
 		private string defaultAlternateText = String.Empty;
 
 		/// <summary>
@@ -116,13 +116,13 @@ namespace Infragistics.WebUI.WebControls
 		}
 
 		/// <summary>
-		/// The url used while <see cref="Url"/> is not set.
+		/// The url used while <see cref="Url"/> is not set; empty when there is none.
 		/// </summary>
 		[Browsable( false ), DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden )]
 		public string DefaultUrl
 		{
 			get { return this.defaultUrl; }
-			set { this.defaultUrl = value; }
+			set { this.defaultUrl = value ?? String.Empty; }
 		}
 
 		/// <summary>

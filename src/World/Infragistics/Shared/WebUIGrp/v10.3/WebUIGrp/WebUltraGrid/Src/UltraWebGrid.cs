@@ -948,6 +948,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.DisplayLayout.Top = this.Attributes.CssStyle[ "TOP" ];
 				this.DisplayLayout.Position = this.Attributes.CssStyle[ "POSITION" ];
 				
+				this.WebAgent.InitializeStyles( );
 				ir.Render( html );
 				html.Flush( );
 				ms.Flush( );
