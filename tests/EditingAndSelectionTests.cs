@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Web.UI;
 using System.Web.UI.WebControls;
 using Xunit;
 
@@ -8,124 +7,136 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	public class EditingAndSelectionTests
 	{
-		// Band 0 (Name, Qty:Int32) with three bound rows; the first has two rows of band 1 (Item).
-		private static UltraGridLayout NewLayout()
+		private static string Posted(string xml)
 		{
-			UltraGridLayout layout = new UltraGridLayout();
-			UltraGridBand parent = new UltraGridBand(), child = new UltraGridBand();
-			layout.Bands.Add(parent);
-			layout.Bands.Add(child);
-			parent.Columns.Add("Name", "Name");
-			parent.Columns.Add("Qty", "Qty");
-			parent.Columns[1].DataType = "System.Int32";
-			child.Columns.Add("Item", "Item");
-			for (int i = 0; i < 3; i++)
+			return GridRendererBase.UrlEncode("<WEBGRID>" + xml + "</WEBGRID>");
+		}
+
+		[Fact]
+		public void PostedCellChangeAndDeletionRaiseUpdateAndDeleteEventsWithTheNewAndOldValues()
+		{
+			string events = "";
+			GridHost host = new GridHost((page, g) =>
 			{
-				UltraGridRow row = new UltraGridRow();
-				layout.Rows.Add(row, true, false);
-				row.Cells[0].Value = "n" + i;
-			}
-			RowsCollection children = layout.Rows[0].Rows;
-			children.Band = child;
-			for (int i = 0; i < 2; i++)
-				children.Add(new UltraGridRow(), true, false);
-			return layout;
+				g.UpdateCell += (s, e) => events += "cell " + e.Cell.Value + " was " + e.Data + ";";
+				g.DeleteRow += (s, e) => events += "delete " + e.Row.Cells[1].Value + ";";
+				g.UpdateRowBatch += (s, e) => events += "row " + e.Row.Cells[2].Value + " was " + ((UltraGridRow)e.Data).Cells[2].Value + ";";
+			});
+			host.Table = GridHost.Products();
+			host.Run();
+			host.PreRender = (page, g) =>
+			{
+				UltraGridRowsEnumerator changes = g.Bands[0].GetBatchUpdates();
+				Assert.True(changes.MoveNext());
+				Assert.Same(g.Rows[1], changes.Current);
+				Assert.Equal(DataChanged.Modified, changes.Current.DataChanged);
+				Assert.False(changes.MoveNext());
+			};
+			string html = host.Run("G", Posted("<StateChanges><StateChange Type='ChangedCells' Level='1_2' Value='20.5' />" +
+				"<StateChange Type='DeletedRows' Level='2' /></StateChanges>"));
+
+			Assert.Equal("cell 20.5 was 19;delete Aniseed Syrup;row 20.5 was 19;", events);
+			Assert.Contains("uV=\"20.5\"", html);
+			Assert.DoesNotContain("G_r_2", html);
+		}
+
+		// J25: a grid filled in code through its Columns and Rows, without a data source.
+		[Fact]
+		public void RowsAndColumnsMadeInCodeRenderWithTheColumnsFormatAndComeBackAfterAPostBack()
+		{
+			GridHost host = new GridHost((page, g) => g.Browser = BrowserLevel.DownLevel);
+			host.Load = (page, g) =>
+			{
+				if (page.IsPostBack)
+					return;
+				g.Columns.Add("Name", "Name");
+				g.Columns.Add("Qty", "Qty");
+				g.Columns[1].DataType = "System.Int32";
+				g.Columns[1].Format = "0.00";
+				g.Rows.Add(new UltraGridRow());
+				g.Rows[0].Cells[0].Value = "Chai";
+				g.Rows[0].Cells[1].Value = "12";
+			};
+			Assert.Contains(">12.00</td>", host.Run());
+			host.PreRender = (page, g) =>
+			{
+				UltraGridCell name = g.Rows[0].Cells[0], qty = g.Rows[0].Cells[1];
+				Assert.Equal(12, qty.Value);
+
+				// a value the column's type cannot take is kept; a boolean column refuses text that is no boolean
+				qty.Value = "abc";
+				Assert.Equal("abc", qty.Value);
+				g.Columns[0].DataType = "System.Boolean";
+				Assert.Throws<FormatException>(() => name.Value);
+				g.Columns[0].DataType = "System.String";
+			};
+
+			Assert.Contains(">Chai</td>", host.Run("G", ""));
 		}
 
 		[Fact]
-		public void BatchUpdatesEnumerateOnlyTheChangedRowsOfTheBand()
+		public void SelectionAndActiveCellComeBackAfterAPostBack()
 		{
-			UltraGridLayout layout = NewLayout();
-			UltraGridRow edited = layout.Rows[1], deleted = layout.Rows[2], childEdited = layout.Rows[0].Rows[1];
-			edited.Cells[1].Value = "12";
-			edited.Cells[1].DataChanged = true;
-			edited.DataChanged = DataChanged.Modified;
-			deleted.DataChanged = DataChanged.Deleted;
-			childEdited.DataChanged = DataChanged.Modified;
-
-			UltraGridRowsEnumerator changes = layout.Bands[0].GetBatchUpdates();
-			Assert.True(changes.MoveNext());
-			Assert.Same(edited, changes.Current);
-			Assert.Equal(12, edited.Cells[1].Value);
-			Assert.True(changes.MoveNext());
-			Assert.Same(deleted, changes.Current);
-			Assert.False(changes.MoveNext());
-			changes = layout.Bands[1].GetBatchUpdates();
-			Assert.True(changes.MoveNext());
-			Assert.Same(childEdited, changes.Current);
-			Assert.False(changes.MoveNext());
-		}
-
-		[Fact]
-		public void CellValueIsKeptWhenItCannotBeConvertedAndBadBooleanTextThrows()
-		{
-			UltraGridLayout layout = NewLayout();
-			UltraGridCell qty = layout.Rows[0].Cells[1], name = layout.Rows[0].Cells[0];
-			layout.Bands[0].Columns[0].DataType = "System.Boolean";
-
-			qty.Value = "abc";
-			name.Value = "maybe";
-
-			Assert.Equal("abc", qty.Value);
-			Assert.Throws<FormatException>(() => name.Value);
-		}
-
-		[Fact]
-		public void SelectionAndActiveCellSurviveTheLayoutViewState()
-		{
-			UltraGridLayout layout = NewLayout();
-			layout.SelectTypeCellDefault = SelectType.Extended;
-			layout.SelectTypeColDefault = SelectType.Extended;
-			((IStateManager)layout).TrackViewState();
-			UltraGridRow child = layout.Rows[0].Rows[1];
-			layout.SelectedRows.Add(child);
-			layout.Rows[2].Cells[1].Selected = true;
-			layout.Bands[1].Columns[0].Selected = true;
-			layout.Rows[1].Cells[0].Activate();
-			object state = ((IStateManager)layout).SaveViewState();
-
-			UltraGridLayout restored = NewLayout();
-			((IStateManager)restored).LoadViewState(state);
-			restored.SelectedRows.RestoreFromStrings();
-			restored.SelectedCells.RestoreFromStrings();
-			restored.SelectedColumns.RestoreFromStrings();
-			restored.RestoreActiveCell();
-
-			Assert.Same(restored.Rows[0].Rows[1], restored.SelectedRows[0]);
-			Assert.Same(restored.Rows[2].Cells[1], restored.SelectedCells[0]);
-			Assert.Same(restored.Bands[1].Columns[0], restored.SelectedColumns[0]);
-			Assert.Same(restored.Rows[1].Cells[0], restored.ActiveCell);
-			Assert.Same(restored.Rows[1], restored.ActiveRow);
+			GridHost host = new GridHost((page, g) =>
+			{
+				g.DisplayLayout.SelectTypeRowDefault = SelectType.Extended;
+				g.DisplayLayout.SelectTypeCellDefault = SelectType.Extended;
+				g.DisplayLayout.SelectTypeColDefault = SelectType.Extended;
+			});
+			host.Table = GridHost.Products();
+			host.Load = (page, g) =>
+			{
+				if (page.IsPostBack)
+					return;
+				g.Rows[2].Selected = true;
+				g.Rows[1].Cells[2].Selected = true;
+				g.Bands[0].Columns[0].Selected = true;
+				g.Rows[0].Cells[1].Activate();
+			};
+			host.Run();
+			host.PreRender = (page, g) =>
+			{
+				UltraGridLayout layout = g.DisplayLayout;
+				Assert.Same(g.Rows[2], Assert.Single(layout.SelectedRows));
+				Assert.Same(g.Rows[1].Cells[2], Assert.Single(layout.SelectedCells));
+				Assert.Same(g.Bands[0].Columns[0], Assert.Single(layout.SelectedColumns));
+				Assert.Same(g.Rows[0].Cells[1], layout.ActiveCell);
+				Assert.Same(g.Rows[0], layout.ActiveRow);
+			};
+			host.Run("G", "");
 		}
 
 		[Fact]
 		public void SelectingFollowsTheSelectTypeOfTheBandOrTheLayout()
 		{
-			UltraGridLayout layout = NewLayout();
-			UltraGridBand band = layout.Bands[0];
-			layout.SelectTypeCellDefault = SelectType.None;
-			band.Columns[0].Selected = true;
-			layout.Rows[0].Cells[0].Selected = true;
-			layout.Rows[0].Selected = true;
-			Assert.Equal(0, layout.SelectedColumns.Count + layout.SelectedCells.Count + layout.SelectedRows.Count);
+			GridHost host = new GridHost();
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) =>
+			{
+				UltraGridLayout layout = g.DisplayLayout;
+				UltraGridBand band = g.Bands[0];
+				layout.SelectTypeCellDefault = SelectType.None;
+				band.Columns[0].Selected = true;
+				g.Rows[0].Cells[0].Selected = true;
+				g.Rows[0].Selected = true;
+				Assert.Equal(0, layout.SelectedColumns.Count + layout.SelectedCells.Count + layout.SelectedRows.Count);
 
-			band.SelectTypeCell = SelectType.Single;
-			band.SelectTypeRow = SelectType.Single;
-			layout.Rows[0].Cells[0].Selected = true;
-			layout.Rows[1].Cells[1].Selected = true;
-			layout.Rows[0].Selected = true;
-			layout.Rows[2].Selected = true;
-			Assert.Equal(1, layout.SelectedCells.Count);
-			Assert.True(layout.Rows[1].Cells[1].Selected);
-			Assert.Equal(1, layout.SelectedRows.Count);
-			Assert.True(layout.Rows[2].Selected);
+				band.SelectTypeCell = SelectType.Single;
+				band.SelectTypeRow = SelectType.Single;
+				g.Rows[0].Cells[0].Selected = true;
+				g.Rows[1].Cells[1].Selected = true;
+				g.Rows[0].Selected = true;
+				g.Rows[2].Selected = true;
+				Assert.Same(g.Rows[1].Cells[1], Assert.Single(layout.SelectedCells));
+				Assert.Same(g.Rows[2], Assert.Single(layout.SelectedRows));
+			};
+			host.Run();
 		}
 
 		[Fact]
 		public void ActiveBorderTakesEachSideFromBorderDetailsBeforeTheGeneralBorder()
 		{
-			UltraGridLayout layout = NewLayout();
-			ActivationObject activation = layout.ActivationObject;
+			ActivationObject activation = new UltraGridLayout().ActivationObject;
 			activation.BorderStyle = BorderStyle.Dashed;
 			activation.BorderWidth = Unit.Pixel(2);
 			activation.BorderColor = Color.Red;

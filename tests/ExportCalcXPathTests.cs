@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Web.UI;
 using System.Xml.XPath;
 using Infragistics.WebUI.UltraWebGrid.UltraCalc;
 using Xunit;
@@ -8,43 +9,49 @@ using Xunit;
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
-	/// Builds a grid model without a grid: band Orders (Name, Qty) with child band Items (Sku);
-	/// orders Apple (items a1, a2), Pear, Plum (item p1).
+	/// Orders (Name, Qty) with their Items (Sku, Order): Apple (items a1, a2), Pear, Plum (item p1).
 	/// </summary>
 	internal static class OrdersModel
 	{
-		internal static UltraGridLayout Build()
+		internal static DataSet Data()
 		{
-			UltraGridLayout layout = new UltraGridLayout();
-			UltraGridBand orders = new UltraGridBand();
-			UltraGridBand items = new UltraGridBand();
-			layout.Bands.Add(orders);
-			layout.Bands.Add(items);
-			orders.Key = "Orders";
-			items.Key = "Items";
+			DataSet data = new DataSet();
+			DataTable orders = data.Tables.Add("Orders");
 			orders.Columns.Add("Name");
-			orders.Columns.Add("Qty");
-			orders.Columns[1].DataType = "System.Int32";
+			orders.Columns.Add("Qty", typeof(int));
+			DataTable items = data.Tables.Add("Items");
 			items.Columns.Add("Sku");
-
-			UltraGridRow apple = AddRow(layout.Rows, "Apple", 3);
-			AddRow(apple.Rows, "a1");
-			AddRow(apple.Rows, "a2");
-			AddRow(layout.Rows, "Pear", 5);
-			UltraGridRow plum = AddRow(layout.Rows, "Plum", 7);
-			AddRow(plum.Rows, "p1");
-			return layout;
+			items.Columns.Add("Order");
+			orders.Rows.Add("Apple", 3);
+			orders.Rows.Add("Pear", 5);
+			orders.Rows.Add("Plum", 7);
+			items.Rows.Add("a1", "Apple");
+			items.Rows.Add("a2", "Apple");
+			items.Rows.Add("p1", "Plum");
+			data.Relations.Add("Items", orders.Columns["Name"], items.Columns["Order"]);
+			return data;
 		}
 
-		internal static UltraGridRow AddRow(RowsCollection rows, params object[] values)
+		/// <summary>
+		/// A page whose grid shows Data() hierarchically, bound on the first request; init as GridHost's.
+		/// </summary>
+		internal static GridHost Host(Action<Page, UltraWebGrid> init = null)
 		{
-			UltraGridRow row = new UltraGridRow();
-			rows.Add(row, true, false);
-			for (int i = 0; i < values.Length; i++)
-				row.Cells.Add(new UltraGridCell());
-			for (int i = 0; i < values.Length; i++)
-				row.Cells[i].Value = values[i];
-			return row;
+			GridHost host = new GridHost((page, g) =>
+			{
+				g.DisplayLayout.ViewType = ViewType.Hierarchical;
+				if (init != null)
+					init(page, g);
+			});
+			host.Load = (page, g) =>
+			{
+				if (!page.IsPostBack)
+				{
+					g.DataSource = Data();
+					g.DataBind();
+				}
+			};
+			return host;
 		}
 	}
 
@@ -87,39 +94,24 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			}
 		}
 
-		// The grid's Export body (Gmisc:414), run on a layout since no grid can be made.
-		private static void Export(UltraGridLayout layout, IUltraGridExporter exporter)
-		{
-			exporter.BeginExport(layout, layout.Rows);
-			bool errors = !layout.Rows.InternalTraverseRowsHelper(exporter);
-			exporter.EndExport(errors);
-		}
-
 		#region J19 Export
 
-		[Fact]
-		public void ExportPassesEveryRowDepthFirstAndEndsUncanceled()
+		[Theory]
+		[InlineData(null, "Apple a1 a2 Pear Plum p1", false)]
+		[InlineData("a1", "Apple a1", true)]
+		public void ExportOfABoundGridPassesEveryRowDepthFirstUntilTheExporterAborts(string abortAt, string visited, bool canceled)
 		{
-			UltraGridLayout layout = OrdersModel.Build();
-			RecordingExporter exporter = new RecordingExporter();
+			RecordingExporter exporter = new RecordingExporter { AbortAt = abortAt };
+			GridHost host = OrdersModel.Host();
+			host.PreRender = (page, g) =>
+			{
+				g.Export(exporter);
+				Assert.Same(g.DisplayLayout, exporter.Layout);
+			};
+			host.Run();
 
-			Export(layout, exporter);
-
-			Assert.Same(layout, exporter.Layout);
-			Assert.Equal(new[] { "Apple", "a1", "a2", "Pear", "Plum", "p1" }, exporter.Visited);
-			Assert.False(exporter.Canceled);
-		}
-
-		[Fact]
-		public void ExporterAbortInChildRowsStopsTheWholeTraversalAndCancels()
-		{
-			UltraGridLayout layout = OrdersModel.Build();
-			RecordingExporter exporter = new RecordingExporter { AbortAt = "a1" };
-
-			Export(layout, exporter);
-
-			Assert.Equal(new[] { "Apple", "a1" }, exporter.Visited);
-			Assert.True(exporter.Canceled);
+			Assert.Equal(visited, string.Join(" ", exporter.Visited));
+			Assert.Equal(canceled, exporter.Canceled);
 		}
 
 		[Fact]
@@ -148,112 +140,133 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		#region J20 Calc participation
 
 		[Fact]
-		public void ColumnAndFooterFormulasAreKeptButNotRegisteredWithoutCalcManager()
+		public void FormulasOfABoundGridAreKeptButNotRegisteredWithoutCalcManager()
 		{
-			UltraGridLayout layout = OrdersModel.Build();
-			UltraGridColumn qty = layout.Bands[0].Columns[1];
+			GridHost host = new GridHost((page, g) => g.InitializeLayout += (s, e) =>
+			{
+				UltraGridColumn price = e.Layout.Bands[0].Columns.FromKey("Price");
+				price.Formula = "[Price] * 2";
+				price.Footer.Formula = "sum([Price])";
+			});
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) =>
+			{
+				UltraGridColumn price = g.Bands[0].Columns.FromKey("Price");
+				Assert.Equal("[Price] * 2", price.Formula);
+				Assert.Equal("sum([Price])", price.Footer.Formula);
+				Assert.False(price.HasActiveFormula);
+				Assert.False(price.Footer.HasActiveFormula);
+			};
 
-			qty.Formula = "[Qty] * 2";
-			qty.Footer.Formula = "sum([Qty])";
-
-			Assert.Equal("[Qty] * 2", qty.Formula);
-			Assert.Equal("sum([Qty])", qty.Footer.Formula);
-			Assert.False(qty.HasActiveFormula);
-			Assert.False(qty.Footer.HasActiveFormula);
-
-			qty.ResetFormula();
-			Assert.Null(qty.Formula);
+			Assert.Contains("uV=\"18\"", host.Run());
 		}
 
 		[Fact]
 		public void CalcReferenceNamesFollowBandsColumnsAndParentRows()
 		{
-			UltraGridLayout layout = OrdersModel.Build();
-			UltraGridCell a2 = layout.Rows[0].Rows[1].Cells[0];
-			UltraGridCell pear = layout.Rows[1].Cells[1];
+			GridHost host = OrdersModel.Host();
+			host.PreRender = (page, g) =>
+			{
+				Assert.Equal("//G/Orders(0)/Items/Sku(1)", g.Rows[0].Rows[1].Cells[0].CalcReference.AbsoluteName);
+				Assert.Equal("//G/Orders/Qty(1)", g.Rows[1].Cells[1].CalcReference.AbsoluteName);
+				Assert.Equal("Footer", g.Bands[0].Columns[1].Footer.CalcReference.ElementName);
 
-			Assert.Equal("//_Grid/Orders(0)/Items/Sku(1)", a2.CalcReference.AbsoluteName);
-			Assert.Equal("//_Grid/Orders/Qty(1)", pear.CalcReference.AbsoluteName);
-			Assert.Equal("Footer", layout.Bands[0].Columns[1].Footer.CalcReference.ElementName);
+				UltraGridBand extra = new UltraGridBand();
+				g.Bands.Add(extra);
+				extra.Columns.Add(new UltraGridColumn());
+				Assert.Equal("_Band_2", extra.CalcReferenceName);
+				Assert.Equal("_Column_0", extra.Columns[0].CalcReference.ElementName);
 
-			UltraGridBand extra = new UltraGridBand();
-			layout.Bands.Add(extra);
-			extra.Columns.Add(new UltraGridColumn());
-			Assert.Equal("_Band_2", extra.CalcReferenceName);
-			Assert.Equal("_Column_0", extra.Columns[0].CalcReference.ElementName);
-
-			layout.Bands[1].Key = "_Band_2";
-			extra.ResetCalcReference();
-			Assert.Throws<DuplicateNameException>(() => extra.CalcReferenceName);
+				g.Bands[1].Key = "_Band_2";
+				extra.ResetCalcReference();
+				Assert.Throws<DuplicateNameException>(() => extra.CalcReferenceName);
+				g.Bands.Remove(extra);
+			};
+			host.Run();
 		}
 
 		[Fact]
-		public void CellReferenceValueWritesResultsAndErrorsIntoTheCell()
+		public void CellReferenceValueWritesResultsAndErrorsIntoTheRenderedCell()
 		{
-			UltraGridLayout layout = OrdersModel.Build();
-			UltraGridCell cell = layout.Rows[1].Cells[1];
-			CellReference reference = cell.CalcReference;
-			bool isError;
-			string errorText;
+			GridHost host = new GridHost();
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) =>
+			{
+				UltraGridCell cell = g.Rows[1].Cells[2];
+				CellReference reference = cell.CalcReference;
+				bool isError;
+				string errorText;
 
-			Assert.Equal(-1, RefUtils.GetFormulaCalcValue(reference, out isError, out errorText, -1));
+				Assert.Equal(-1, RefUtils.GetFormulaCalcValue(reference, out isError, out errorText, -1));
 
-			reference.Value = 10;
-			Assert.Equal(10, cell.Value);
-			Assert.Equal(10, RefUtils.GetFormulaCalcValue(reference, out isError, out errorText, -1));
-			Assert.False(isError);
+				reference.Value = 10;
+				Assert.Equal(10, cell.Value);
+				Assert.Equal(10, RefUtils.GetFormulaCalcValue(reference, out isError, out errorText, -1));
+				Assert.False(isError);
 
-			reference.Value = new InvalidOperationException("#DIV/0!");
-			Assert.True(reference.HasError);
-			Assert.Equal(10, cell.Value);
+				reference.Value = new InvalidOperationException("#DIV/0!");
+				Assert.True(reference.HasError);
+				Assert.Equal(10, cell.Value);
 
-			cell.Column.FormulaErrorValue = 0;
-			reference.Value = new InvalidOperationException("#DIV/0!");
-			Assert.Equal(0, cell.Value);
-			RefUtils.GetFormulaCalcValue(reference, out isError, out errorText, -1);
-			Assert.True(isError);
-			Assert.Equal("#DIV/0!", errorText);
+				cell.Column.FormulaErrorValue = 0;
+				reference.Value = new InvalidOperationException("#DIV/0!");
+				Assert.Equal(0, cell.Value);
+				RefUtils.GetFormulaCalcValue(reference, out isError, out errorText, -1);
+				Assert.True(isError);
+				Assert.Equal("#DIV/0!", errorText);
+			};
+
+			Assert.Contains("<tr id='G_r_1'", host.Run());
 		}
 
 		#endregion
 
 		#region J21 XPath
 
+		// The layout of a grid navigates from the grid: /UltraWebGrid/Bands, /UltraWebGrid/Rows.
 		[Fact]
 		public void XPathOverTheLayoutSelectsBandsColumnsRowsAndCellValues()
 		{
-			UltraGridLayout layout = OrdersModel.Build();
-			layout.ViewType = ViewType.Hierarchical;
-			XPathNavigator nav = ((IXPathNavigable)layout).CreateNavigator();
+			GridHost host = OrdersModel.Host();
+			host.PreRender = (page, g) =>
+			{
+				XPathNavigator nav = ((IXPathNavigable)g.DisplayLayout).CreateNavigator();
 
-			Assert.Equal(2, nav.Select("/Bands/Band").Count);
-			Assert.Equal(2, nav.Select("/Bands/Band[1]/Columns/Column").Count);
-			Assert.Equal(3, nav.Select("/Rows/Row").Count);
-			Assert.Equal("Pear", nav.Evaluate("string(/Rows/Row[2]/Cells/C[1])"));
-			Assert.Equal("Plum", nav.Evaluate("string(/Rows/Row[Cells/C = '7']/Cells/C[1])"));
-			Assert.Equal("2", nav.Evaluate("string(/Rows/Row[3]/@level)"));
-			Assert.Equal("a2", nav.Evaluate("string(/Rows/Row[1]/Rows/Row[2]/Cells/C)"));
-			Assert.Equal("0_1", nav.Evaluate("string(//Row[Cells/C = 'a2']/@level)"));
+				Assert.Equal(2, nav.Select("/*/Bands/Band").Count);
+				Assert.Equal(2, nav.Select("/*/Bands/Band[1]/Columns/Column").Count);
+				Assert.Equal(3, nav.Select("/*/Rows/Row").Count);
+				Assert.Equal("Pear", nav.Evaluate("string(/*/Rows/Row[2]/Cells/C[1])"));
+				Assert.Equal("Plum", nav.Evaluate("string(/*/Rows/Row[Cells/C = '7']/Cells/C[1])"));
+				Assert.Equal("2", nav.Evaluate("string(/*/Rows/Row[3]/@level)"));
+				Assert.Equal("a2", nav.Evaluate("string(/*/Rows/Row[1]/Rows/Row[2]/Cells/C)"));
+				Assert.Equal("0_1", nav.Evaluate("string(/*/Rows/Row/Rows/Row[Cells/C = 'a2']/@level)"));
 
-			XPathNavigator cellNav = ((IXPathNavigable)layout.Rows[0].Cells[1]).CreateNavigator();
-			Assert.Equal("3", cellNav.Value);
-			Assert.Equal("Apple", cellNav.Evaluate("string(../C[1])"));
-			Assert.Equal("0", cellNav.Evaluate("string(../../@level)"));
+				XPathNavigator cellNav = ((IXPathNavigable)g.Rows[0].Cells[1]).CreateNavigator();
+				Assert.Equal("3", cellNav.Value);
+				Assert.Equal("Apple", cellNav.Evaluate("string(../C[1])"));
+				Assert.Equal("0", cellNav.Evaluate("string(../../@level)"));
+			};
+			host.Run();
 		}
 
 		[Fact]
 		public void XPathSkipsServerOnlyColumnsCellsAndFlatViewShowsOnlyTheFirstBand()
 		{
-			UltraGridLayout layout = OrdersModel.Build();
-			XPathNavigator nav = ((IXPathNavigable)layout).CreateNavigator();
-			Assert.Equal(1, nav.Select("/Bands/Band").Count);
+			GridHost host = OrdersModel.Host();
+			host.PreRender = (page, g) =>
+			{
+				g.DisplayLayout.ViewType = ViewType.Flat;
+				XPathNavigator nav = ((IXPathNavigable)g.DisplayLayout).CreateNavigator();
+				Assert.Equal(1, nav.Select("/*/Bands/Band").Count);
 
-			layout.ViewType = ViewType.Hierarchical;
-			layout.Bands[0].Columns[0].ServerOnly = true;
-			nav = ((IXPathNavigable)layout).CreateNavigator();
-			Assert.Equal(2, nav.Select("/Bands/Band").Count);
-			Assert.Equal(1, nav.Select("/Rows/Row[1]/Cells/C").Count);
-			Assert.Equal("3", nav.Evaluate("string(/Rows/Row[1]/Cells/C[1])"));
+				g.DisplayLayout.ViewType = ViewType.Hierarchical;
+				g.Bands[0].Columns[0].ServerOnly = true;
+				nav = ((IXPathNavigable)g.DisplayLayout).CreateNavigator();
+				Assert.Equal(2, nav.Select("/*/Bands/Band").Count);
+				Assert.Equal(1, nav.Select("/*/Rows/Row[1]/Cells/C").Count);
+				Assert.Equal("3", nav.Evaluate("string(/*/Rows/Row[1]/Cells/C[1])"));
+			};
+			host.Run();
 		}
 
 		#endregion

@@ -1,3 +1,4 @@
+using System.Data;
 using Xunit;
 
 namespace Infragistics.WebUI.UltraWebGrid.Tests
@@ -16,48 +17,52 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			return layout;
 		}
 
-		// A group row of the band for Country = value holding one data row per amount.
-		private static GroupByRow NewGroup(UltraGridLayout layout, UltraGridBand band, string value, params int[] amounts)
+		// Country and Amount: DE 5, 7, 3; FR 4; US 1, 2.
+		private static DataTable Sales()
 		{
-			GroupByRow group = new GroupByRow();
-			layout.Rows.Add(group);
-			group.Column = band.Columns[0];
-			group.Value = value;
-			foreach (int amount in amounts)
+			DataTable table = new DataTable("Sales");
+			table.Columns.Add("Country");
+			table.Columns.Add("Amount", typeof(int));
+			table.Rows.Add("DE", 5);
+			table.Rows.Add("FR", 4);
+			table.Rows.Add("DE", 7);
+			table.Rows.Add("US", 1);
+			table.Rows.Add("DE", 3);
+			table.Rows.Add("US", 2);
+			return table;
+		}
+
+		private static GridHost GroupByHost(string mask)
+		{
+			GridHost host = new GridHost((page, g) =>
 			{
-				UltraGridRow row = new UltraGridRow();
-				group.Rows.Add(row);
-				row.Cells[0].Value = value;
-				row.Cells[1].Value = amount;
-			}
-			return group;
+				g.DisplayLayout.ViewType = ViewType.OutlookGroupBy;
+				g.InitializeLayout += (s, e) => e.Layout.Bands[0].GroupByRowDescriptionMask = mask;
+			});
+			host.Table = Sales();
+			return host;
 		}
 
-		// GroupRows/PerformGroupRows belong to the grid; the group rows they build are made here by hand.
 		[Fact]
-		public void GroupByRowTextFillsTheBandsDescriptionMaskFromItsRows()
+		public void GroupByDropPostedForAColumnGroupsTheRowsUnderRowsThatFillTheBandsMask()
 		{
-			UltraGridBand band;
-			UltraGridLayout layout = NewLayout(out band);
-			band.GroupByRowDescriptionMask = "[caption] = [value] ([count]), total [sum:Amount], max [max:Amount]";
-			GroupByRow group = NewGroup(layout, band, "DE", 5, 7, 3);
+			string grouped = null;
+			GridHost host = GroupByHost("[caption] = [value] ([count]), total [sum:Amount], max [max:Amount]");
+			host.Load = (page, g) => g.GroupColumn += (s, e) => grouped = e.Column.Key;
+			host.Run();
+			string html = host.Run("__EVENTTARGET", "G", "__EVENTARGUMENT", "GroupByDrop:group:0:0:true:band:0");
 
-			Assert.Equal("Country = DE (3), total 15, max 7", group.Text);
+			Assert.Equal("Country", grouped);
+			Assert.Matches("Country = DE \\(3\\), total 15, max 7</th>.*Country = FR \\(1\\), total 4, max 4</th>.*Country = US", html);
 		}
 
-		[Theory]
-		[InlineData(0, "none")]
-		[InlineData(1, "one row")]
-		[InlineData(2, "many rows")]
-		[InlineData(4, "4")]
-		public void GroupByCountMaskPicksTheTextByTheNumberOfRows(int count, string expected)
+		[Fact]
+		public void GroupByCountMaskPicksTheTextByTheNumberOfRows()
 		{
-			UltraGridBand band;
-			UltraGridLayout layout = NewLayout(out band);
-			band.GroupByRowDescriptionMask = "[value]: [count,none,one row,many rows]";
-			GroupByRow group = NewGroup(layout, band, "FR", new int[count]);
+			GridHost host = GroupByHost("[value]: [count,none,one row,many rows]");
+			host.Load = (page, g) => g.Bands[0].Columns[0].IsGroupByColumn = true;
 
-			Assert.Equal("FR: " + expected, group.Text);
+			Assert.Matches("DE: 3</th>.*FR: one row</th>.*US: many rows</th>", host.Run());
 		}
 
 		[Fact]
@@ -82,7 +87,6 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Null(layout.NextGroupByColumn(amount));
 		}
 
-		// A granted AddNew ends in Grid.OnInitializeRow, so only its refusals run without a grid.
 		[Fact]
 		public void BandAddNewIsRefusedWithoutPermissionOrWithoutParentRow()
 		{
@@ -95,23 +99,6 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Null(band.AddNew());
 			Assert.Null(child.AddNew());
 			Assert.Equal(0, layout.Rows.Count);
-		}
-
-		[Fact]
-		public void ReadOnlyLayoutHidesTheAddNewBoxAndRowsAndKeepsThemHidden()
-		{
-			UltraGridBand band;
-			UltraGridLayout layout = NewLayout(out band);
-			layout.AddNewBox.Hidden = false;
-			layout.AddNewRowDefault.Visible = AddNewRowVisible.Yes;
-			band.AddNewRow.Visible = AddNewRowVisible.Yes;
-
-			layout.ReadOnly = ReadOnly.LevelZero;
-			layout.AddNewBox.Hidden = false;
-
-			Assert.True(layout.AddNewBox.Hidden);
-			Assert.Equal(AddNewRowVisible.No, layout.AddNewRowDefault.Visible);
-			Assert.Equal(AddNewRowVisible.NotSet, band.AddNewRow.Visible);
 		}
 	}
 }

@@ -1,105 +1,116 @@
 using System;
 using System.IO;
-using System.Web.UI;
+using Infragistics.WebUI.Design;
+using Infragistics.WebUI.Util.Serialization;
 using Xunit;
 
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
-	/// J22 layout XML (SaveLayout / LoadLayout), J23 design-time rendering, J24 find.
+	/// J22 presets and layout XML (SavePreset / LoadPreset, SaveLayout / LoadLayout), J23 design-time rendering, J24 find.
 	/// </summary>
-#pragma warning disable 618 // SaveLayout/LoadLayout are obsolete in favour of presets, which need a grid
+#pragma warning disable 618 // SaveLayout/LoadLayout are obsolete in favour of presets
 	public class LayoutXmlAndFindTests
 	{
-		#region J22 Layout XML
+		#region J22 Presets and layout XML
 
 		[Fact]
-		public void SaveLayoutAndLoadLayoutRoundTripBehaviorsBandsColumnsAndRows()
+		public void PresetAndLayoutXmlSavedFromABoundGridRebuildAGridWithoutData()
 		{
-			UltraGridLayout source = OrdersModel.Build();
-			source.Pager.PageSize = 25;
-			source.Rows[1].Cells[1].Value = null;
+			StringWriter preset = new StringWriter();
+			string layout = null;
+			GridHost source = OrdersModel.Host();
+			source.PreRender = (page, g) =>
+			{
+				g.DisplayLayout.RowSelectorsDefault = RowSelectors.No;
+				g.SavePreset(preset, "plain", "", PresetType.All);
+				g.Rows[1].Cells[1].Value = null;
+				layout = g.DisplayLayout.SaveLayout(false, false, true, true);
+			};
+			source.Run();
 
-			UltraGridLayout target = new UltraGridLayout();
-			target.LoadLayout(source.SaveLayout());
+			GridHost target = new GridHost((page, g) => g.LoadPreset(new StringReader(preset.ToString()), true));
+			target.Load = (page, g) => g.DisplayLayout.LoadLayout(layout);
+			target.PreRender = (page, g) =>
+			{
+				Assert.Equal("Items", g.Bands[1].Key);
+				Assert.Equal("Qty", g.Bands[0].Columns[1].Key);
+				Assert.Equal(7, g.Rows[2].Cells[1].Value);
+				Assert.Null(g.Rows[1].Cells[1].Value);
+				Assert.Equal("a2", g.Rows[0].Rows[1].Cells[0].Value);
+				Assert.Same(g.Bands[1], g.Rows[0].Rows[1].Band);
+			};
+			string html = target.Run();
 
-			Assert.Equal(25, target.Pager.PageSize);
-			Assert.Equal(2, target.Bands.Count);
-			Assert.Equal("Items", target.Bands[1].Key);
-			Assert.Equal("Qty", target.Bands[0].Columns[1].Key);
-			Assert.Equal(3, target.Rows.Count);
-			Assert.Equal(7, target.Rows[2].Cells[1].Value);
-			Assert.Null(target.Rows[1].Cells[1].Value);
-			Assert.Equal("a2", target.Rows[0].Rows[1].Cells[0].Value);
-			Assert.Same(target.Bands[1], target.Rows[0].Rows[1].Band);
+			Assert.Contains("<tr id='G_r_2'", html);
+			Assert.DoesNotContain("id='G_l_2'", html);
 		}
 
 		[Fact]
 		public void LoadLayoutReadsOnlyTheAskedSectionsAndMatchesColumnsByKey()
 		{
-			UltraGridLayout source = OrdersModel.Build();
-			source.Pager.PageSize = 25;
-			string xml = source.SaveLayout();
+			GridHost host = new GridHost();
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) =>
+			{
+				UltraGridLayout layout = g.DisplayLayout;
+				layout.Pager.PageSize = 25;
+				string xml = layout.SaveLayout();
+				layout.Pager.PageSize = 8;
+				g.Bands[0].Columns.Insert(0, new UltraGridColumn());
+				g.Bands[0].Columns[0].Key = "Extra";
+				g.Rows.RemoveAt(0);
 
-			UltraGridLayout target = OrdersModel.Build();
-			target.Bands[0].Columns.Insert(0, new UltraGridColumn());
-			target.Bands[0].Columns[0].Key = "Extra";
-			target.Rows.RemoveAt(0);
-			target.LoadLayout(xml, false, false, true, false);
+				layout.LoadLayout(xml, false, false, true, false);
+				Assert.Equal(8, layout.Pager.PageSize);
+				Assert.Equal(2, g.Rows.Count);
+				Assert.Equal(new[] { "Extra", "ID", "Name", "Price" }, new[] { g.Bands[0].Columns[0].Key, g.Bands[0].Columns[1].Key, g.Bands[0].Columns[2].Key, g.Bands[0].Columns[3].Key });
 
-			Assert.Equal(8, target.Pager.PageSize);
-			Assert.Equal(2, target.Rows.Count);
-			Assert.Equal(new[] { "Extra", "Name", "Qty" }, new[] { target.Bands[0].Columns[0].Key, target.Bands[0].Columns[1].Key, target.Bands[0].Columns[2].Key });
-
-			target.LoadLayout("<Other><Behaviors Pager-PageSize='5' /></Other>");
-			Assert.Equal(8, target.Pager.PageSize);
+				layout.LoadLayout("<Other><Behaviors Pager-PageSize='5' /></Other>");
+				Assert.Equal(8, layout.Pager.PageSize);
+			};
+			host.Run();
 		}
 
 		#endregion
 
 		#region J23 Design time
 
-		// GetDesignTimeHtml needs a grid; the design renderer's add-new box is reachable with a layout.
 		[Fact]
-		public void DesignRendererDisablesTheAddNewButtonsThatTheDhtmlRendererWiresToScript()
+		public void DesignTimeHtmlDisablesTheAddNewButtonsThatThePageWiresToScript()
 		{
-			UltraGridLayout layout = OrdersModel.Build();
-			layout.Name = "G";
-			layout.AddNewBox.Hidden = false;
-			layout.Bands[0].AllowAdd = AllowAddNew.Yes;
+			string design = null;
+			GridHost host = new GridHost((page, g) =>
+			{
+				g.DisplayLayout.AddNewBox.Hidden = false;
+				g.DisplayLayout.AllowAddNewDefault = AllowAddNew.Yes;
+			});
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) => design = ((IProvideDesignTimeHtml)g).GetDesignTimeHtml();
+			string html = host.Run();
 
-			string design = RenderAddNewBox(new RenderDesignHTML(layout));
-			string dhtml = RenderAddNewBox(new RenderDHTMLGrid(layout));
-
-			Assert.Contains("value=\"Orders\" disabled='disabled'", design);
+			Assert.Contains("value=\"Products\" disabled='disabled'", design);
 			Assert.DoesNotContain("igtbl_addNew", design);
-			Assert.DoesNotContain("value=\"Items\"", design);
-			Assert.Contains("onclick=\"igtbl_addNew('G',0);\"", dhtml);
-		}
-
-		private static string RenderAddNewBox(GridRendererBase renderer)
-		{
-			StringWriter text = new StringWriter();
-			renderer.writer = new HtmlTextWriter(text);
-			renderer.RenderAddNewBox();
-			return text.ToString();
+			Assert.Contains("<tr id='G_r_2'", design);
+			Assert.Contains("onclick=\"igtbl_addNew('G',0);\"", html);
 		}
 
 		#endregion
 
 		#region J24 Find
 
-		// Band/Column.Find and FindNext keep their search state on the grid and fail without one; this is the walk they make.
 		[Fact]
-		public void RowsEnumeratorThatFindWalksVisitsABandsRowsUnderAllParents()
+		public void FindSearchesABandsRowsUnderAllParentsAndFindNextGoesOnFromTheLastCellFound()
 		{
-			UltraGridLayout layout = OrdersModel.Build();
-			UltraGridRowsEnumerator items = layout.Bands[1].GetRowsEnumerator();
-			string visited = "";
-			while (items.MoveNext())
-				visited += items.Current.Cells[0].Text + " ";
-			Assert.Equal("a1 a2 p1 ", visited);
-			Assert.Null(items.Current);
+			GridHost host = OrdersModel.Host();
+			host.PreRender = (page, g) =>
+			{
+				UltraGridBand items = g.Bands[1];
+				Assert.Same(g.Rows[2].Rows[0].Cells[0], items.Find("P"));
+				Assert.Equal("Plum", items.FindNext().Text);
+				Assert.Same(g.Rows[0].Rows[1].Cells[0], items.Columns[0].Find("a2"));
+			};
+			host.Run();
 		}
 
 		#endregion

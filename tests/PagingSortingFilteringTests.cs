@@ -1,40 +1,27 @@
+using System;
+using System.Data;
 using Infragistics.WebUI.Shared;
 using Xunit;
 
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
-	/// J3 (paging), J4 (sorting) and J5 (filtering) on a layout built without a grid.
+	/// J3 (paging), J4 (sorting) and J5 (filtering).
 	/// </summary>
 	public class PagingSortingFilteringTests
 	{
-		private static UltraGridLayout NewLayout(params string[] keys)
+		private static string Posted(string xml)
 		{
-			UltraGridLayout layout = new UltraGridLayout();
-			layout.Name = "G";
-			UltraGridBand band = new UltraGridBand(false);
-			layout.Bands.Add(band);
-			layout.Bands.Add(new UltraGridBand(false));
-			foreach (string key in keys)
-			{
-				UltraGridColumn column = new UltraGridColumn(false);
-				column.Key = key;
-				band.Columns.Add(column);
-			}
-			return layout;
+			return GridRendererBase.UrlEncode("<WEBGRID>" + xml + "</WEBGRID>");
 		}
 
-		private static UltraGridRow AddRow(RowsCollection rows, params object[] values)
+		// Binds the table on a page and runs check on the bound grid before it renders.
+		private static void OnBoundGrid(DataTable table, Action<UltraWebGrid> check)
 		{
-			UltraGridRow row = new UltraGridRow(false);
-			foreach (object value in values)
-			{
-				UltraGridCell cell = new UltraGridCell();
-				row.Cells.Add(cell);
-				cell.Value = value;
-			}
-			rows.Add(row, true, false);
-			return row;
+			GridHost host = new GridHost();
+			host.Table = table;
+			host.PreRender = (page, g) => check(g);
+			host.Run();
 		}
 
 		private static string Column(RowsCollection rows, int index)
@@ -51,7 +38,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		[Fact]
 		public void PagerRendersNoLinkBeyondTheFirstAndLastPageOrInReadOnlyMode()
 		{
-			UltraGridLayout layout = NewLayout("A");
+			UltraGridLayout layout = new UltraGridLayout();
 			Pager pager = layout.Pager;
 			pager.AllowPaging = true;
 			pager.PageCount = 3;
@@ -77,23 +64,26 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		[Theory]
-		[InlineData(false, false, 3, "_11_0")]
-		[InlineData(false, false, 1, "_1_0")]
-		[InlineData(true, false, 3, "_1_0")]
-		[InlineData(false, true, 3, "_1_0")]
+		[InlineData(false, false, 3, "_12_0")]
+		[InlineData(false, false, 1, "_2_0")]
+		[InlineData(true, false, 3, "_2_0")]
+		[InlineData(false, true, 3, "_2_0")]
 		public void PageRowLevelCountsRootRowsOverPreviousPagesOnlyForExternalNonCustomPaging(
 			bool internalRows, bool customPaging, int page, string expected)
 		{
-			UltraGridLayout layout = NewLayout("A");
-			layout.Pager.AllowPaging = true;
-			layout.Pager.PageSize = 5;
-			layout.Pager.CurrentPageIndex = page;
-			layout.Pager.AllowCustomPaging = customPaging;
-			layout.EnableInternalRowsManagement = internalRows;
-			AddRow(layout.Rows, "r0");
-			UltraGridRow child = AddRow(AddRow(layout.Rows, "r1").Rows, "c");
+			GridHost host = OrdersModel.Host();
+			host.PreRender = (p, g) =>
+			{
+				UltraGridLayout layout = g.DisplayLayout;
+				layout.Pager.AllowPaging = true;
+				layout.Pager.PageSize = 5;
+				layout.Pager.CurrentPageIndex = page;
+				layout.Pager.AllowCustomPaging = customPaging;
+				layout.EnableInternalRowsManagement = internalRows;
 
-			Assert.Equal(expected, child.GetPageRowLevel(layout));
+				Assert.Equal(expected, g.Rows[2].Rows[0].GetPageRowLevel(layout));
+			};
+			host.Run();
 		}
 
 		#endregion
@@ -101,27 +91,24 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		#region J4 Sorting
 
 		[Fact]
-		public void SortSingleReplacesTheSortedColumnAndSortsItsValuesByType()
+		public void PostedSortReordersTheRenderedRowsAndASingleSortReplacesTheEarlierOne()
 		{
-			UltraGridLayout layout = NewLayout("Name", "Qty");
-			UltraGridBand band = layout.Bands[0];
-			band.HeaderClickAction = HeaderClickAction.SortSingle;
-			UltraGridColumn name = band.Columns[0], qty = band.Columns[1];
-			qty.DataType = "System.Int32";
-			AddRow(layout.Rows, "b", 9);
-			AddRow(layout.Rows, "a", 10);
-			AddRow(layout.Rows, "c", 2);
+			string sorted = "";
+			GridHost host = new GridHost((page, g) => g.SortColumn += (s, e) => sorted += e.ColumnNo);
+			host.Table = GridHost.Products();
+			host.Run();
+			string html = host.Run("G", Posted("<StateChanges><StateChange Type='SortedColumns' Level='0_2' Value='true:2' /></StateChanges>"));
+			Assert.Matches("uV=\"19\".*uV=\"18\".*uV=\"10\"", html);
 
-			name.SortIndicator = SortIndicator.Ascending;
-			band.SortedColumns.Add(name);
-			qty.SortIndicator = SortIndicator.Descending;
-			band.SortedColumns.Add(qty);
-			Assert.Equal(1, band.SortedColumns.Count);
-			Assert.Same(qty, band.SortedColumns[0]);
-			Assert.Equal(SortIndicator.None, name.SortIndicator);
+			host.PreRender = (page, g) =>
+			{
+				Assert.Same(g.Bands[0].Columns[1], Assert.Single(g.Bands[0].SortedColumns));
+				Assert.Equal(SortIndicator.None, g.Bands[0].Columns[2].SortIndicator);
+			};
+			html = host.Run("G", Posted("<StateChanges><StateChange Type='SortedColumns' Level='0_1' Value='true:1' /></StateChanges>"));
 
-			layout.Rows.Sort();
-			Assert.Equal("10 9 2", Column(layout.Rows, 1));
+			Assert.Matches("uV=\"10\".*uV=\"18\".*uV=\"19\"", html);
+			Assert.Equal("21", sorted);
 		}
 
 		[Theory]
@@ -134,15 +121,20 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			string[][] inputs = { new[] { "a", "A" }, new[] { "A", "a" } };
 			for (int i = 0; i < 2; i++)
 			{
-				UltraGridLayout layout = NewLayout("Name");
-				UltraGridBand band = layout.Bands[0];
-				band.SortCaseSensitive = bandSetting;
-				band.SortingAlgorithm = SortingAlgorithm.InsertionSort;
+				int n = i;
+				DataTable table = new DataTable();
+				table.Columns.Add("Name");
 				foreach (string s in inputs[i])
-					AddRow(layout.Rows, s);
-				band.SortedColumns.Add(band.Columns[0]);
-				layout.Rows.Sort();
-				firsts[i] = layout.Rows[0].Cells[0].Text;
+					table.Rows.Add(s);
+				OnBoundGrid(table, g =>
+				{
+					UltraGridBand band = g.Bands[0];
+					band.SortCaseSensitive = bandSetting;
+					band.SortingAlgorithm = SortingAlgorithm.InsertionSort;
+					band.SortedColumns.Add(band.Columns[0]);
+					g.Rows.Sort();
+					firsts[n] = g.Rows[0].Cells[0].Text;
+				});
 			}
 
 			// case-insensitive: equal rows keep their order; case-sensitive: case decides the order
@@ -155,23 +147,27 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		[InlineData(SortingAlgorithm.QuickSort)]
 		public void SortMultiOrdersByEachSortedColumnWithNullsLowest(SortingAlgorithm algorithm)
 		{
-			UltraGridLayout layout = NewLayout("Group", "Value");
-			UltraGridBand band = layout.Bands[0];
-			band.HeaderClickAction = HeaderClickAction.SortMulti;
-			band.SortingAlgorithm = algorithm;
-			AddRow(layout.Rows, "y", null);
-			AddRow(layout.Rows, "x", 1);
-			AddRow(layout.Rows, "y", 2);
-			AddRow(layout.Rows, "x", 3);
-			AddRow(layout.Rows, null, 5);
+			DataTable table = new DataTable();
+			table.Columns.Add("Group");
+			table.Columns.Add("Value", typeof(int));
+			table.Rows.Add("y", null);
+			table.Rows.Add("x", 1);
+			table.Rows.Add("y", 2);
+			table.Rows.Add("x", 3);
+			table.Rows.Add(null, 5);
+			OnBoundGrid(table, g =>
+			{
+				UltraGridBand band = g.Bands[0];
+				band.HeaderClickAction = HeaderClickAction.SortMulti;
+				band.SortingAlgorithm = algorithm;
+				band.SortedColumns.Add(band.Columns[0]);
+				band.Columns[1].SortIndicator = SortIndicator.Descending;
+				band.SortedColumns.Add(band.Columns[1]);
+				g.Rows.Sort();
 
-			band.SortedColumns.Add(band.Columns[0]);
-			band.Columns[1].SortIndicator = SortIndicator.Descending;
-			band.SortedColumns.Add(band.Columns[1]);
-			layout.Rows.Sort();
-
-			Assert.Equal("null x x y y", Column(layout.Rows, 0));
-			Assert.Equal("5 3 1 2 null", Column(layout.Rows, 1));
+				Assert.Equal("null x x y y", Column(g.Rows, 0));
+				Assert.Equal("5 3 1 2 null", Column(g.Rows, 1));
+			});
 		}
 
 		#endregion
@@ -181,21 +177,25 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		[Fact]
 		public void BandFilterHidesRowsOfEveryParentAndIsRenderedForTheClient()
 		{
-			UltraGridLayout layout = NewLayout("Name", "Qty");
-			UltraGridBand band = layout.Bands[0];
-			band.FilterOptions.AllowRowFiltering = RowFiltering.OnServer;
-			band.FilterOptions.RowFilterMode = RowFilterMode.AllRowsInBand;
-			band.Columns[1].DataType = "System.Int32";
-			UltraGridRow small = AddRow(layout.Rows, "a", 3);
-			UltraGridRow big = AddRow(layout.Rows, "b", 10);
-			UltraGridRow empty = AddRow(layout.Rows, "c", null);
+			DataTable table = new DataTable();
+			table.Columns.Add("Name");
+			table.Columns.Add("Qty", typeof(int));
+			table.Rows.Add("a", 3);
+			table.Rows.Add("b", 10);
+			table.Rows.Add("c", null);
+			OnBoundGrid(table, g =>
+			{
+				UltraGridBand band = g.Bands[0];
+				band.FilterOptions.AllowRowFiltering = RowFiltering.OnServer;
+				band.FilterOptions.RowFilterMode = RowFilterMode.AllRowsInBand;
 
-			band.ColumnFilters.Add(band.Columns[1]).FilterConditions.Add(FilterComparisionOperator.GreaterThan, "5");
+				band.ColumnFilters.Add(band.Columns[1]).FilterConditions.Add(FilterComparisionOperator.GreaterThan, "5");
 
-			Assert.True(small.IsFilteredOut());
-			Assert.False(big.IsFilteredOut());
-			Assert.True(empty.IsFilteredOut());
-			Assert.Equal("\"G_c_0_1\",[4,\"5\"]", band.RenderFilters());
+				Assert.True(g.Rows[0].IsFilteredOut());
+				Assert.False(g.Rows[1].IsFilteredOut());
+				Assert.True(g.Rows[2].IsFilteredOut());
+				Assert.Equal("\"G_c_0_1\",[4,\"5\"]", band.RenderFilters());
+			});
 		}
 
 		[Theory]
@@ -223,26 +223,28 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		[Fact]
 		public void SiblingFiltersHideOnlyTheirOwnRowsAndHonourCaseSensitivityAndAllowRowFiltering()
 		{
-			UltraGridLayout layout = NewLayout("P");
-			UltraGridBand child = layout.Bands[1];
-			UltraGridColumn name = new UltraGridColumn(false);
-			child.Columns.Add(name);
-			child.FilterOptions.AllowRowFiltering = RowFiltering.OnClient;
-			RowsCollection rows0 = AddRow(layout.Rows, "p0").Rows;
-			RowsCollection rows1 = AddRow(layout.Rows, "p1").Rows;
-			UltraGridRow r0 = AddRow(rows0, "ABC");
-			UltraGridRow r1 = AddRow(rows1, "xyz");
+			GridHost host = OrdersModel.Host();
+			host.PreRender = (page, g) =>
+			{
+				UltraGridBand items = g.Bands[1];
+				UltraGridColumn sku = items.Columns[0];
+				items.FilterOptions.AllowRowFiltering = RowFiltering.OnClient;
+				RowsCollection apple = g.Rows[0].Rows;
+				UltraGridRow a1 = apple[0], p1 = g.Rows[2].Rows[0];
 
-			rows0.ColumnFilters.Add(name).FilterConditions.Add(FilterComparisionOperator.Equals, "abc");
-			Assert.False(r0.IsFilteredOut());
-			Assert.False(r1.IsFilteredOut());
-			Assert.Same(rows0.ColumnFilters, r0.CurrentFilterScope);
+				apple.ColumnFilters.Add(sku).FilterConditions.Add(FilterComparisionOperator.Equals, "A1");
+				Assert.False(a1.IsFilteredOut());
+				Assert.True(apple[1].IsFilteredOut());
+				Assert.False(p1.IsFilteredOut());
+				Assert.Same(apple.ColumnFilters, a1.CurrentFilterScope);
 
-			name.FilterComparisonType = FilterComparisonType.CaseSensitive;
-			Assert.True(r0.IsFilteredOut());
+				sku.FilterComparisonType = FilterComparisonType.CaseSensitive;
+				Assert.True(a1.IsFilteredOut());
 
-			child.FilterOptions.AllowRowFiltering = RowFiltering.No;
-			Assert.False(r0.IsFilteredOut());
+				items.FilterOptions.AllowRowFiltering = RowFiltering.No;
+				Assert.False(a1.IsFilteredOut());
+			};
+			host.Run();
 		}
 
 		#endregion

@@ -1,37 +1,41 @@
-using System.Collections;
+using System.Text.RegularExpressions;
 using System.Xml;
 using Xunit;
 
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
-	/// Post-back state changes (J15), XmlHTTP load on demand (J16), read-only modes (J17).
-	/// The grid's LoadPostData, row path resolution, RenderXmlGrid and the Browser switch need a grid and are not reached.
+	/// Post-back state changes (J15), XmlHTTP load on demand (J16), read-only modes and browsers (J17).
 	/// </summary>
 	public class StateAndCallbackTests
 	{
-		private static StateChange Change(string type)
-		{
-			StateChange change = new StateChange();
-			change.Type = type;
-			return change;
-		}
-
 		[Fact]
-		public void LayoutStateChangesFindChangesByTypeAndGiveNullOutsideTheRange()
+		public void PostedStateChangesAreReadIntoTheLayoutAppliedAndAnsweredToTheClient()
 		{
-			UltraGridLayout layout = new UltraGridLayout();
-			StateChanges changes = layout.StateChanges;
-			((IList)changes).Add(Change("ChangedCells"));
-			((IList)changes).Add(Change("SortedColumns"));
+			string events = "";
+			GridHost host = new GridHost((page, g) =>
+			{
+				g.ActiveCellChange += (s, e) => events += "cell " + e.Cell.Text + ";";
+				g.ActiveRowChange += (s, e) => events += "row " + e.Row.Index + ";";
+			});
+			host.Table = GridHost.Products();
+			host.Run();
+			host.PreRender = (page, g) =>
+			{
+				StateChanges changes = g.DisplayLayout.StateChanges;
+				Assert.True(changes.HasChange("ActiveCell"));
+				Assert.False(changes.HasChange("activecell"));
+				Assert.False(changes.HasChange("PageChanged"));
+				Assert.Null(changes[-1]);
+				Assert.Null(changes[1]);
+				Assert.Same(g.Rows[1].Cells[1], g.DisplayLayout.ActiveCell);
+			};
+			string html = host.Run("G", GridRendererBase.UrlEncode(
+				"<WEBGRID><ScrollTop value='40' /><StateChanges><StateChange Type='ActiveCell' Level='1_1' /></StateChanges></WEBGRID>"));
 
-			Assert.Same(changes, layout.StateChanges);
-			Assert.True(changes.HasChange("SortedColumns"));
-			Assert.False(changes.HasChange("sortedcolumns"));
-			Assert.False(changes.HasChange("PageChanged"));
-			Assert.Equal("ChangedCells", changes[0].Type);
-			Assert.Null(changes[-1]);
-			Assert.Null(changes[2]);
+			Assert.Equal("cell Chang;row 1;", events);
+			Assert.Contains("\"G_rc_1_1\",\"G_r_1\",\"\",0,40,", html);
+			Assert.Contains("%3CScrollTop%20value%3D%2240%22%3E", html);
 		}
 
 		[Fact]
@@ -100,6 +104,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Equal(ViewType.Hierarchical, layout.ViewType);
 			Assert.Equal(AllowUpdate.No, layout.AllowUpdateDefault);
 			Assert.True(layout.AddNewBox.Hidden);
+			Assert.Equal(AddNewRowVisible.No, layout.AddNewRowDefault.Visible);
 			Assert.Equal(AllowUpdate.NotSet, band.AllowUpdate);
 			Assert.Equal(AddNewRowVisible.NotSet, band.AddNewRow.Visible);
 			Assert.Equal(AllowUpdate.NotSet, band.Columns[0].AllowUpdate);
@@ -127,24 +132,38 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Equal(LoadOnDemand.Xml, layout.LoadOnDemand);
 		}
 
-		[Fact]
-		public void RowIdsMatchTheRendererAndSingleFieldKeysResolveFromARowPath()
+		[Theory]
+		[InlineData(ReadOnly.NotSet, GridHost.IE8, "igtbl_initGrid", "uV=\"19\"")]
+		[InlineData(ReadOnly.LevelZero, GridHost.IE8, "igtblro_initGrid", "uV=\"19\"")]
+		[InlineData(ReadOnly.PrintingFriendly, GridHost.IE8, "", "uV=\"19\"")]
+		[InlineData(ReadOnly.NotSet, "Mozilla/5.0 (Windows NT 6.1) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/41.0 Safari/537.36", "", ">Chang</td>")]
+		public void ReadOnlyModeAndBrowserDecideTheRendererAndItsClientScript(ReadOnly mode, string agent, string script, string row)
 		{
-			UltraGridLayout layout = new UltraGridLayout();
-			layout.Name = "G";
-			layout.Bands.Add(new UltraGridBand(false));
-			layout.Bands.Add(new UltraGridBand(false));
-			UltraGridRow parent = new UltraGridRow(false);
-			layout.Rows.Add(parent, true, false);
-			parent.DataKey = 7;
-			UltraGridRow child = new UltraGridRow(false);
-			parent.Rows.Add(child, true, false);
+			GridHost host = new GridHost((page, g) => g.DisplayLayout.ReadOnly = mode);
+			host.Agent = agent;
+			host.Table = GridHost.Products();
+			string html = host.Run();
 
-			// RenderRowPreArea writes id = Name + "_r" + GetRowLevel(); GetRowId must give the same.
-			Assert.Equal("G_r_0_0", child.GetRowId());
-			// ResolveRowLevel passes the keys of the whole path ("7\b3") for single-field keys.
-			Assert.Same(parent, layout.Rows.FromDataKey(new string[] { "7", "3" }));
-			Assert.Null(layout.Rows.FromDataKey(new string[] { "8", "3" }));
+			Assert.Contains(row, html);
+			Assert.Equal(script, Regex.Match(html, @"igtbl\w*_initGrid").Value);
+		}
+
+		[Fact]
+		public void RowIdsMatchTheRenderedOnesAndSingleFieldKeysResolveFromARowPath()
+		{
+			string id = null;
+			GridHost host = OrdersModel.Host((page, g) => g.DataKeyField = "Name");
+			host.PreRender = (page, g) =>
+			{
+				id = g.Rows[2].Rows[0].GetRowId();
+				// ResolveRowLevel passes the keys of the whole path ("Plum\bp1") for single-field keys.
+				Assert.Same(g.Rows[2], g.Rows.FromDataKey(new string[] { "Plum", "p1" }));
+				Assert.Null(g.Rows.FromDataKey(new string[] { "Fig", "p1" }));
+			};
+			string html = host.Run();
+
+			Assert.Equal("G_r_2_0", id);
+			Assert.Contains("<tr id='" + id + "'", html);
 		}
 	}
 }

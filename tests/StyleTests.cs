@@ -84,41 +84,42 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		[Fact]
 		public void ResolverLetsCellWinOverColumnOverBandOverLayoutAndFoldsTheFrameOnlyForExport()
 		{
-			UltraGridLayout layout = new UltraGridLayout();
-			UltraGridBand band = new UltraGridBand();
-			layout.Bands.Add(band);
-			band.Columns.Add("A");
-			band.Columns.Add("B");
-			layout.Rows.Add(new UltraGridRow());
-			layout.Rows.Add(new UltraGridRow());
-			UltraGridCell cell = layout.Rows[0].Cells[0];
-			UltraGridCell alternateCell = layout.Rows[1].Cells[0];
-			cell.Style.BackColor = Color.Red;
-			band.Columns[0].CellStyle.BackColor = Color.Blue;
-			band.Columns[0].CellStyle.ForeColor = Color.Blue;
-			band.RowStyle.ForeColor = Color.Green;
-			band.RowStyle.BorderColor = Color.Green;
-			band.RowAlternateStyle.BorderColor = Color.Orange;
-			layout.RowStyleDefault.BorderColor = Color.Gray;
-			layout.RowStyleDefault.Height = Unit.Pixel(20);
-			layout.FrameStyle.BackColor = Color.Yellow;
-			layout.FrameStyle.Font.Bold = true;
+			GridHost host = new GridHost();
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) =>
+			{
+				UltraGridLayout layout = g.DisplayLayout;
+				UltraGridBand band = g.Bands[0];
+				UltraGridCell cell = g.Rows[0].Cells[0];
+				UltraGridCell alternateCell = g.Rows[1].Cells[0];
+				cell.Style.BackColor = Color.Red;
+				band.Columns[0].CellStyle.BackColor = Color.Blue;
+				band.Columns[0].CellStyle.ForeColor = Color.Blue;
+				band.RowStyle.ForeColor = Color.Green;
+				band.RowStyle.BorderColor = Color.Green;
+				band.RowAlternateStyle.BorderColor = Color.Orange;
+				layout.RowStyleDefault.BorderColor = Color.Gray;
+				layout.RowStyleDefault.Height = Unit.Pixel(20);
+				layout.FrameStyle.BackColor = Color.Yellow;
+				layout.FrameStyle.Font.Bold = true;
 
-			StyleResolver resolver = new StyleResolver(layout);
-			GridItemStyle resolved = resolver.Resolve(cell);
-			Assert.Equal(Color.Red, resolved.BackColor);
-			Assert.Equal(Color.Blue, resolved.ForeColor);
-			Assert.Equal(Color.Green, resolved.BorderColor);
-			Assert.Equal(Unit.Pixel(20), resolved.Height);
-			Assert.False(resolved.Font.Bold);
-			Assert.Equal(Color.Orange, resolver.Resolve(alternateCell).BorderColor);
-			Assert.Equal(Color.Blue, resolver.Resolve(band.Columns[0]).BackColor);
+				StyleResolver resolver = new StyleResolver(layout);
+				GridItemStyle resolved = resolver.Resolve(cell);
+				Assert.Equal(Color.Red, resolved.BackColor);
+				Assert.Equal(Color.Blue, resolved.ForeColor);
+				Assert.Equal(Color.Green, resolved.BorderColor);
+				Assert.Equal(Unit.Pixel(20), resolved.Height);
+				Assert.False(resolved.Font.Bold);
+				Assert.Equal(Color.Orange, resolver.Resolve(alternateCell).BorderColor);
+				Assert.Equal(Color.Blue, resolver.Resolve(band.Columns[0]).BackColor);
 
-			resolver.Context = StyleContext.Export;
-			Assert.True(resolver.Resolve(cell).Font.Bold);
-			GridItemStyle plain = resolver.Resolve(band.Columns[1]);
-			Assert.True(plain.Font.Bold);
-			Assert.Equal(Color.Yellow, plain.BackColor);
+				resolver.Context = StyleContext.Export;
+				Assert.True(resolver.Resolve(cell).Font.Bold);
+				GridItemStyle plain = resolver.Resolve(band.Columns[1]);
+				Assert.True(plain.Font.Bold);
+				Assert.Equal(Color.Yellow, plain.BackColor);
+			};
+			host.Run();
 		}
 
 		[Theory]

@@ -16,40 +16,26 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			}
 		}
 
-		// A layout with one band of the given columns and one row whose cell values are the lower-case keys.
-		private static UltraGridLayout BuildLayout(params string[] keys)
-		{
-			UltraGridLayout layout = new UltraGridLayout();
-			UltraGridBand band = new UltraGridBand();
-			layout.Bands.Add(band);
-			foreach (string key in keys)
-				band.Columns.Add(key);
-			UltraGridRow row = new UltraGridRow();
-			layout.Rows.Add(row);
-			for (int i = 0; i < keys.Length; i++)
-				row.Cells[i].Value = keys[i].ToLowerInvariant();
-			return layout;
-		}
-
 		private static string Keys(UltraGridBand band)
 		{
 			string s = "";
 			foreach (UltraGridColumn column in band.Columns)
-				s += column.Key;
-			return s;
+				s += column.Key + " ";
+			return s.TrimEnd();
 		}
 
 		[Fact]
 		public void BandCopyFromRecreatesTemplatedColumnsWithTheirTemplates()
 		{
-			UltraGridLayout layout = BuildLayout("A");
+			UltraGridBand band = new UltraGridBand();
+			band.Columns.Add("A");
 			TemplatedColumn templated = new TemplatedColumn();
 			templated.Key = "T";
 			templated.CellTemplate = new LiteralTemplate();
 			templated.HeaderTemplate = new LiteralTemplate();
-			layout.Bands[0].Columns.Add(templated);
+			band.Columns.Add(templated);
 
-			UltraGridBand copy = new UltraGridBand().CopyFrom(layout.Bands[0]);
+			UltraGridBand copy = new UltraGridBand().CopyFrom(band);
 
 			Assert.IsNotType<TemplatedColumn>(copy.Columns[0]);
 			TemplatedColumn copied = Assert.IsType<TemplatedColumn>(copy.Columns[1]);
@@ -60,86 +46,84 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		[Theory]
-		[InlineData(0, 2, "BCAD", "bcad")]
-		[InlineData(3, 1, "ADBC", "adbc")]
-		[InlineData(2, -5, "CABD", "cabd")]
-		[InlineData(1, 99, "ACDB", "acdb")]
+		[InlineData(0, 2, "Name Price ID", "Chai 18 1")]
+		[InlineData(2, 1, "ID Price Name", "1 18 Chai")]
+		[InlineData(1, -5, "Name ID Price", "Chai 1 18")]
+		[InlineData(0, 99, "Name Price ID", "Chai 18 1")]
 		public void ColumnMoveReordersColumnsAndRowCellsClampingThePosition(int from, int to, string keys, string values)
 		{
-			UltraGridLayout layout = BuildLayout("A", "B", "C", "D");
-			UltraGridBand band = layout.Bands[0];
+			GridHost host = new GridHost();
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) =>
+			{
+				g.Bands[0].Columns[from].Move(to);
 
-			band.Columns[from].Move(to);
-
-			Assert.Equal(keys, Keys(band));
-			string cells = "";
-			foreach (UltraGridCell cell in layout.Rows[0].Cells)
-				cells += cell.Value;
-			Assert.Equal(values, cells);
+				Assert.Equal(keys, Keys(g.Bands[0]));
+				string cells = "";
+				foreach (UltraGridCell cell in g.Rows[0].Cells)
+					cells += cell.Value + " ";
+				Assert.Equal(values, cells.TrimEnd());
+			};
+			host.Run();
 		}
 
 		[Fact]
-		public void MovedColumnsCellsAndActiveCellComeBackFromViewState()
+		public void MovedColumnsCellsAndActiveCellComeBackAfterAPostBack()
 		{
-			UltraGridLayout layout = BuildLayout("A", "B", "C", "D");
-			((IStateManager)layout).TrackViewState();
-			layout.Rows.Clear();
-			layout.Rows.Add(new UltraGridRow());
-			layout.Rows[0].Cells[0].Value = "a";
-			layout.Rows[0].Cells[3].Value = "d";
-			layout.ActiveCell = layout.Rows[0].Cells[0];
-			layout.Bands[0].Columns[0].Move(2);
-			Assert.Equal("A", layout.ActiveCell.Column.Key);
-
-			UltraGridLayout restored = new UltraGridLayout();
-			restored.Bands.Add(new UltraGridBand());
-			foreach (string key in new string[] { "A", "B", "C", "D" })
-				restored.Bands[0].Columns.Add(key);
-			((IStateManager)restored).TrackViewState();
-			((IStateManager)restored).LoadViewState(((IStateManager)layout).SaveViewState());
-			restored.RestoreActiveCell();
-
-			Assert.Equal("BCAD", Keys(restored.Bands[0]));
-			Assert.Equal("a", restored.Rows[0].Cells[2].Value);
-			Assert.Equal("d", restored.Rows[0].Cells[3].Value);
-			Assert.Same(restored.Rows[0].Cells[2], restored.ActiveCell);
+			GridHost host = new GridHost();
+			host.Table = GridHost.Products();
+			host.Load = (page, g) =>
+			{
+				if (page.IsPostBack)
+					return;
+				g.DisplayLayout.ActiveCell = g.Rows[0].Cells[0];
+				g.Bands[0].Columns[0].Move(2);
+				Assert.Equal("ID", g.DisplayLayout.ActiveCell.Column.Key);
+			};
+			host.Run();
+			host.PreRender = (page, g) =>
+			{
+				Assert.Equal("Name Price ID", Keys(g.Bands[0]));
+				Assert.Equal("Chai", g.Rows[0].Cells[0].Value);
+				Assert.Equal(1, g.Rows[0].Cells[2].Value);
+				Assert.Same(g.Rows[0].Cells[2], g.DisplayLayout.ActiveCell);
+			};
+			host.Run("G", "");
 		}
 
 		[Theory]
-		[InlineData(true, "CABD", true)]
-		[InlineData(false, "ABCD", false)]
+		[InlineData(true, "Price ID Name", true)]
+		[InlineData(false, "ID Name Price", false)]
 		public void FixingAHeaderMovesItsColumnBehindTheFixedOnesOnlyWithFixedHeaders(bool useFixedHeaders, string keys, bool isFixed)
 		{
-			UltraGridLayout layout = BuildLayout("A", "B", "C", "D");
-			layout.UseFixedHeaders = useFixedHeaders;
-			UltraGridBand band = layout.Bands[0];
+			GridHost host = new GridHost((page, g) => g.DisplayLayout.UseFixedHeaders = useFixedHeaders);
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) =>
+			{
+				UltraGridBand band = g.Bands[0];
+				band.Columns[2].Header.Fixed = true;
 
-			band.Columns[2].Header.Fixed = true;
-
-			Assert.Equal(keys, Keys(band));
-			Assert.Equal(isFixed, band.Columns.FromKey("C").Header.Fixed);
+				Assert.Equal(keys, Keys(band));
+				Assert.Equal(isFixed, band.Columns.FromKey("Price").Header.Fixed);
+			};
+			host.Run();
 		}
 
 		[Theory]
-		[InlineData(RowNumbering.Continuous, "1234")]
-		[InlineData(RowNumbering.ByDataIsland, "1212")]
+		[InlineData(RowNumbering.Continuous, "123")]
+		[InlineData(RowNumbering.ByDataIsland, "121")]
 		public void RowNumbersOfChildRowsRunOnOrRestartPerDataIsland(RowNumbering numbering, string expected)
 		{
-			UltraGridLayout layout = BuildLayout("A");
-			layout.Bands.Add(new UltraGridBand());
-			layout.Bands[1].Columns.Add("C");
-			layout.Rows.Add(new UltraGridRow());
-			layout.AllowRowNumberingDefault = numbering;
-
-			string numbers = "";
-			foreach (UltraGridRow parent in layout.Rows)
+			GridHost host = OrdersModel.Host((page, g) => g.DisplayLayout.AllowRowNumberingDefault = numbering);
+			host.PreRender = (page, g) =>
 			{
-				parent.Rows.Add(new UltraGridRow());
-				parent.Rows.Add(new UltraGridRow());
-				foreach (UltraGridRow child in parent.Rows)
-					numbers += child.GetRowNumber();
-			}
-			Assert.Equal(expected, numbers);
+				string numbers = "";
+				foreach (UltraGridRow parent in g.Rows)
+					foreach (UltraGridRow child in parent.Rows)
+						numbers += child.GetRowNumber();
+				Assert.Equal(expected, numbers);
+			};
+			host.Run();
 		}
 
 		[Fact]

@@ -1,3 +1,4 @@
+using System.Data;
 using System.Web.UI;
 using Xunit;
 
@@ -22,28 +23,35 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			return layout;
 		}
 
-		private static UltraGridRow AddRow(RowsCollection rows, object state, object amount)
-		{
-			UltraGridRow row = new UltraGridRow();
-			rows.Add(row, true, false);
-			row.Cells[0].Value = state;
-			row.Cells[1].Value = amount;
-			return row;
-		}
-
 		[Fact]
-		public void DropDownColumnMapsValuesToDisplayTextAndPostedTextBackToValues()
+		public void DropDownColumnShowsItemTextsSendsItsItemsToTheClientAndTakesPostedValuesBack()
 		{
-			UltraGridLayout layout = NewLayout();
-			UltraGridColumn state = layout.Bands[0].Columns[0];
-
-			Assert.Equal("Closed", AddRow(layout.Rows, 2, 0).Cells[0].Text);
-			Assert.Equal("none", AddRow(layout.Rows, null, 0).Cells[0].Text);
-			Assert.Equal("3", AddRow(layout.Rows, 3, 0).Cells[0].Text);
-			Assert.Equal(2, state.ConvertToType("2"));
-			Assert.Equal("7", state.ConvertToType("7"));
-			state.ValueList.DisplayStyle = ValueListDisplayStyle.DataValue;
-			Assert.Equal("2", layout.Rows[0].Cells[0].Text);
+			DataTable table = new DataTable("Orders");
+			table.Columns.Add("Id", typeof(int));
+			table.Columns.Add("State", typeof(int));
+			table.Rows.Add(7, 2);
+			table.Rows.Add(8, 3);
+			table.Rows.Add(9, null);
+			GridHost host = new GridHost((page, g) => g.InitializeLayout += (s, e) =>
+			{
+				UltraGridColumn state = e.Layout.Bands[0].Columns.FromKey("State");
+				state.Type = ColumnType.DropDownList;
+				state.ValueList.ValueListItems.Add(1, "Open");
+				state.ValueList.ValueListItems.Add(2, "Closed");
+				state.ValueList.ValueListItems.Add(null, "none");
+			});
+			host.Table = table;
+			Assert.Contains("[[\"1\",\"Open\"],[\"2\",\"Closed\"],[\"none\",\"none\"]]", host.Run());
+			host.PreRender = (page, g) =>
+			{
+				Assert.Equal(1, g.Rows[0].Cells[1].Value);
+				Assert.Equal("Open", g.Rows[0].Cells[1].Text);
+				Assert.Equal("3", g.Rows[1].Cells[1].Text);
+				Assert.Equal("none", g.Rows[2].Cells[1].Text);
+				g.Bands[0].Columns[1].ValueList.DisplayStyle = ValueListDisplayStyle.DataValue;
+				Assert.Equal("1", g.Rows[0].Cells[1].Text);
+			};
+			host.Run("G", GridRendererBase.UrlEncode("<WEBGRID><StateChanges><StateChange Type='ChangedCells' Level='0_1' Value='1' /></StateChanges></WEBGRID>"));
 		}
 
 		[Fact]
@@ -91,17 +99,24 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		[InlineData(SummaryInfo.Text, "Total")]
 		public void FooterSummaryCoversGroupedRowsAndSkipsNulls(SummaryInfo info, string expected)
 		{
-			UltraGridLayout layout = NewLayout();
-			UltraGridColumn amount = layout.Bands[0].Columns[1];
-			amount.FooterText = "Total";
-			AddRow(layout.Rows, 1, 5);
-			AddRow(layout.Rows, 1, null);
-			GroupByRow group = new GroupByRow();
-			layout.Rows.Add(group, true, false);
-			AddRow(group.Rows, 2, 7);
-			AddRow(group.Rows, 2, 3);
-
-			Assert.Equal(expected, GridRendererBase.ColumnFooterSummary(layout.Rows, amount, info));
+			DataTable table = new DataTable();
+			table.Columns.Add("State", typeof(int));
+			table.Columns.Add("Amount", typeof(int));
+			table.Rows.Add(1, 5);
+			table.Rows.Add(1, null);
+			table.Rows.Add(2, 7);
+			table.Rows.Add(2, 3);
+			GridHost host = new GridHost((page, g) => g.DisplayLayout.ViewType = ViewType.OutlookGroupBy);
+			host.Table = table;
+			host.Load = (page, g) => g.Bands[0].Columns[0].IsGroupByColumn = true;
+			host.PreRender = (page, g) =>
+			{
+				UltraGridColumn amount = g.Bands[0].Columns[1];
+				amount.FooterText = "Total";
+				Assert.IsType<GroupByRow>(g.Rows[1]);
+				Assert.Equal(expected, GridRendererBase.ColumnFooterSummary(g.Rows, amount, info));
+			};
+			host.Run();
 		}
 	}
 }

@@ -672,7 +672,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (css.Length > 0)
 					this.w(" style=\"" + css.Replace("\"", "'") + "\"");
 			}
-			string text = cell.Text;
+			string text = cell.GetText();
 			this.swl(">" + (text == null || text.Length == 0 ? "&nbsp;" : this.ReplaceLeadTrialSpaces(column.ConvertToBrowserFriendly(text), column.CellMultiline == CellMultiline.Yes)) + "</td>");
 		}
 
