@@ -119,7 +119,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Writes the controls of the cell's template item, or the cell's text browser-friendly (a non-breaking space when empty).
+		/// Writes the controls of the cell's template item, or the cell's formatted text browser-friendly (a non-breaking space when empty).
 		/// </summary>
 		void IRenderable.RenderInner(HtmlTextWriter stream)
 		{
@@ -130,7 +130,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				templatedColumn.CellItems[this.cell.CellItemIndex].RenderControl(stream);
 				return;
 			}
-			string text = this.cell.Text;
+			string text = this.cell.GetText();
 			if (text == null || text.Length == 0)
 				stream.Write("&nbsp;");
 			else
