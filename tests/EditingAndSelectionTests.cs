@@ -32,8 +32,9 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				Assert.Equal(DataChanged.Modified, changes.Current.DataChanged);
 				Assert.False(changes.MoveNext());
 			};
+			// the ID of row 0 gets a value its type cannot take: the cell keeps its value and raises nothing
 			string html = host.Run("G", Posted("<StateChanges><StateChange Type='ChangedCells' Level='1_2' Value='20.5' />" +
-				"<StateChange Type='DeletedRows' Level='2' /></StateChanges>"));
+				"<StateChange Type='ChangedCells' Level='0_0' Value='abc' /><StateChange Type='DeletedRows' Level='2' /></StateChanges>"));
 
 			Assert.Equal("cell 20.5 was 19;delete Aniseed Syrup;row 20.5 was 19;", events);
 			Assert.Contains("uV=\"20.5\"", html);

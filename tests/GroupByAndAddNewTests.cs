@@ -59,10 +59,10 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		[Fact]
 		public void GroupByCountMaskPicksTheTextByTheNumberOfRows()
 		{
-			GridHost host = GroupByHost("[value]: [count,none,one row,many rows]");
+			GridHost host = GroupByHost("[value]: [count,none,one row,many rows], max [max:Amount]");
 			host.Load = (page, g) => g.Bands[0].Columns[0].IsGroupByColumn = true;
 
-			Assert.Matches("DE: 3</th>.*FR: one row</th>.*US: many rows</th>", host.Run());
+			Assert.Matches("DE: 3, max 7</th>.*FR: one row, max 4</th>.*US: many rows, max 2</th>", host.Run());
 		}
 
 		[Fact]

@@ -647,6 +647,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( convertedVal is DateTime && DateTime.MinValue == (DateTime)convertedVal )
 				return false;
 
+			// For the other types it cannot convert to, ConvertToType returns false.
+			if ( false.Equals( convertedVal ) && cell.Column.DataType != "System.Boolean" )
+				return false;
+
 			if (convertedVal is string)
 			{
 				cell.Text = (string)convertedVal;

@@ -4595,12 +4595,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				string s = "";
 				int j;
+				int end = retVal.IndexOf( "]", start );
 				c = retVal.IndexOf( ",", c );
 				for ( int i = 0; i <= count && c > 0; c = j, i ++ )
 				{
 					j = retVal.IndexOf( ",", c + 1 );
-					if ( j == -1 )
-						j = retVal.IndexOf( "]", c + 1 );
+					if ( j == -1 || j > end )
+						j = c < end ? end : -1;
 
 					if ( j != -1 )
 						s = retVal.Substring( c + 1,  j - c - 1);
