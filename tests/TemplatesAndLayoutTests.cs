@@ -1,3 +1,4 @@
+using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Xunit;
@@ -54,6 +55,43 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			host.Table = GridHost.Products();
 			string html = host.Run();
 			Assert.Matches(@"<td[^>]*><span>\[18\]</span></td>.*<td[^>]*><span>\[19\]</span></td>.*<td[^>]*><span>\[10\]</span></td>", html);
+		}
+
+		[Fact]
+		public void TemplatedCellOfAChildBandFollowsAValueSetOnItsOwnRow()
+		{
+			DataSet data = new DataSet();
+			DataTable parents = data.Tables.Add("Parents");
+			parents.Columns.Add("P", typeof(string));
+			parents.Rows.Add("p0");
+			parents.Rows.Add("p1");
+			DataTable children = data.Tables.Add("Children");
+			children.Columns.Add("P", typeof(string));
+			children.Columns.Add("C", typeof(string));
+			children.Rows.Add("p0", "c00");
+			children.Rows.Add("p1", "c10");
+			data.Relations.Add("Items", parents.Columns["P"], children.Columns["P"]);
+			GridHost host = new GridHost((page, g) =>
+			{
+				TemplatedColumn c = new TemplatedColumn();
+				c.Key = "C";
+				c.BaseColumnName = "C";
+				c.CellTemplate = new ValueLabelTemplate();
+				g.DisplayLayout.ViewType = ViewType.Hierarchical;
+				g.Bands.Add(new UltraGridBand());
+				g.Bands.Add(new UltraGridBand());
+				g.Bands[1].Columns.Add(c);
+			});
+			host.Load = (page, g) =>
+			{
+				g.DataSource = data;
+				g.DataBind();
+			};
+			host.PreRender = (page, g) => g.Rows[1].Rows[0].Cells.FromKey("C").Value = "new";
+
+			string html = host.Run();
+			Assert.Contains("<span>[c00]</span>", html);
+			Assert.Contains("<span>[new]</span>", html);
 		}
 
 		[Fact]

@@ -217,11 +217,34 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// The position of the row among the data rows of its band (used for templated cell items).
+		/// The position of the row among the data rows of its band in the whole grid, parents before their
+		/// children: the index of its item in a templated column's CellItems.
 		/// </summary>
 		public int CollectionIndex
 		{
-			get { return this.Index; }
+			get
+			{
+				int count = 0;
+				UltraGridBand band = this.Band;
+				if (band == null || band.Layout == null || !this.CountRowsOfBandBefore(band.Layout.Rows, band, ref count))
+					return this.Index;
+				return count;
+			}
+		}
+
+		// Counts the data rows of the band that come before this row; true when this row was reached.
+		private bool CountRowsOfBandBefore(RowsCollection rows, UltraGridBand band, ref int count)
+		{
+			foreach (UltraGridRow row in rows)
+			{
+				if (row == this)
+					return true;
+				if (row.Band == band && !(row is GroupByRow))
+					count++;
+				if (row.HasChildRows && this.CountRowsOfBandBefore(row.Rows, band, ref count))
+					return true;
+			}
+			return false;
 		}
 
 		/// <summary>
