@@ -59,35 +59,20 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		[Fact]
 		public void ChildRowsOfARelationTakeTheNextBandAndResolveFromTheirRowPaths()
 		{
-			DataSet data = new DataSet();
-			DataTable parents = data.Tables.Add("Parents");
-			parents.Columns.Add("P", typeof(string));
-			parents.Rows.Add("p0");
-			parents.Rows.Add("p1");
-			DataTable children = data.Tables.Add("Children");
-			children.Columns.Add("P", typeof(string));
-			children.Columns.Add("C", typeof(string));
-			children.Rows.Add("p0", "c00");
-			children.Rows.Add("p1", "c10");
-			children.Rows.Add("p1", "c11");
-			data.Relations.Add("Items", parents.Columns["P"], children.Columns["P"]);
-			GridHost host = new GridHost((page, g) => g.DisplayLayout.ViewType = ViewType.Hierarchical);
-			host.Load = (page, g) =>
-			{
-				g.DataSource = data;
-				g.DataBind();
-			};
+			GridHost host = OrdersModel.Host();
 			host.PreRender = (page, g) =>
 			{
 				RowsCollection rows = g.Rows;
-				UltraGridRow p1 = rows[1], c11 = p1.Rows[1];
+				UltraGridRow apple = rows[0], a2 = apple.Rows[1];
 				Assert.Equal(2, g.Bands.Count);
-				Assert.Same(g.Bands[1], rows[0].Rows[0].Band);
-				Assert.Equal("c11", c11.Cells.FromKey("C").Value);
-				Assert.Same(p1, c11.ParentRow);
-				Assert.Equal("_1_1", c11.GetRowLevel());
-				Assert.Same(c11, rows.GetRowFromPath("1_1"));
-				Assert.Null(rows.GetRowFromPath("1_5"));
+				Assert.Same(g.Bands[1], a2.Band);
+				Assert.Equal("a2", a2.Cells.FromKey("Sku").Value);
+				Assert.Same(apple, a2.ParentRow);
+				Assert.False(rows[1].HasChildRows);
+				Assert.Equal("_0_1", a2.GetRowLevel());
+				Assert.Same(a2, rows.GetRowFromPath("0_1"));
+				Assert.Same(rows[2].Rows[0], rows.GetRowFromPath("2_0"));
+				Assert.Null(rows.GetRowFromPath("0_5"));
 				Assert.Null(rows.GetRowFromPath("0_x"));
 			};
 			host.Run();

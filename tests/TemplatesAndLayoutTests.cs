@@ -1,4 +1,3 @@
-using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Xunit;
@@ -60,37 +59,20 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		[Fact]
 		public void TemplatedCellOfAChildBandFollowsAValueSetOnItsOwnRow()
 		{
-			DataSet data = new DataSet();
-			DataTable parents = data.Tables.Add("Parents");
-			parents.Columns.Add("P", typeof(string));
-			parents.Rows.Add("p0");
-			parents.Rows.Add("p1");
-			DataTable children = data.Tables.Add("Children");
-			children.Columns.Add("P", typeof(string));
-			children.Columns.Add("C", typeof(string));
-			children.Rows.Add("p0", "c00");
-			children.Rows.Add("p1", "c10");
-			data.Relations.Add("Items", parents.Columns["P"], children.Columns["P"]);
-			GridHost host = new GridHost((page, g) =>
+			GridHost host = OrdersModel.Host((page, g) =>
 			{
-				TemplatedColumn c = new TemplatedColumn();
-				c.Key = "C";
-				c.BaseColumnName = "C";
-				c.CellTemplate = new ValueLabelTemplate();
-				g.DisplayLayout.ViewType = ViewType.Hierarchical;
+				TemplatedColumn sku = new TemplatedColumn();
+				sku.Key = "Sku";
+				sku.BaseColumnName = "Sku";
+				sku.CellTemplate = new ValueLabelTemplate();
 				g.Bands.Add(new UltraGridBand());
 				g.Bands.Add(new UltraGridBand());
-				g.Bands[1].Columns.Add(c);
+				g.Bands[1].Columns.Add(sku);
 			});
-			host.Load = (page, g) =>
-			{
-				g.DataSource = data;
-				g.DataBind();
-			};
-			host.PreRender = (page, g) => g.Rows[1].Rows[0].Cells.FromKey("C").Value = "new";
+			host.PreRender = (page, g) => g.Rows[2].Rows[0].Cells.FromKey("Sku").Value = "new";
 
 			string html = host.Run();
-			Assert.Contains("<span>[c00]</span>", html);
+			Assert.Contains("<span>[a1]</span>", html);
 			Assert.Contains("<span>[new]</span>", html);
 		}
 
