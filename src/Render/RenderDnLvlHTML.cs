@@ -36,24 +36,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Renders the no-data message or the CSS classes and the plain table frame.
-		/// </summary>
-		public override void VisitObjects(HtmlTextWriter output)
-		{
-			if (this.lo == null)
-				return;
-			this.o = output;
-			if (this.ShouldEmitNoDataMessage(this.lo.Grid.Bands))
-			{
-				this.EmitNoDataMessage(this.lo.NoDataMessage);
-				return;
-			}
-			this.PreBuildAll();
-			this.RenderCSSClasses();
-			this.RenderTableFrame();
-		}
-
-		/// <summary>
 		/// Writes the cell as a plain table cell with its text.
 		/// </summary>
 		internal override void RenderCell(UltraGridRow row, UltraGridColumn column)
