@@ -28,6 +28,23 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			}
 		}
 
+		// Writes the summary handed to its footer item.
+		private sealed class FooterSumTemplate : ITemplate
+		{
+			private sealed class Sum : Control
+			{
+				protected override void Render(HtmlTextWriter writer)
+				{
+					writer.Write("F-tpl sum=" + ((FooterItem)this.Parent).FooterSummary);
+				}
+			}
+
+			public void InstantiateIn(Control container)
+			{
+				container.Controls.Add(new Sum());
+			}
+		}
+
 		private static string Keys(UltraGridBand band)
 		{
 			string s = "";
@@ -54,6 +71,28 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			host.Table = GridHost.Products();
 			string html = host.Run();
 			Assert.Matches(@"<td[^>]*><span>\[18\]</span></td>.*<td[^>]*><span>\[19\]</span></td>.*<td[^>]*><span>\[10\]</span></td>", html);
+		}
+
+		[Fact]
+		public void DownLevelHeaderAndFooterOfATemplatedColumnRenderTheirTemplatesWithTheColumnsSum()
+		{
+			GridHost host = new GridHost((page, g) =>
+			{
+				TemplatedColumn price = new TemplatedColumn();
+				price.Key = "Price";
+				price.BaseColumnName = "Price";
+				price.HeaderTemplate = new LiteralTemplate();
+				price.FooterTemplate = new FooterSumTemplate();
+				price.Footer.Total = SummaryInfo.Sum;
+				g.Bands.Add(new UltraGridBand());
+				g.Bands[0].Columns.Add(price);
+				g.DisplayLayout.ColFootersVisibleDefault = ShowMarginInfo.Yes;
+			});
+			host.Agent = "Mozilla/5.0 (Windows NT 6.1) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/41.0 Safari/537.36";
+			host.Table = GridHost.Products();
+			string html = host.Run();
+			Assert.Matches(@"<thead><tr><th[^>]*>&nbsp;</th><th[^>]*>x</th>", html);
+			Assert.Matches(@"<tfoot><tr><th>&nbsp;</th><th[^>]*>F-tpl sum=47</th>", html);
 		}
 
 		[Fact]

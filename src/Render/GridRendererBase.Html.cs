@@ -3,6 +3,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	#region Using directives
 
 	using System;
+	using System.IO;
 	using System.Text;
 	using System.Web;
 	using System.Web.UI;
@@ -475,7 +476,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			res.Append(">");
 			this.RenderColumnHeaderBeforeText(res, column);
 			string caption = column.Header.Caption;
-			res.Append(caption == null || caption.Length == 0 ? "&nbsp;" : column.ConvertToBrowserFriendly(caption));
+			if (column is TemplatedColumn && ((TemplatedColumn)column).HeaderItem != null)
+				((TemplatedColumn)column).HeaderItem.RenderControl(new HtmlTextWriter(new StringWriter(res)));
+			else
+				res.Append(caption == null || caption.Length == 0 ? "&nbsp;" : column.ConvertToBrowserFriendly(caption));
 			res.Append("</th>");
 		}
 
@@ -529,10 +533,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.RenderColumnFooterPreArea(res, column);
 			res.Append(">");
 			this.RenderColumnFooterBeforeText(res, column);
-			string text = this.marginRows != null ? this.marginRows.GetFooterText(column.Index) : null;
-			if (text == null || text.Trim().Length == 0)
-				text = column.HasFooter && column.Footer.Caption != null ? column.Footer.Caption : string.Empty;
-			res.Append(text.Length == 0 ? "&nbsp;" : text);
+			FooterItem item = column is TemplatedColumn ? ((TemplatedColumn)column).FooterItem : null;
+			if (item != null)
+			{
+				item.FooterSummary = ColumnFooterSummary(this.marginRows, column, column.FooterTotal);
+				item.RenderControl(new HtmlTextWriter(new StringWriter(res)));
+			}
+			else
+			{
+				string text = this.marginRows != null ? this.marginRows.GetFooterText(column.Index) : null;
+				if (text == null || text.Trim().Length == 0)
+					text = column.HasFooter && column.Footer.Caption != null ? column.Footer.Caption : string.Empty;
+				res.Append(text.Length == 0 ? "&nbsp;" : text);
+			}
 			this.RenderColumnFooterAfterText(res, column);
 			res.Append("</th>");
 		}
