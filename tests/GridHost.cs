@@ -10,6 +10,10 @@ using System.Web.Hosting;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
+// Requests run one at a time: test classes run in parallel, Mono's pages now and then read a view state
+// back as another type (an InvalidCastException in LoadViewState), and then keep doing so for the rest of the run.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
