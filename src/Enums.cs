@@ -1,20 +1,5 @@
 namespace Infragistics.WebUI.UltraWebGrid
 {
-	#region ActivationAction
-	/// <summary>
-	/// Action that changes the active object of the grid.
-	/// </summary>
-	public enum ActivationAction
-	{
-		/// <summary>No activation change.</summary>
-		None = 0,
-		/// <summary>The object is activated.</summary>
-		Activate = 1,
-		/// <summary>The object is deactivated.</summary>
-		Deactivate = 2
-	}
-	#endregion
-
 	#region AddNewBoxView
 	/// <summary>
 	/// Display style of the add-new box.

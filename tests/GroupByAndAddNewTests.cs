@@ -57,6 +57,33 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		[Fact]
+		public void GroupingACaseInsensitiveDropDownColumnSortsItsRowsByTheValueListText()
+		{
+			DataTable table = new DataTable("Tasks");
+			table.Columns.Add("State", typeof(int));
+			table.Rows.Add(1);
+			table.Rows.Add(2);
+			table.Rows.Add(3);
+			GridHost host = new GridHost((page, g) =>
+			{
+				g.DisplayLayout.ViewType = ViewType.OutlookGroupBy;
+				g.InitializeLayout += (s, e) =>
+				{
+					UltraGridColumn state = e.Layout.Bands[0].Columns[0];
+					state.Type = ColumnType.DropDownList;
+					state.SortCaseSensitive = Infragistics.WebUI.Shared.DefaultableBoolean.False;
+					state.ValueList.ValueListItems.Add(1, "Zed");
+					state.ValueList.ValueListItems.Add(2, "Alpha");
+					state.ValueList.ValueListItems.Add(3, "zed");
+					e.Layout.Bands[0].GroupByRowDescriptionMask = "[value] ([count])";
+				};
+			});
+			host.Table = table;
+			host.Load = (page, g) => g.Bands[0].Columns[0].IsGroupByColumn = true;
+			Assert.Matches(@";Alpha \(1\)</th>.*;Zed \(2\)</th>", host.Run());
+		}
+
+		[Fact]
 		public void GroupByCountMaskPicksTheTextByTheNumberOfRows()
 		{
 			GridHost host = GroupByHost("[value]: [count,none,one row,many rows], max [max:Amount]");

@@ -170,6 +170,34 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Equal(sensitive, firsts[0] == firsts[1]);
 		}
 
+		private sealed class RecordingSort : SortRowsCollection
+		{
+			public SortingAlgorithm Algorithm = SortingAlgorithm.NotSet;
+
+			public override void Sort(System.Collections.ArrayList rows, System.Collections.IComparer comparer, SortingAlgorithm algorithm)
+			{
+				this.Algorithm = algorithm;
+				base.Sort(rows, comparer, algorithm);
+			}
+		}
+
+		[Fact]
+		public void TheFirstSortedColumnsOwnImplementationAndAlgorithmSortTheRows()
+		{
+			RecordingSort sort = new RecordingSort();
+			OnBoundGrid(GridHost.Products(), g =>
+			{
+				UltraGridColumn name = g.Bands[0].Columns[1];
+				name.SortImplementation = sort;
+				name.SortingAlgorithm = SortingAlgorithm.InsertionSort;
+				g.Bands[0].SortingAlgorithm = SortingAlgorithm.QuickSort;
+				g.Bands[0].SortedColumns.Add(name);
+				g.Rows.Sort();
+				Assert.Equal("Aniseed Syrup Chai Chang", Column(g.Rows, 1));
+			});
+			Assert.Equal(SortingAlgorithm.InsertionSort, sort.Algorithm);
+		}
+
 		[Theory]
 		[InlineData(SortingAlgorithm.Default)]
 		[InlineData(SortingAlgorithm.InsertionSort)]

@@ -110,17 +110,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <returns>The index of the column.</returns>
 		public virtual int Add(UltraGridColumn webGridColumn)
 		{
-			if (this.isTrackingViewState)
-			{
-				this.changes.Add(UltraWebGrid.CreateCollectionChangeTriplet(0, (uint)this.Count, ObjectType(webGridColumn)));
-				if (!((IStateManager)webGridColumn).IsTrackingViewState)
-					((IStateManager)webGridColumn).TrackViewState();
-				webGridColumn.SetDirty();
-			}
-
-			int index = this.InternalAdd(webGridColumn);
-			webGridColumn.setPrimaryCollection(this);
-			return index;
+			this.Insert(this.Count, webGridColumn, true);
+			return this.Count - 1;
 		}
 
 		/// <summary>

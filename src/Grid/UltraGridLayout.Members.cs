@@ -190,15 +190,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.serActiveRowString = cell == null && row != null ? row.GetRowLevel( true ).Substring( 1 ) : "";
 		}
 
-		// Finds the row at a row path of the layout's rows.
-		private UltraGridRow FindRowByPath( string[] parts, int length )
-		{
-			UltraGridRow row = this.Rows[ int.Parse( parts[0] ) ];
-			for ( int i = 1; row != null && i < length; i++ )
-				row = row.HasChildRows ? row.Rows[ int.Parse( parts[i] ) ] : null;
-			return row;
-		}
-
 		/// <summary>
 		/// Makes the row saved in view state the active row again.
 		/// </summary>
@@ -207,8 +198,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( UltraWebGrid.IsNullOrEmpty( this.serActiveRowString ) )
 				return;
 
-			string[] parts = this.serActiveRowString.Split( '_' );
-			UltraGridRow row = this.FindRowByPath( parts, parts.Length );
+			UltraGridRow row = this.Rows.GetRowFromPath( this.serActiveRowString );
 			if ( row != null )
 				this.ActiveRow = row;
 			this.serActiveRowString = "";
@@ -222,11 +212,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( UltraWebGrid.IsNullOrEmpty( this.serActiveCellString ) )
 				return;
 
-			string[] parts = this.serActiveCellString.Split( '_' );
-			UltraGridRow row = parts.Length > 1 ? this.FindRowByPath( parts, parts.Length - 1 ) : null;
+			int last = this.serActiveCellString.LastIndexOf( '_' );
+			UltraGridRow row = last > 0 ? this.Rows.GetRowFromPath( this.serActiveCellString.Substring( 0, last ) ) : null;
 			if ( row != null )
 			{
-				UltraGridCell cell = row.Cells[ int.Parse( parts[ parts.Length - 1 ] ) ];
+				UltraGridCell cell = row.Cells[ int.Parse( this.serActiveCellString.Substring( last + 1 ) ) ];
 				if ( cell != null )
 					this.ActiveCell = cell;
 			}

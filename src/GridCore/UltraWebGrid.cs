@@ -807,12 +807,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// Use the same logic as sorting for cell strings and display text
 					bool bEquals = false;
 
-					if ( column.SortCaseSensitiveResolved == DefaultableBoolean.False && 
-						( column.internalDataType == typeof(string) ||
-						( column.ValueList != null && 
-						  (column.ValueList.ValueListItems.Count > 0 || column.ValueList.WebCombo != null ) && 
-						  column.Type == ColumnType.DropDownList && 
-						  (column.ValueList.DisplayStyle == ValueListDisplayStyle.DataValue || column.ValueList.DisplayStyle == ValueListDisplayStyle.DisplayText) ) ) )
+					if ( RowsCollection.ComparesText( column ) )
 					{
 						string stringOne = rows[stopIndex].GetCellText(column);
 						string stringTwo = rows[i].GetCellText(column);

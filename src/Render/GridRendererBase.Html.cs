@@ -136,7 +136,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			StringBuilder sb = new StringBuilder();
 			this.stationary = true;
-			this.marginRows = this.lo.Rows;
+			this.currentRows = this.lo.Rows;
 			this.siwl("<tr><td>");
 			this.indent();
 			this.siwl("<table border='0' cellpadding='" + this.currentBand.CellPaddingResolved + "' cellspacing='" + this.currentBand.CellSpacingResolved
@@ -149,7 +149,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.siwl("</table>");
 			this.outdent();
 			this.siwl("</td></tr>");
-			this.marginRows = null;
+			this.currentRows = null;
 			this.stationary = false;
 		}
 
@@ -371,7 +371,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>
 		/// The rows whose headers or footers are being rendered.
 		/// </summary>
-		internal RowsCollection marginRows;
+		internal RowsCollection currentRows;
 
 		/// <summary>
 		/// Renders the headers of the band of <paramref name="rows"/>.
@@ -379,9 +379,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal virtual void RenderColumnsHeaders(RowsCollection rows)
 		{
 			StringBuilder sb = new StringBuilder();
-			this.marginRows = rows;
+			this.currentRows = rows;
 			this.RenderColumnsHeaders(sb, rows.Band, string.Empty);
-			this.marginRows = null;
+			this.currentRows = null;
 			this.w(sb.ToString());
 		}
 
@@ -425,9 +425,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal virtual void RenderColumnsFooters(RowsCollection rows)
 		{
 			StringBuilder sb = new StringBuilder();
-			this.marginRows = rows;
+			this.currentRows = rows;
 			this.RenderColumnsFooters(sb, rows.Band, string.Empty);
-			this.marginRows = null;
+			this.currentRows = null;
 			this.w(sb.ToString());
 		}
 
@@ -512,17 +512,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>Appends the adornments before the header text: the header image.</summary>
 		internal virtual void RenderColumnHeaderBeforeText(StringBuilder res, UltraGridColumn column)
 		{
-			if (column.Header.Image.Url != null && column.Header.Image.Url.Length > 0)
-				res.Append("<img src=\"" + column.Header.Image.Url + "\" border='0' alt=\"" + HttpUtility.HtmlEncode(column.Header.Image.AlternateText) + "\" />");
+			column.Header.RenderHeaderImage(column.Header, res);
 		}
 
 		/// <summary>Writes the footer cell of the column for <paramref name="rows"/>.</summary>
 		internal virtual void RenderColumnFooter(RowsCollection rows, UltraGridColumn column)
 		{
 			StringBuilder sb = new StringBuilder();
-			this.marginRows = rows;
+			this.currentRows = rows;
 			this.RenderColumnFooter(sb, column);
-			this.marginRows = null;
+			this.currentRows = null;
 			this.w(sb.ToString());
 		}
 
@@ -536,15 +535,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			FooterItem item = column is TemplatedColumn ? ((TemplatedColumn)column).FooterItem : null;
 			if (item != null)
 			{
-				item.FooterSummary = ColumnFooterSummary(this.marginRows, column, column.FooterTotal);
+				item.FooterSummary = ColumnFooterSummary(this.currentRows, column, column.FooterTotal);
 				item.RenderControl(new HtmlTextWriter(new StringWriter(res)));
 			}
 			else
 			{
-				string text = this.marginRows != null ? this.marginRows.GetFooterText(column.Index) : null;
-				if (text == null || text.Trim().Length == 0)
-					text = column.HasFooter && column.Footer.Caption != null ? column.Footer.Caption : string.Empty;
-				res.Append(text.Length == 0 ? "&nbsp;" : text);
+				string text = this.currentRows != null ? this.currentRows.GetFooterText(column.Index) : null;
+				res.Append(text == null || text.Length == 0 ? "&nbsp;" : text);
 			}
 			this.RenderColumnFooterAfterText(res, column);
 			res.Append("</th>");
@@ -569,8 +566,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>Appends the adornments before the footer text: the footer image.</summary>
 		internal void RenderColumnFooterBeforeText(StringBuilder res, UltraGridColumn column)
 		{
-			if (column.HasFooter && column.Footer.Image.Url != null && column.Footer.Image.Url.Length > 0)
-				res.Append("<img src=\"" + column.Footer.Image.Url + "\" border='0' alt=\"" + HttpUtility.HtmlEncode(column.Footer.Image.AlternateText) + "\" />");
+			if (column.HasFooter)
+				column.Footer.Image.Render(new HtmlTextWriter(new StringWriter(res)));
 		}
 
 		/// <summary>Appends the adornments after the footer text: the title of the footer as a tooltip marker.</summary>

@@ -263,7 +263,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <summary>A JavaScript string literal (double quotes, URL-encoded content with spaces kept).</summary>
 		internal static string JsString(string s)
 		{
-			return "\"" + UrlEncode(s).Replace("+", " ") + "\"";
+			return "\"" + UltraWebGrid.ConvertToUrlEncode(s ?? string.Empty) + "\"";
 		}
 
 		/// <summary>A JavaScript boolean literal.</summary>

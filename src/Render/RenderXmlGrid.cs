@@ -170,7 +170,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				xml.WriteAttributeString("text", groupRow.Text);
 			}
 			if (row.DataKey != null && !(row.DataKey is object[]))
-				xml.WriteAttributeString("dataKey", UrlEncode(row.DataKey.ToString()).Replace("+", " "));
+				xml.WriteAttributeString("dataKey", UltraWebGrid.ConvertToUrlEncode(row.DataKey.ToString()));
 			if (row.Expanded)
 				xml.WriteAttributeString("expanded", "true");
 			if (row.Selected)

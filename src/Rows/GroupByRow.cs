@@ -103,25 +103,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return this.image;
 			}
 		}
-
-		/// <summary>
-		/// The app-styling participant of the group row (its band).
-		/// </summary>
-		internal override IParticipateInAppStyling AppStylingParticipant
-		{
-			get { return base.AppStylingParticipant; }
-		}
 		#endregion
 
 		#region Methods
-		/// <summary>
-		/// Replaces the grouped rows.
-		/// </summary>
-		public void setRows(object rows)
-		{
-			base.setRows((RowsCollection)rows);
-		}
-
 		/// <summary>
 		/// Finds the group-by column again from the index kept in view state.
 		/// </summary>

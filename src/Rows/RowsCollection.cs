@@ -395,7 +395,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		#region Sort
 		/// <summary>
-		/// Sorts the rows by the band's sorted columns with the band's sorting algorithm.
+		/// Sorts the rows by the band's sorted columns with the first sorted column's sorting algorithm and implementation.
 		/// </summary>
 		public void Sort()
 		{
@@ -403,10 +403,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (band == null || band.SortedColumns.Count == 0 || this.Count < 2)
 				return;
 
-			SortRowsCollection impl = band.SortImplementationResolved;
+			UltraGridColumn first = band.SortedColumns[0];
+			SortRowsCollection impl = first.SortImplementationResolved;
 			if (impl == null)
 				impl = new SortRowsCollection();
-			impl.Sort(this.InnerList, new RowComparer(band), band.SortingAlgorithmResolved);
+			impl.Sort(this.InnerList, new RowComparer(band), first.SortingAlgorithmResolved);
+		}
+
+		/// <summary>
+		/// True when the column's rows are sorted and grouped by their text, ignoring case: a case-insensitive
+		/// column of strings, or a drop-down list showing its value list's text.
+		/// </summary>
+		internal static bool ComparesText(UltraGridColumn column)
+		{
+			return column.SortCaseSensitiveResolved == DefaultableBoolean.False &&
+				(column.internalDataType == typeof(string) ||
+				(column.ValueList != null &&
+				  (column.ValueList.ValueListItems.Count > 0 || column.ValueList.WebCombo != null) &&
+				  column.Type == ColumnType.DropDownList &&
+				  (column.ValueList.DisplayStyle == ValueListDisplayStyle.DataValue || column.ValueList.DisplayStyle == ValueListDisplayStyle.DisplayText)));
 		}
 
 		/// <summary>
@@ -443,7 +458,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (v1 == null || v2 == null)
 					return (v1 == null ? 0 : 1) - (v2 == null ? 0 : 1);
 
-				if (v1 is string || v1.GetType() != v2.GetType() || !(v1 is IComparable))
+				if (v1 is string || ComparesText(column) || v1.GetType() != v2.GetType() || !(v1 is IComparable))
 				{
 					bool ignoreCase = column.SortCaseSensitiveResolved == DefaultableBoolean.False;
 					return string.Compare(r1.GetCellText(column), r2.GetCellText(column), ignoreCase, CultureInfo.CurrentCulture);

@@ -224,27 +224,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			get
 			{
-				int count = 0;
-				UltraGridBand band = this.Band;
-				if (band == null || band.Layout == null || !this.CountRowsOfBandBefore(band.Layout.Rows, band, ref count))
-					return this.Index;
-				return count;
+				UltraGridRowsEnumerator rows = new UltraGridRowsEnumerator(this.Band);
+				for (int count = 0; rows.MoveNext(); count++)
+				{
+					if (rows.Current == this)
+						return count;
+				}
+				return this.Index;
 			}
-		}
-
-		// Counts the data rows of the band that come before this row; true when this row was reached.
-		private bool CountRowsOfBandBefore(RowsCollection rows, UltraGridBand band, ref int count)
-		{
-			foreach (UltraGridRow row in rows)
-			{
-				if (row == this)
-					return true;
-				if (row.Band == band && !(row is GroupByRow))
-					count++;
-				if (row.HasChildRows && this.CountRowsOfBandBefore(row.Rows, band, ref count))
-					return true;
-			}
-			return false;
 		}
 
 		/// <summary>

@@ -161,28 +161,13 @@ namespace Infragistics.WebUI.UltraWebGrid.UltraCalc
 			get
 			{
 				ArrayList values = new ArrayList();
-				UltraGridBand band = this.column.Band;
-				if ( null != band && null != band.Layout )
-					CollectValues( band.Layout.Rows, band, values );
+				UltraGridRowsEnumerator rows = new UltraGridRowsEnumerator( this.column.Band );
+				while ( rows.MoveNext() )
+					values.Add( rows.Current.GetCellValue( this.column ) );
 
 				return values.ToArray();
 			}
 			set { base.Value = value; }
-		}
-
-		private void CollectValues( RowsCollection rows, UltraGridBand band, ArrayList values )
-		{
-			if ( null == rows )
-				return;
-
-			for ( int i = 0, count = rows.Count; i < count; i++ )
-			{
-				UltraGridRow row = rows[i];
-				if ( ! ( row is GroupByRow ) && row.Band == band )
-					values.Add( row.GetCellValue( this.column ) );
-				else if ( row.HasChildRows )
-					this.CollectValues( row.Rows, band, values );
-			}
 		}
 	}
 	#endregion //ColumnReference

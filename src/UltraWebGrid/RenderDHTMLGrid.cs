@@ -716,27 +716,5 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			w( ResolveRowLabelStyleString( row ) );
 		}
-
-		internal override void RenderStatusLineArea()
-		{
-			if( currentBand.HasStationaryFooter )
-			{
-				if( lo.ReadOnly == ReadOnly.NotSet || lo.ReadOnly == ReadOnly.LevelTwo )
-				{
-					RenderFooterStationary();
-				}
-			}
-			if( lo.ViewType == ViewType.OutlookGroupBy )
-			{
-				if( lo.GroupByBox.Location == BoxLocation.Bottom && !lo.GroupByBox.Hidden )
-				{
-					RenderGroupByBox();
-				}
-			}
-			if( addNewIncl && lo.AddNewBox.Location == BoxLocation.Bottom )
-			{
-				RenderAddNewBox();
-			}
-		}
 	}
 }

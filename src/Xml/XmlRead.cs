@@ -112,15 +112,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					continue;
 
 				string key = element.GetAttribute(XmlWrite.KeyAttribute);
-				UltraGridBand band = null;
-				if (key.Length > 0)
-				{
-					for (int i = 0; i < layout.Bands.Count && band == null; i++)
-					{
-						if (layout.Bands[i].Key == key)
-							band = layout.Bands[i];
-					}
-				}
+				int found = key.Length > 0 ? layout.Bands.IndexOf(key) : -1;
+				UltraGridBand band = found >= 0 ? layout.Bands[found] : null;
 				if (band == null && index < layout.Bands.Count)
 					band = layout.Bands[index];
 				if (band == null)
@@ -220,12 +213,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				rows.Add(row, true, true);
 
 				if (childRows != null && bandIndex + 1 < layout.Bands.Count)
-				{
-					RowsCollection children = row.Rows;
-					children.setOwner(row);
-					children.Band = layout.Bands[bandIndex + 1];
-					this.ReadRows(layout, children, childRows, bandIndex + 1);
-				}
+					this.ReadRows(layout, row.Rows, childRows, bandIndex + 1);
 			}
 		}
 

@@ -46,7 +46,6 @@ de.style.overflowY=""hidden"";
 		private System.Text.StringBuilder _filteredRowsInfo;
 		internal System.Text.StringBuilder selectedRowsInfo;
 		internal System.Text.StringBuilder selectedCellsInfo;
-		internal RowsCollection currentRows;
 		protected ArrayList mergedColumns = new ArrayList();
 		protected string wbgPrefix = "wbg:";
 		protected string litPrefix = String.Empty;
