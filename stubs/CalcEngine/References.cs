@@ -17,7 +17,6 @@ namespace Infragistics.WebUI.CalcEngine
 	{
 		private IUltraCalcReference reference;
 		private ReferenceNode[] childReferences;
-		private bool isLeaf;
 
 		/// <summary>
 		/// Creates an empty node.
@@ -27,13 +26,12 @@ namespace Infragistics.WebUI.CalcEngine
 		}
 
 		/// <summary>
-		/// Creates a node for the reference with the given children.
+		/// Creates a node for the reference with the given children; the stand-in does not keep <paramref name="isLeaf"/>.
 		/// </summary>
 		public ReferenceNode( IUltraCalcReference reference, ReferenceNode[] childReferences, bool isLeaf )
 		{
 			this.reference = reference;
 			this.childReferences = childReferences;
-			this.isLeaf = isLeaf;
 		}
 
 		/// <summary>
@@ -52,15 +50,6 @@ namespace Infragistics.WebUI.CalcEngine
 		{
 			get { return this.childReferences; }
 			set { this.childReferences = value; }
-		}
-
-		/// <summary>
-		/// True when the node stands for a value (a column) rather than a container (a band).
-		/// </summary>
-		public bool IsLeaf
-		{
-			get { return this.isLeaf; }
-			set { this.isLeaf = value; }
 		}
 	}
 	#endregion //ReferenceNode

@@ -49,22 +49,11 @@ namespace Infragistics.WebUI.Design
 	[AttributeUsage( AttributeTargets.Class, AllowMultiple = false, Inherited = true )]
 	public sealed class IntellisenseTargetNamespaceAttribute : Attribute
 	{
-		private string targetNamespace;
-
 		/// <summary>
-		/// Creates the attribute for the given namespace.
+		/// Creates the attribute for the given namespace; the stand-in keeps none (only the editors read it).
 		/// </summary>
 		public IntellisenseTargetNamespaceAttribute( string ns )
 		{
-			this.targetNamespace = ns;
-		}
-
-		/// <summary>
-		/// The xml namespace.
-		/// </summary>
-		public string TargetNamespace
-		{
-			get { return this.targetNamespace; }
 		}
 	}
 	#endregion //IntellisenseTargetNamespaceAttribute

@@ -9,22 +9,11 @@ namespace Infragistics.WebUI.Shared
 	[AttributeUsage(AttributeTargets.Property)]
 	public sealed class ClientSideEventArgumentsAttribute : Attribute
 	{
-		private readonly string arguments;
-
 		/// <summary>
-		/// Creates the attribute with a comma separated list of argument names.
+		/// Creates the attribute with a comma separated list of argument names; the stand-in keeps none (only the maker's designer reads them).
 		/// </summary>
 		public ClientSideEventArgumentsAttribute(string arguments)
 		{
-			this.arguments = arguments;
-		}
-
-		/// <summary>
-		/// The comma separated argument names.
-		/// </summary>
-		public string Arguments
-		{
-			get { return this.arguments; }
 		}
 	}
 
@@ -34,22 +23,11 @@ namespace Infragistics.WebUI.Shared
 	[AttributeUsage(AttributeTargets.Property)]
 	public sealed class SwitchToDesignViewAttribute : Attribute
 	{
-		private readonly bool switchToDesignView;
-
 		/// <summary>
-		/// Creates the attribute.
+		/// Creates the attribute; the stand-in keeps no value (only the maker's designer reads it).
 		/// </summary>
 		public SwitchToDesignViewAttribute(bool switchToDesignView)
 		{
-			this.switchToDesignView = switchToDesignView;
-		}
-
-		/// <summary>
-		/// True when the designer switches to the design view.
-		/// </summary>
-		public bool SwitchToDesignView
-		{
-			get { return this.switchToDesignView; }
 		}
 	}
 }

@@ -102,29 +102,12 @@ namespace Infragistics.WebUI.Shared
 	/// </summary>
 	public class UltraProductInfo : UltraProductInfoBase
 	{
-		private readonly string productName;
-		private readonly string registryPath;
-		private readonly string keyPrefix;
-		private readonly Guid productId;
-		private readonly bool isSuite;
-		private readonly ProductType productType;
-		private readonly byte majorVersion;
-		private readonly byte minorVersion;
-
 		/// <summary>
-		/// Creates the product description.
+		/// Creates the product description; the stand-in keeps none of its values.
 		/// </summary>
 		public UltraProductInfo(string productName, string registryPath, string keyPrefix, Guid productId,
 			bool isSuite, ProductType productType, byte majorVersion, byte minorVersion)
 		{
-			this.productName = productName;
-			this.registryPath = registryPath;
-			this.keyPrefix = keyPrefix;
-			this.productId = productId;
-			this.isSuite = isSuite;
-			this.productType = productType;
-			this.majorVersion = majorVersion;
-			this.minorVersion = minorVersion;
 		}
 	}
 

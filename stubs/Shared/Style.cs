@@ -150,16 +150,6 @@ namespace Infragistics.WebUI.Shared
 			this.AddSide(attributes, "bottom", this.ColorBottom, this.StyleBottom, this.WidthBottom);
 		}
 
-		/// <summary>
-		/// Returns the CSS text of the sides that are set.
-		/// </summary>
-		public override string ToString()
-		{
-			CssStyleCollection css = new System.Web.UI.AttributeCollection(new StateBag()).CssStyle;
-			this.AddStyleAttributes(css);
-			return css.Value ?? string.Empty;
-		}
-
 		private void AddSide(CssStyleCollection attributes, string side, Color color, BorderStyle style, Unit width)
 		{
 			if (!color.IsEmpty)
@@ -241,21 +231,6 @@ namespace Infragistics.WebUI.Shared
 			AddSide(attributes, property + "-top", this.Top);
 			AddSide(attributes, property + "-right", this.Right);
 			AddSide(attributes, property + "-bottom", this.Bottom);
-		}
-
-		/// <summary>
-		/// Returns the four lengths as a CSS shorthand value (top right bottom left); empty when nothing is set.
-		/// </summary>
-		public override string ToString()
-		{
-			if (this.IsEmpty())
-				return string.Empty;
-			return string.Join(" ", new string[] { ToCss(this.Top), ToCss(this.Right), ToCss(this.Bottom), ToCss(this.Left) });
-		}
-
-		private static string ToCss(Unit u)
-		{
-			return u.IsEmpty ? "0px" : u.ToString(CultureInfo.InvariantCulture);
 		}
 
 		private static void AddSide(CssStyleCollection attributes, string name, Unit u)

@@ -49,13 +49,6 @@ namespace Infragistics.WebUI.WebControls
 		private string defaultAlternateText = String.Empty;
 
 		/// <summary>
-		/// Creates an image with no url that uses its default values.
-		/// </summary>
-		public SimpleImage() : this( null, false, true )
-		{
-		}
-
-		/// <summary>
 		/// Creates an image.
 		/// </summary>
 		/// <param name="url">The initial url, or null.</param>
@@ -176,14 +169,6 @@ namespace Infragistics.WebUI.WebControls
 		public void SetDirty()
 		{
 			this.ViewState.SetDirty( true );
-		}
-
-		/// <summary>
-		/// Returns an empty string, so that property grids show the image as an expandable object.
-		/// </summary>
-		public override string ToString()
-		{
-			return String.Empty;
 		}
 
 		#region IStateManager
