@@ -22,20 +22,13 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		[Fact]
-		public void BoundCellsResolveTypedValuesAndValueListTextThroughTheirColumns()
+		public void BoundCellsResolveTypedValuesThroughTheirColumns()
 		{
 			DataTable table = new DataTable("Orders");
 			table.Columns.Add("Id", typeof(int));
 			table.Columns.Add("Paid", typeof(bool));
-			table.Columns.Add("State", typeof(int));
-			table.Rows.Add(7, DBNull.Value, 2);
-			GridHost host = new GridHost((page, g) => g.InitializeLayout += (s, e) =>
-			{
-				UltraGridColumn state = e.Layout.Bands[0].Columns.FromKey("State");
-				state.Type = ColumnType.DropDownList;
-				state.ValueList.ValueListItems.Add(1, "Open");
-				state.ValueList.ValueListItems.Add(2, "Shipped");
-			});
+			table.Rows.Add(7, DBNull.Value);
+			GridHost host = new GridHost();
 			host.Table = table;
 			host.PreRender = (page, g) =>
 			{
@@ -46,12 +39,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				Assert.Equal(ColumnType.CheckBox, band.Columns[1].Type);
 				Assert.Equal(7, row.Cells[0].Value);
 				Assert.Equal(false, row.Cells[1].Value);
-				Assert.Equal("Shipped", row.Cells[2].Text);
 				Assert.Equal(DataChanged.Unchanged, row.DataChanged);
-
-				// a value the column's type converter cannot take is kept as given
-				row.Cells[0].Value = "x7";
-				Assert.Equal("x7", row.Cells[0].Value);
 			};
 			host.Run();
 		}

@@ -7,11 +7,6 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	public class EditingAndSelectionTests
 	{
-		private static string Posted(string xml)
-		{
-			return GridRendererBase.UrlEncode("<WEBGRID>" + xml + "</WEBGRID>");
-		}
-
 		[Fact]
 		public void PostedCellChangeAndDeletionRaiseUpdateAndDeleteEventsWithTheNewAndOldValues()
 		{
@@ -33,7 +28,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				Assert.False(changes.MoveNext());
 			};
 			// the ID of row 0 gets a value its type cannot take: the cell keeps its value and raises nothing
-			string html = host.Run("G", Posted("<StateChanges><StateChange Type='ChangedCells' Level='1_2' Value='20.5' />" +
+			string html = host.Run("G", GridHost.Posted("<StateChanges><StateChange Type='ChangedCells' Level='1_2' Value='20.5' />" +
 				"<StateChange Type='ChangedCells' Level='0_0' Value='abc' /><StateChange Type='DeletedRows' Level='2' /></StateChanges>"));
 
 			Assert.Equal("cell 20.5 was 19;delete Aniseed Syrup;row 20.5 was 19;", events);
@@ -151,7 +146,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			};
 			host.Run();
 			host.PreRender = (page, g) => Assert.Same(g.Rows[0], g.DisplayLayout.SelectedRows[0]);
-			string posted = GridRendererBase.UrlEncode("<WEBGRID><SelectedRows><r level=\"0\"/></SelectedRows></WEBGRID>");
+			string posted = GridHost.Posted("<SelectedRows><r level=\"0\"/></SelectedRows>");
 			host.Run("G", posted);
 			Assert.Equal(1, raised);
 

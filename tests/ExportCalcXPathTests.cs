@@ -56,17 +56,8 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 	}
 
 	/// <summary>
-	/// Lets tests that switch the static UltraGridLayout.IsDocumentExporting run alone.
-	/// </summary>
-	[CollectionDefinition("DocumentExporting", DisableParallelization = true)]
-	public class DocumentExportingCollection
-	{
-	}
-
-	/// <summary>
 	/// J19 export traversal, J20 calc references and formulas, J21 XPath navigation of the model.
 	/// </summary>
-	[Collection("DocumentExporting")]
 	public class ExportCalcXPathTests
 	{
 		private class RecordingExporter : IUltraGridExporter

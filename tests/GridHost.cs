@@ -99,6 +99,14 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		/// <summary>
+		/// The grid's state changes as its client script posts them: the xml in a WEBGRID element, URL-encoded.
+		/// </summary>
+		internal static string Posted(string xml)
+		{
+			return GridRendererBase.UrlEncode("<WEBGRID>" + xml + "</WEBGRID>");
+		}
+
+		/// <summary>
 		/// One request: a GET, or with name/value pairs a post-back that carries the last view state.
 		/// Gives the response's text (for a callback, what ASP.NET's client script receives).
 		/// </summary>

@@ -10,11 +10,6 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 	/// </summary>
 	public class PagingSortingFilteringTests
 	{
-		private static string Posted(string xml)
-		{
-			return GridRendererBase.UrlEncode("<WEBGRID>" + xml + "</WEBGRID>");
-		}
-
 		// Binds the table on a page and runs check on the bound grid before it renders.
 		private static void OnBoundGrid(DataTable table, Action<UltraWebGrid> check)
 		{
@@ -126,7 +121,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			GridHost host = new GridHost((page, g) => g.SortColumn += (s, e) => sorted += e.ColumnNo);
 			host.Table = GridHost.Products();
 			host.Run();
-			string html = host.Run("G", Posted("<StateChanges><StateChange Type='SortedColumns' Level='0_2' Value='true:2' /></StateChanges>"));
+			string html = host.Run("G", GridHost.Posted("<StateChanges><StateChange Type='SortedColumns' Level='0_2' Value='true:2' /></StateChanges>"));
 			Assert.Matches("uV=\"19\".*uV=\"18\".*uV=\"10\"", html);
 
 			host.PreRender = (page, g) =>
@@ -134,7 +129,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				Assert.Same(g.Bands[0].Columns[1], Assert.Single(g.Bands[0].SortedColumns));
 				Assert.Equal(SortIndicator.None, g.Bands[0].Columns[2].SortIndicator);
 			};
-			html = host.Run("G", Posted("<StateChanges><StateChange Type='SortedColumns' Level='0_1' Value='true:1' /></StateChanges>"));
+			html = host.Run("G", GridHost.Posted("<StateChanges><StateChange Type='SortedColumns' Level='0_1' Value='true:1' /></StateChanges>"));
 
 			Assert.Matches("uV=\"10\".*uV=\"18\".*uV=\"19\"", html);
 			Assert.Equal("21", sorted);
@@ -289,7 +284,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 			// StartsWith "c" on Name, for the root rows, applied by the grid ("client").
 			string change = GridRendererBase.UrlEncode("11\u0001c\u0001\u0001\u0001client");
-			host.Run("G", GridRendererBase.UrlEncode("<WEBGRID><StateChanges><StateChange Type='FilterColumn' Level='0_1' Value='" + change + "'/></StateChanges></WEBGRID>"));
+			host.Run("G", GridHost.Posted("<StateChanges><StateChange Type='FilterColumn' Level='0_1' Value='" + change + "'/></StateChanges>"));
 		}
 
 		#endregion

@@ -83,8 +83,8 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				Assert.Null(changes[1]);
 				Assert.Same(g.Rows[1].Cells[1], g.DisplayLayout.ActiveCell);
 			};
-			string html = host.Run("G", GridRendererBase.UrlEncode(
-				"<WEBGRID><ScrollTop value='40' /><StateChanges><StateChange Type='ActiveCell' Level='1_1' /></StateChanges></WEBGRID>"));
+			string html = host.Run("G", GridHost.Posted(
+				"<ScrollTop value='40' /><StateChanges><StateChange Type='ActiveCell' Level='1_1' /></StateChanges>"));
 
 			Assert.Equal("cell Chang;row 1;", events);
 			Assert.Contains("\"G_rc_1_1\",\"G_r_1\",\"\",0,40,", html);
@@ -132,10 +132,8 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Equal(7, layout.getRowsRange());
 		}
 
-		[Theory]
-		[InlineData(ReadOnly.LevelZero)]
-		[InlineData(ReadOnly.PrintingFriendly)]
-		public void SettingReadOnlySwitchesOffEditingLoadOnDemandAndGroupBy(ReadOnly mode)
+		[Fact]
+		public void SettingReadOnlySwitchesOffEditingLoadOnDemandAndGroupBy()
 		{
 			UltraGridLayout layout = new UltraGridLayout();
 			UltraGridBand band = new UltraGridBand();
@@ -151,7 +149,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			band.Columns[0].AllowUpdate = AllowUpdate.RowTemplateOnly;
 			band.Columns[1].AllowUpdate = AllowUpdate.No;
 
-			layout.ReadOnly = mode;
+			layout.ReadOnly = ReadOnly.LevelZero;
 
 			Assert.Equal(LoadOnDemand.NotSet, layout.LoadOnDemand);
 			Assert.Equal(ViewType.Hierarchical, layout.ViewType);

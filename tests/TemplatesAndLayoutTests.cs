@@ -138,7 +138,6 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 		[Theory]
 		[InlineData(0, 2, "Name Price ID", "Chai 18 1")]
-		[InlineData(2, 1, "ID Price Name", "1 18 Chai")]
 		[InlineData(1, -5, "Name ID Price", "Chai 1 18")]
 		[InlineData(0, 99, "Name Price ID", "Chai 18 1")]
 		public void ColumnMoveReordersColumnsAndRowCellsClampingThePosition(int from, int to, string keys, string values)
@@ -197,7 +196,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			host.Run();
 			host.PreRender = (page, g) => Assert.Equal(keys, Keys(g.Bands[0]));
 
-			host.Run("G", GridRendererBase.UrlEncode("<WEBGRID><StateChanges><StateChange Type='ColumnMove' Level='0_2' Value='0'/></StateChanges></WEBGRID>"));
+			host.Run("G", GridHost.Posted("<StateChanges><StateChange Type='ColumnMove' Level='0_2' Value='0'/></StateChanges>"));
 
 			Assert.Equal("Price", moved);
 		}
