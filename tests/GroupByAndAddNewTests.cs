@@ -161,7 +161,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				Assert.Equal("Code row", row.Cells[1].Value);
 				Assert.Equal(5.5m, row.Cells[2].Value);
 			};
-			host.Run("G", GridRendererBase.UrlEncode("<WEBGRID></WEBGRID>"));
+			host.Run("G", GridHost.Posted(""));
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for the maker's assembly Infragistics.WebUI.Shared, written from the grid's callers.
 using System;
 using System.Collections;
+using System.ComponentModel;
 using System.Text;
 using System.Web.UI;
 using Infragistics.WebUI.Shared.Util;
@@ -147,6 +148,7 @@ namespace Infragistics.WebUI.Shared
 		private Control control;
 		private readonly StyleInfoNames styleInfoName;
 		private StyleInfo styleInfo;
+		private string styleSetName = string.Empty;
 		// The directory holding the style sets (one sub-directory per set).
 		private const string StyleSetPath = "~/ig_res";
 		private bool enableAppStyling;
@@ -219,11 +221,21 @@ namespace Infragistics.WebUI.Shared
 		}
 
 		/// <summary>
-		/// The resolved name of the style set: the stand-in knows only the default set, "Default".
+		/// The name of the style set; empty for the default set.
+		/// </summary>
+		[DefaultValue("")]
+		public string StyleSetName
+		{
+			get { return this.styleSetName; }
+			set { this.styleSetName = value ?? string.Empty; }
+		}
+
+		/// <summary>
+		/// The resolved name of the style set: <see cref="StyleSetName"/>, or "Default".
 		/// </summary>
 		public virtual string StyleSetNameResolved
 		{
-			get { return "Default"; }
+			get { return this.styleSetName.Length > 0 ? this.styleSetName : "Default"; }
 		}
 
 		#endregion //Properties
