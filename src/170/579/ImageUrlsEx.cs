@@ -1334,6 +1334,18 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.FilterLessThanImage.AlternateText = passin.FilterLessThanImage.AlternateText;
 			this.FilterLessThanEqualsImage.Url = passin.FilterLessThanEqualsImage.Url;
 			this.FilterLessThanEqualsImage.AlternateText = passin.FilterLessThanEqualsImage.AlternateText;
+			this.FilterContainsImage.Url = passin.FilterContainsImage.Url;
+			this.FilterContainsImage.AlternateText = passin.FilterContainsImage.AlternateText;
+			this.FilterDoesNotContainImage.Url = passin.FilterDoesNotContainImage.Url;
+			this.FilterDoesNotContainImage.AlternateText = passin.FilterDoesNotContainImage.AlternateText;
+			this.FilterStartsWithImage.Url = passin.FilterStartsWithImage.Url;
+			this.FilterStartsWithImage.AlternateText = passin.FilterStartsWithImage.AlternateText;
+			this.FilterDoesNotStartWithImage.Url = passin.FilterDoesNotStartWithImage.Url;
+			this.FilterDoesNotStartWithImage.AlternateText = passin.FilterDoesNotStartWithImage.AlternateText;
+			this.FilterEndsWithImage.Url = passin.FilterEndsWithImage.Url;
+			this.FilterEndsWithImage.AlternateText = passin.FilterEndsWithImage.AlternateText;
+			this.FilterDoesNotEndWithImage.Url = passin.FilterDoesNotEndWithImage.Url;
+			this.FilterDoesNotEndWithImage.AlternateText = passin.FilterDoesNotEndWithImage.AlternateText;
 			
 			return this;
 		}
