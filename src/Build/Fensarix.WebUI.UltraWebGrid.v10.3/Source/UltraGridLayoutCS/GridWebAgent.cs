@@ -446,7 +446,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if ( GridStyleRole.Label == role || GridStyleRole.ExpArea == role
 						|| GridStyleRole.GrpItem == role 
 						|| GridStyleRole.FormulaError == role
-						|| GridStyleRole.HeaderCol == role || GridStyleRole.Footer == role )
+						|| GridStyleRole.HeaderCol == role || GridStyleRole.FooterCol == role )
 					{
 						return this.GetObjectRoleClassName( obj, role );
 					}
