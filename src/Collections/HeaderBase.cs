@@ -428,7 +428,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (crLf)
 				res.Append(indent);
 
-			res.Append("<th id='" + layout.Name + (inFooter ? "fb_" : "_hb_") + band.Index + "_" + items.IndexOf(this) + "'");
+			res.Append("<th id='" + layout.Name + (inFooter ? "_fb_" : "_hb_") + band.Index + "_" + items.IndexOf(this) + "'");
 
 			if (this.Title != null && this.Title.Length > 0)
 				res.Append(" title=\"" + HttpUtility.HtmlEncode(this.Title).Replace(" ", "&nbsp;") + "\"");

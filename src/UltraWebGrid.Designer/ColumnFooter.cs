@@ -649,7 +649,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			else
 			{
-				res.Append(" id='" + layout.Name + "fb_" + band.Index + "_" + band.FooterLayout.IndexOf(this) + "'");
+				res.Append(" id='" + layout.Name + "_fb_" + band.Index + "_" + band.FooterLayout.IndexOf(this) + "'");
 				res.Append(" style='");
 
 				// write in any styles:
