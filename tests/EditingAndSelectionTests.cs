@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Drawing;
 using System.Web.UI.WebControls;
 using Xunit;
@@ -34,6 +35,96 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.Equal("cell 20.5 was 19;delete Aniseed Syrup;row 20.5 was 19;", events);
 			Assert.Contains("uV=\"20.5\"", html);
 			Assert.DoesNotContain("G_r_2", html);
+		}
+
+		[Fact]
+		public void ChangesPostedToAGridWithoutViewStateApplyWhenPageLoadBindsIt()
+		{
+			string events = "";
+			GridHost host = new GridHost((page, g) =>
+			{
+				g.EnableViewState = false;
+				g.DisplayLayout.SelectTypeRowDefault = SelectType.Extended;
+				g.UpdateCell += (s, e) => events += "cell " + e.Cell.Value + ";";
+			});
+			host.Load = (page, g) =>
+			{
+				g.DataSource = GridHost.Products();
+				g.DataBind();
+				if (page.IsPostBack)
+				{
+					Assert.Equal(20.5m, g.Rows[1].Cells[2].Value);
+					Assert.Same(g.Rows[0], Assert.Single(g.DisplayLayout.SelectedRows));
+				}
+			};
+			host.Run();
+			host.Run("G", GridHost.Posted("<SelectedRows><r level='0'/></SelectedRows>" +
+				"<StateChanges><StateChange Type='ChangedCells' Level='1_2' Value='20.5' /></StateChanges>"));
+
+			Assert.Equal("cell 20.5;", events);
+		}
+
+		/// <summary>The select and update methods of an ObjectDataSource over GridHost.Products.</summary>
+		public class ProductStore
+		{
+			public static string Updated;
+
+			public DataTable Select()
+			{
+				return GridHost.Products();
+			}
+
+			public void Update(int ID, string Name, decimal Price)
+			{
+				Updated = ID + " " + Name + " " + Price;
+			}
+		}
+
+		[Fact]
+		public void RowCommittedThroughUpdateDBRowReachesTheGridsDataSourceControl()
+		{
+			GridHost host = new GridHost((page, g) =>
+			{
+				ObjectDataSource source = new ObjectDataSource(typeof(ProductStore).FullName, "Select");
+				source.ID = "Products";
+				source.UpdateMethod = "Update";
+				g.Parent.Controls.Add(source);
+				g.DataSourceID = "Products";
+				g.InitializeLayout += (s, e) => e.Layout.Bands[0].DataKeyField = "ID";
+			});
+			host.PreRender = (page, g) =>
+			{
+				g.Rows[1].Cells[2].Value = 20.5m;
+				Assert.True(g.UpdateDBRow(g.Rows[1]));
+			};
+			ProductStore.Updated = null;
+			host.Run();
+
+			Assert.Equal("2 Chang 20.5", ProductStore.Updated);
+		}
+
+		[Fact]
+		public void PageWhoseGridValidatorComesFirstCanBeValidatedTwice()
+		{
+			GridHost host = new GridHost((page, g) =>
+			{
+				TextBox box = new TextBox();
+				box.ID = "Box";
+				g.Parent.Controls.Add(box);
+				foreach (string target in new[] { "G", "Box" })
+				{
+					RequiredFieldValidator validator = new RequiredFieldValidator();
+					validator.ControlToValidate = target;
+					g.Parent.Controls.Add(validator);
+				}
+			});
+			host.Table = GridHost.Products();
+			host.PreRender = (page, g) =>
+			{
+				page.Validate();
+				page.Validate();
+			};
+			host.Run();
 		}
 
 		// J25: a grid filled in code through its Columns and Rows, without a data source.
@@ -100,6 +191,21 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				Assert.Same(g.Rows[0], layout.ActiveRow);
 			};
 			host.Run("G", "");
+		}
+
+		[Fact]
+		public void RowActivatedFromACellStaysOnTheCellWhenActiveCellChangeIsCancelled()
+		{
+			GridHost host = new GridHost((page, g) => g.ActiveCellChange += (s, e) => e.Cancel = true);
+			host.Table = GridHost.Products();
+			host.Load = (page, g) =>
+			{
+				if (!page.IsPostBack)
+					g.Rows[0].Cells[1].Activate();
+			};
+			host.Run();
+			host.PreRender = (page, g) => Assert.Same(g.Rows[0].Cells[1], g.DisplayLayout.ActiveCell);
+			host.Run("G", GridHost.Posted("<StateChanges><StateChange Type='ActiveRow' Level='2' /></StateChanges>"));
 		}
 
 		[Fact]

@@ -369,12 +369,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			/// </summary>
 			internal void ProcessChanges()
 			{
-				if ( FireEvents && _AppliedCount < StateChanges.Count )
+				if ( _AppliedCount < StateChanges.Count )
 				{
+					bool fire = FireEvents;
 					Grid.ApplyPostData();
-					_FireEvents = true;	// the apply pass ApplyPostData ran turned it off
+					_FireEvents = fire;	// the apply pass ApplyPostData ran turned it off
 
-					if ( _AppliedCount < StateChanges.Count )
+					if ( fire && _AppliedCount < StateChanges.Count )
 					{
 						_FireEvents = false;
 						RunPass( _AppliedCount );

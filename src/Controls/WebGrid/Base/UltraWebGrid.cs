@@ -291,7 +291,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 						if (Grid.OnRowFilterApplying(filter, newFC))
 						{
-							filter.FilterConditions.InternalRemove(newFC);
+							if (filter != null)
+								filter.FilterConditions.InternalRemove(newFC);
 						}
 						else
 						{
@@ -510,7 +511,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 						  UltraGridRow oldRow = cell != null ? cell.Row : stateChange.OldValue as UltraGridRow;
 
 						  if (DisplayLayout.ActiveCell != cell && Grid.OnActiveCellChange(DisplayLayout.ActiveCell, cell))
+						  {
+							  if (cell != null) DisplayLayout.ActiveCell = cell;
+							  else DisplayLayout.ActiveRow = oldRow;
 							  return;
+						  }
 						  else if ((cell == null || cell.Row != row) && Grid.OnActiveRowChange(row, oldRow))
 						  {
 							  if (cell != null) DisplayLayout.ActiveCell = cell;
