@@ -45,8 +45,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		public void DataBind(object dataSource, string dataMember)
 		{
-			inDataBind = true;
-
 			if (this.listAccessors == null)
 				this.listAccessors = new PropertyDescriptorCollection(new PropertyDescriptor[0]);
 			else
@@ -60,6 +58,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				grid.isPostDataLoaded && 
 				layout.StateChanges.Count > 0 && 
 				layout.Rows.Count <= 0;
+
+			inDataBind = true;
 
 
 			if (bands.Count <= 0)
@@ -2013,7 +2013,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 							{
 								newRow.Rows.Band = grid.Bands[ rows.Band.Index + 1 ];
 								currentBand = grid.Bands[ this.currentBand.Index + 1 ];
+								int accessorCount = this.listAccessors.Count;
 								this.FillRows(grid, newRow.Rows, childEnumerable);
+								while ( this.listAccessors.Count > accessorCount )
+									this.listAccessors.RemoveAt( this.listAccessors.Count - 1 );
 								currentBand = grid.Bands[ this.currentBand.Index - 1 ];
 
 								if ( grid.DisplayLayout.LoadOnDemand == LoadOnDemand.Xml && this.currentBand.Index == 0 && rows.Count == this.rowsRange )
@@ -2822,7 +2825,7 @@ namespace Infragistics.WebUI.UltraWebGrid
    
 			if ( currentBand.Index==0 )
 			{
-				if ( grid.serverRowsLength == -1 || grid.CustomBind)
+				if ( grid.serverRowsLength == -1 || !grid.CustomBind)
 					grid.serverRowsLength = startRowPos;
 			}
 		}
