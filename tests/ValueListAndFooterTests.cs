@@ -33,9 +33,11 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				state.ValueList.ValueListItems.Add(1, "Open");
 				state.ValueList.ValueListItems.Add(2, "Closed");
 				state.ValueList.ValueListItems.Add(null, "none");
+				state.ValueList.ValueListItems.Add("", "");
+				state.NullText = "n/a";
 			});
 			host.Table = table;
-			Assert.Contains("[[\"1\",\"Open\"],[\"2\",\"Closed\"],[\"none\",\"none\"]]", host.Run());
+			Assert.Contains("[[\"1\",\"Open\"],[\"2\",\"Closed\"],[\"none\",\"none\"],[\"\",\"\"]]", host.Run());
 			host.PreRender = (page, g) =>
 			{
 				Assert.Equal(1, g.Rows[0].Cells[1].Value);

@@ -148,7 +148,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 							columnsList.Append(
 								"\"" + "\"" +
 								"]" + 
-								( r==column.ValueList.ValueListItems.Count-1?column.NullText==null?string.Empty:column.NullText:",")
+								( r==column.ValueList.ValueListItems.Count-1?string.Empty:",")
 								);
 						}
 					}
