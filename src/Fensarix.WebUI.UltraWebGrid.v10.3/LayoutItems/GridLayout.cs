@@ -79,7 +79,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (objRowsRange != null)
 					return (int)objRowsRange;
 				
-				return PRI_Control; 
+				return 50; 
 			}
 			set
 			{
