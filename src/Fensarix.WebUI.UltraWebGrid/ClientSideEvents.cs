@@ -1644,6 +1644,24 @@ namespace Infragistics.WebUI.UltraWebGrid
 			this.TemplateUpdateControlsHandler	= passin.TemplateUpdateControlsHandler;
 			this.ValueListSelChangeHandler		= passin.ValueListSelChangeHandler;
             this.XmlHTTPResponseHandler			= passin.XmlHTTPResponseHandler;
+			this.AfterRowUpdateHandler			= passin.AfterRowUpdateHandler;
+			this.BeforeRowUpdateHandler			= passin.BeforeRowUpdateHandler;
+			this.AfterSortColumnHandler			= passin.AfterSortColumnHandler;
+			this.BeforeSortColumnHandler		= passin.BeforeSortColumnHandler;
+			this.BeforeFilterDroppedDown		= passin.BeforeFilterDroppedDown;
+			this.AfterFilterDroppedDown			= passin.AfterFilterDroppedDown;
+			this.BeforeFilterPopulated			= passin.BeforeFilterPopulated;
+			this.AfterFilterPopulated			= passin.AfterFilterPopulated;
+			this.BeforeFilterClosed				= passin.BeforeFilterClosed;
+			this.AfterFilterClosed				= passin.AfterFilterClosed;
+			this.BeforeRowFilterApplied			= passin.BeforeRowFilterApplied;
+			this.AfterRowFilterApplied			= passin.AfterRowFilterApplied;
+			this.BeforeClipboardOperation		= passin.BeforeClipboardOperation;
+			this.AfterClipboardOperation		= passin.AfterClipboardOperation;
+			this.ClipboardError					= passin.ClipboardError;
+			this.BeforeXmlHttpRequest			= passin.BeforeXmlHttpRequest;
+			this.AfterXmlHttpResponseProcessed	= passin.AfterXmlHttpResponseProcessed;
+			this.XmlVirtualScrollHandler		= passin.XmlVirtualScrollHandler;
 			return this;
 		}
 	}
