@@ -263,6 +263,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		[InlineData(FilterComparisionOperator.Like, "abbc", "a?c", false)]
 		[InlineData(FilterComparisionOperator.NotLike, "a.c", "a_c", false)]
 		[InlineData(FilterComparisionOperator.Like, "a+c", "a+c", true)]
+		[InlineData(FilterComparisionOperator.LikeCustom, "A1", @"^\D\d$", true)]
 		[InlineData(FilterComparisionOperator.Empty, "", null, true)]
 		[InlineData(FilterComparisionOperator.NotEmpty, null, null, false)]
 		[InlineData(FilterComparisionOperator.All, null, "x", true)]

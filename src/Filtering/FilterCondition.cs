@@ -130,11 +130,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 				case FilterComparisionOperator.DoesNotContain:
 					return s.IndexOf(c, StringComparison.Ordinal) < 0;
 				case FilterComparisionOperator.Like:
-					return LikeRegex(c, false, column).IsMatch(s);
+					return LikeRegex(c, column).IsMatch(s);
 				case FilterComparisionOperator.NotLike:
-					return !LikeRegex(c, false, column).IsMatch(s);
+					return !LikeRegex(c, column).IsMatch(s);
 				case FilterComparisionOperator.LikeCustom:
-					return LikeRegex(c, true, column).IsMatch(s);
+					return new Regex(cv == null ? string.Empty : cv.ToString(), caseSensitive ? RegexOptions.Singleline : RegexOptions.Singleline | RegexOptions.IgnoreCase).IsMatch(s);
 			}
 			return true;
 		}
@@ -171,13 +171,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		/// <summary>
 		/// Turns a like pattern into a regular expression: the layout's multi-character wildcard
-		/// ('*' by default) or '%' match any text, its single-character one ('?') or '_' match one character. A custom pattern is used as a regular expression as given.
+		/// ('*' by default) or '%' match any text, its single-character one ('?') or '_' match one character.
 		/// </summary>
-		private static Regex LikeRegex(string pattern, bool custom, UltraGridColumn column)
+		private static Regex LikeRegex(string pattern, UltraGridColumn column)
 		{
-			if (custom)
-				return new Regex(pattern, RegexOptions.Singleline);
-
 			// The layout's wildcard characters; a pattern without a multi-character
 			// wildcard matches as a prefix (as DBBinding.FilterLikeBuilder builds it).
 			UltraGridLayout layout = column != null && column.Band != null ? column.Band.Layout : null;
