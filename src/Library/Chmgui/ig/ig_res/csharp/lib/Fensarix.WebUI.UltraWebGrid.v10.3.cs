@@ -359,7 +359,7 @@ namespace Infragistics.WebUI.UltraWebGrid {
 
 		internal override void RenderColumnFooterPreArea(RowsCollection rows, UltraGridColumn column) {
 			this.sbRender.Remove(0, this.sbRender.Length);
-			this.RenderColumnHeaderPreArea(this.sbRender, column);
+			this.RenderColumnFooterPreArea(this.sbRender, column);
 			this.w(this.sbRender.ToString());
 		}
 
