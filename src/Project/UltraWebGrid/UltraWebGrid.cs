@@ -878,7 +878,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                         ((TemplatedColumn)rows[i].Cells[j].Column).CellTemplate != null)
                     {
                         TemplatedColumn templCol = (TemplatedColumn)rows[i].Cells[j].Column;
-                        int index = rows[i].CollectionIndex;
+                        int index = rows[i].Cells[j].CellItemIndex;
                         if (index >= 0 && index < templCol.CellItems.Count)
                         {
                             CellItem cellItem = (CellItem)templCol.CellItems[index];
