@@ -129,6 +129,30 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 		}
 
 		[Fact]
+		public void RowInsertedInCodeKeepsTheValueSetOnItAcrossAPostBack()
+		{
+			GridHost host = new GridHost();
+			host.Table = GridHost.Products();
+			host.Load = (page, g) =>
+			{
+				if (page.IsPostBack)
+					return;
+				UltraGridRow row = new UltraGridRow();
+				g.Rows.Insert(1, row);
+				row.Cells.Add(new UltraGridCell(4));
+				row.Cells.Add(new UltraGridCell(null));
+				row.Cells[1].Value = "Inserted";
+			};
+			host.Run();
+			host.PreRender = (page, g) =>
+			{
+				Assert.Equal(4, g.Rows.Count);
+				Assert.Equal("Inserted", g.Rows[1].Cells[1].Value);
+			};
+			host.Run("G", GridHost.Posted(""));
+		}
+
+		[Fact]
 		public void RowAddedInCodeKeepsItsValuesAndKeyAcrossAPostBackAndTheBoxShowsTheBandsCaption()
 		{
 			GridHost host = new GridHost((page, g) =>

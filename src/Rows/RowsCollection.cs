@@ -214,6 +214,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public void InternalInsert(int index, UltraGridRow row)
 		{
 			base.InternalInsert(index, row);
+			if (this.isTrackingViewState)
+				((IStateManager)row).TrackViewState();
 			row.setParentCollection(this);
 		}
 
