@@ -542,6 +542,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				if (	this.Page.Validators != null && 
 						this.Page.Validators.Count > 0 && 
+						this.validatorNumber < this.Page.Validators.Count &&
 						this.Page.Validators[this.validatorNumber] != null &&
 						this.Page.Validators[this.validatorNumber] is RequiredFieldValidator )
 					return true;
