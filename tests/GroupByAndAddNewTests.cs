@@ -125,6 +125,9 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 			Assert.Null(band.AddNew());
 			Assert.Null(child.AddNew());
+			layout.AllowAddNewDefault = AllowAddNew.Yes;
+			band.AllowAdd = AllowAddNew.No;
+			Assert.Null(band.AddNew());
 			Assert.Equal(0, layout.Rows.Count);
 		}
 

@@ -164,7 +164,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( this.Layout == null )
 					return this.optSelectRow;
 
-				return this.Layout.OptimizeCSSClassNamesOutputResolved;
+				return this.optSelectRow && this.Layout.OptimizeCSSClassNamesOutputResolved;
 			}
 
 			set
@@ -1083,7 +1083,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				
 				columns[i].Header.RowLayoutColumnInfo.OriginX = idx;
 
-				idx = this.HeaderLayout.Add( columns[i].Footer );
+				idx = this.FooterLayout.Add( columns[i].Footer );
 				columns[i].Footer.RowLayoutColumnInfo.OriginX = idx;
 			}
 		}
@@ -4391,8 +4391,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <returns></returns>
 		public UltraGridRow AddNew()
 		{
-			if ( this.AllowAdd != AllowAddNew.Yes &&
-				this.Layout.AllowAddNewDefault != AllowAddNew.Yes )
+			if ( this.AllowAddResolved != AllowAddNew.Yes )
 				return null;
 
 			return this.AddNewInternal();
@@ -5146,12 +5145,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 					FilterConditionsCollection filters = filter.FilterConditions;
 
 					int fcount = filters.Count;
-					for ( int j = 0; j < 1; j++ )
+					for ( int j = 0; j < fcount; j++ )
 					{
 						FilterCondition fc = (FilterCondition)filters.GetItem(j);
+						if ( j > 0 )
+							sb.Append( "," );
 						sb.Append( "[" );
 						sb.Append( ((int)fc.ComparisonOperator).ToString() + "," );
-						sb.Append( fc.CompareValue == null ? "" : "\"" + fc.CompareValue.ToString() + "\"");
+						sb.Append( fc.CompareValue == null ? "" : "\"" + filter.Column.EscapeJSON( fc.CompareValue.ToString() ) + "\"");
 						sb.Append( "]" );
 					}
 				}

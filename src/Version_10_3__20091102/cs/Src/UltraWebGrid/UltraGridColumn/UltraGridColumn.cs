@@ -2582,7 +2582,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			return sb.ToString();
 		}
 
-		private string EscapeJSON( string input )
+		internal string EscapeJSON( string input )
 		{
 			if( String.IsNullOrEmpty( input ) )
 				return input;
