@@ -752,7 +752,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					{
 						if ( !column.MergeCells &&  
 							 value <= ( row.ParentCollection.Count - row.Index ) &&
-							 ( !column.Band.Layout.UseFixedHeaders || column.Header.Fixed ) )
+							 ( !column.Band.Layout.UseFixedHeaders || !column.Header.Fixed ) )
 							ViewState["RowSpan"] = value;
 					}					
 					else
