@@ -189,7 +189,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// The old row is needed because the new row is a temporary row to hold
 			// the old edited values.
 			//
-			DataSourceView dsView = null == oldRow ? null : this.GetDataSourceView( oldRow.Band.BaseTableName );	
+			DataSourceView dsView = null != oldRow ? this.GetDataSourceView( oldRow.Band.BaseTableName ) : ( null == row ? null : this.GetDataSourceView( row.Band.BaseTableName ) );	
 			if ( null != dsView && dsView.CanUpdate && null != row && null != row.DataKey )
 			{
 				int lenObjectKeys = 1;
@@ -422,7 +422,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if ( null != this.Rows.Band.DataKeyFieldResolved && this.Rows.Band.DataKeyFieldResolved.Length > 1 )
 					r = this.Rows.FromDataKey( dataKeys[ 0 ].Split( ',' ) );
 				else
-					r = this.Rows.FromDataKey( dataKeys );
+					r = this.Rows.FromDataKey( new string[] { dataKeys[ 0 ] } );
 
 				if ( null == r )
 					return null;
