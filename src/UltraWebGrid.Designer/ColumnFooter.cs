@@ -583,6 +583,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		public void ResetFormula()
 		{
 			this.FormulaHolder.Formula = null;
+			this.ViewState.Remove("Formula");
 		}
 		
 		/// <summary>
