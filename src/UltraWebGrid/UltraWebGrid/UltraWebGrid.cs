@@ -513,7 +513,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			else if ( role == GridStyleRole.AddNewBox )
 			{
-				if (layout.GroupByBox.HasStyle)
+				if (layout.AddNewBox.HasStyle)
 					sb.Append(this.AppStylingParticipant.WebAgent.GetClassName(layout.AddNewBox.BoxStyle));
 				else
 					sb.Append(this.AppStylingParticipant.WebAgent.GetStyleClassString((int)role));
