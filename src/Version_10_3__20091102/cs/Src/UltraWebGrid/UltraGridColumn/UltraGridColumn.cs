@@ -1838,7 +1838,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedDescription("LD_UltraGridColumn_P_MergeCells")]
 		public bool MergeCells {
 			get{
-				if ( this.Header != null && this.Header.IsFixedResolved == DefaultableBoolean.False )
+				if ( this.Header != null && this.Header.IsFixedResolved == DefaultableBoolean.True )
 					return false;
 				else
 				{
@@ -2589,7 +2589,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			input = input.Replace( "\\", "\\\\" );
 			input = input.Replace( "\"", "\\\"" );
-			input = input.Replace( "'", "\\'" );
 			input = input.Replace( "'", "\\'" );
 			input = input.Replace( "\n", "\\\n" );
 			input = input.Replace( "\t", "\\\t" );
