@@ -68,7 +68,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                         // The level is appended to the name because the row path is created
                         // by splitting up the name on the delimiter.
 						string[] arg1 = ExtractRowPath( xnlist[i].Name + ( null != xnlist[i].Attributes[ "level" ] ? "\u0005" + xnlist[i].Attributes[ "level" ].Value  : string.Empty ) );
-						string[] arg2 = ExtractRowPath( xnlist[i + 1].Name + ( null != xnlist[i].Attributes[ "level" ] ? "\u0005" + xnlist[i].Attributes[ "level" ].Value  : string.Empty ) );
+						string[] arg2 = ExtractRowPath( xnlist[i + 1].Name + ( null != xnlist[i + 1].Attributes[ "level" ] ? "\u0005" + xnlist[i + 1].Attributes[ "level" ].Value  : string.Empty ) );
 
                         // young goes first
                         if (arg1.Length < arg2.Length)
@@ -337,6 +337,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 {
                     DisplayLayout.SelectedColumns.Clear();
 
+                    if ( null != oldSelCols )
                     foreach ( UltraGridColumn tempColumn in oldSelCols )
                     {
                         tempColumn.Selected = true;
@@ -352,6 +353,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 {
                     DisplayLayout.SelectedCells.Clear();
 
+                    if ( null != oldSelCells )
                     foreach ( UltraGridCell tempCell in oldSelCells )
                         tempCell.Selected = true;
                 }
@@ -364,6 +366,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 {
                     DisplayLayout.SelectedRows.Clear();
 
+                    if ( null != oldSelRows )
                     foreach ( UltraGridRow tempRow in oldSelRows )
                     {
                         tempRow.Selected = true;
