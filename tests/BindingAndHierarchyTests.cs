@@ -5,7 +5,7 @@ using Xunit;
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
-	/// J1 (bind data) and J2 (hierarchical bands), bound through the grid's DataSource and DataBind on a page.
+	/// Binding data and hierarchical bands, bound through the grid's DataSource and DataBind on a page.
 	/// </summary>
 	public class BindingAndHierarchyTests
 	{

@@ -127,7 +127,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			host.Run();
 		}
 
-		// J25: a grid filled in code through its Columns and Rows, without a data source.
+		// A grid filled in code through its Columns and Rows, without a data source.
 		[Fact]
 		public void RowsAndColumnsMadeInCodeRenderWithTheColumnsFormatAndComeBackAfterAPostBack()
 		{

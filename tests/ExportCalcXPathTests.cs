@@ -56,7 +56,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 	}
 
 	/// <summary>
-	/// J19 export traversal, J20 calc references and formulas, J21 XPath navigation of the model.
+	/// Export traversal, calc references and formulas, XPath navigation of the model.
 	/// </summary>
 	public class ExportCalcXPathTests
 	{
@@ -85,7 +85,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			}
 		}
 
-		#region J19 Export
+		#region Export
 
 		[Theory]
 		[InlineData(null, "Apple a1 a2 Pear Plum p1", false)]
@@ -128,7 +128,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 		#endregion
 
-		#region J20 Calc participation
+		#region Calc participation
 
 		[Fact]
 		public void FormulasOfABoundGridAreKeptButNotRegisteredWithoutCalcManager()
@@ -212,7 +212,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 		#endregion
 
-		#region J21 XPath
+		#region XPath
 
 		// The layout of a grid navigates from the grid: /UltraWebGrid/Bands, /UltraWebGrid/Rows.
 		[Fact]

@@ -7,12 +7,12 @@ using Xunit;
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
-	/// J22 presets and layout XML (SavePreset / LoadPreset, SaveLayout / LoadLayout), J23 design-time rendering, J24 find.
+	/// Presets and layout XML (SavePreset / LoadPreset, SaveLayout / LoadLayout), design-time rendering, find.
 	/// </summary>
 #pragma warning disable 618 // SaveLayout/LoadLayout are obsolete in favour of presets
 	public class LayoutXmlAndFindTests
 	{
-		#region J22 Presets and layout XML
+		#region Presets and layout XML
 
 		[Fact]
 		public void PresetAndLayoutXmlSavedFromABoundGridRebuildAGridWithoutData()
@@ -74,7 +74,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 		#endregion
 
-		#region J23 Design time
+		#region Design time
 
 		[Fact]
 		public void DesignTimeHtmlDisablesTheAddNewButtonsThatThePageWiresToScript()
@@ -97,7 +97,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 		#endregion
 
-		#region J24 Find
+		#region Find
 
 		[Fact]
 		public void FindSearchesABandsRowsUnderAllParentsAndFindNextGoesOnFromTheLastCellFound()

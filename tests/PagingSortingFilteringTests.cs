@@ -6,7 +6,7 @@ using Xunit;
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
-	/// J3 (paging), J4 (sorting) and J5 (filtering).
+	/// Paging, sorting and filtering.
 	/// </summary>
 	public class PagingSortingFilteringTests
 	{
@@ -43,7 +43,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			});
 		}
 
-		#region J3 Paging
+		#region Paging
 
 		// The page links themselves need lo.Grid (WebAgent, crawler check); the plain-text boundaries do not.
 		[Fact]
@@ -112,7 +112,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 		#endregion
 
-		#region J4 Sorting
+		#region Sorting
 
 		[Fact]
 		public void PostedSortReordersTheRenderedRowsAndASingleSortReplacesTheEarlierOne()
@@ -224,7 +224,7 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 
 		#endregion
 
-		#region J5 Filtering
+		#region Filtering
 
 		[Fact]
 		public void BandFilterHidesRowsOfEveryParentAndIsRenderedForTheClient()

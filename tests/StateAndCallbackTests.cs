@@ -6,7 +6,7 @@ using Xunit;
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
-	/// Post-back state changes (J15), XmlHTTP load on demand (J16), read-only modes and browsers (J17).
+	/// Post-back state changes, XmlHTTP load on demand, read-only modes and browsers.
 	/// </summary>
 	public class StateAndCallbackTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
-	/// Styles and images (J18): merging, CSS output, backup/rollback, resolution order, image directory.
+	/// Styles and images: merging, CSS output, backup/rollback, resolution order, image directory.
 	/// </summary>
 	public class StyleTests
 	{

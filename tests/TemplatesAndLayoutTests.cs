@@ -5,7 +5,7 @@ using Xunit;
 namespace Infragistics.WebUI.UltraWebGrid.Tests
 {
 	/// <summary>
-	/// Templates (J12), column move, fixed headers and row numbering (J13), client-side events (J14).
+	/// Templates, column move, fixed headers and row numbering, client-side events.
 	/// </summary>
 	public class TemplatesAndLayoutTests
 	{
