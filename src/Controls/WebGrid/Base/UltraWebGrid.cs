@@ -69,15 +69,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 						}
 						if (Grid.OnSortColumn(firstColumn == null ? - 1 : firstColumn.Band.Index, firstColumn == null ? -1 : firstColumn.Index, RenderDHTMLGrid.UrlDecode(stateChange.Value).StartsWith("false")))
 						{
-							ArrayList updateSortedColumns = (ArrayList)stateChange.OldValue;
+							ArrayList historySortedColumns = (ArrayList)stateChange.OldValue;
 							for (int i = 0; i < DisplayLayout.Bands.Count; i++)
 							{
-								DisplayLayout.Bands[i].SortedColumns.Clear(false, updateSortedColumns != null && updateSortedColumns.Count > 0);
+								DisplayLayout.Bands[i].SortedColumns.Clear(false, historySortedColumns != null && historySortedColumns.Count > 0);
 							}
-							for (int i = 0; i < updateSortedColumns.Count; i++)
+							for (int i = 0; i < historySortedColumns.Count; i++)
 							{
-								((UltraGridColumn)((Pair)updateSortedColumns[i]).First).SortIndicator = (SortIndicator)((Pair)updateSortedColumns[i]).Second;
-								((UltraGridColumn)((Pair)updateSortedColumns[i]).First).Band.SortedColumns.Add((UltraGridColumn)((Pair)updateSortedColumns[i]).First);
+								((UltraGridColumn)((Pair)historySortedColumns[i]).First).SortIndicator = (SortIndicator)((Pair)historySortedColumns[i]).Second;
+								((UltraGridColumn)((Pair)historySortedColumns[i]).First).Band.SortedColumns.Add((UltraGridColumn)((Pair)historySortedColumns[i]).First);
 							}
 
 							if (DisplayLayout.LoadOnDemand == LoadOnDemand.Xml && DisplayLayout.RowsRange > 0)

@@ -284,26 +284,26 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (grid._filterColumnForDataAck == null)
 				this.rowsRange = grid.DisplayLayout.getRowsRange();
 
-            string rf = "";
-            string newrf = "";
-            bool casefilter = false;
+            string oldRowFilter = "";
+            string oldSort = "";
+            bool oldCaseSensitive = false;
 			DataView dv =this.datasource as DataView;
 			if  (dv != null)
 			{
-				rf = dv.RowFilter;
-				newrf = dv.Sort;
-				casefilter = dv.Table.CaseSensitive;
+				oldRowFilter = dv.RowFilter;
+				oldSort = dv.Sort;
+				oldCaseSensitive = dv.Table.CaseSensitive;
             }
 
 			FillRows(grid, grid.Rows, datasource);
 			if (dv != null)
 			{
-				dv.RowFilter = rf;
-				dv.Sort = newrf;
+				dv.RowFilter = oldRowFilter;
+				dv.Sort = oldSort;
 
 				try
 				{
-					dv.Table.CaseSensitive = casefilter;
+					dv.Table.CaseSensitive = oldCaseSensitive;
 				}
 				catch (ArgumentException)
 				{}
@@ -1636,10 +1636,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ((this.grid.DisplayLayout.LoadOnDemand == LoadOnDemand.Automatic) &&rows.Count>0)
 				return;
 
-			bool DUMMY_YetToReckon = false;
+			bool countServerRows = false;
 			if ( grid.serverRowsLength == -1 || !this.grid.CustomBind )
 			{
-				DUMMY_YetToReckon = true;
+				countServerRows = true;
 				grid.serverRowsLength = 0;
 			}
 
@@ -1647,7 +1647,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			while ( dataReader.Read() )
 			{
-				if ( DUMMY_YetToReckon )
+				if ( countServerRows )
 					grid.serverRowsLength += 1;
 				
 				UltraGridRow  row = new UltraGridRow(this.grid.DisplayLayout.IsTrackingViewState);
@@ -1782,11 +1782,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 					}
 				} // if ( rows.Owner != null ...
 
-				bool REALNESS_YetToReckon = false;
+				bool countServerRows = false;
 
 				if ( grid.serverRowsLength == -1 || !this.grid.CustomBind )
 				{
-					REALNESS_YetToReckon = true;
+					countServerRows = true;
 					if (!(datasource is DataView) && this.currentBand.Index == 0)
 						grid.serverRowsLength = 0;
 				}
@@ -1856,7 +1856,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					if (!(datasource is DataView) && this.currentBand.Index == 0)
 					{
-						if ( REALNESS_YetToReckon )
+						if ( countServerRows )
 							grid.serverRowsLength += 1;
 						
 						if ( grid.DisplayLayout.LoadOnDemand == LoadOnDemand.Xml && rows.Count == this.rowsRange )

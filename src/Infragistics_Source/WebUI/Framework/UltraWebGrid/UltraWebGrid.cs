@@ -68,7 +68,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			UltraGridColumn c = null;
 			int rowId;
 			object[] keys;
-			object anotherObject;
+			object requestData;
 			bool isUpdated;
 			string filterString;
 			string parentFilterString;
@@ -76,7 +76,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			rowId = -1;
 			keys = null;
-			anotherObject = null;
+			requestData = null;
 			isUpdated = false;
 			filterString = null;
 			parentFilterString = null;
@@ -198,7 +198,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						}
 						if ( this.xmlRequestType == XmlHTTPRequestType.Refresh && arrCodesFromCallback.Length > 6 )
 						{
-							anotherObject = arrCodesFromCallback[6];
+							requestData = arrCodesFromCallback[6];
 						}
 					}
 					else if ( separatorArr[0] == "NeedMoreRows" )
@@ -290,7 +290,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						if ( band.sortOrder != null && band.sortOrder.Length > 0 )
 						{
 							if ( this.xmlRequestType == XmlHTTPRequestType.Sort )
-								anotherObject = band.sortOrder;
+								requestData = band.sortOrder;
 
 							char [] arrSort = { ',' };
 							string[] tempArr = band.sortOrder.Split( arrSort );
@@ -301,7 +301,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						}
 					}
 
-					if ( this.OnXmlHTTPRequest( this.xmlRequestType, band, c, rowId, keys, anotherObject ) )
+					if ( this.OnXmlHTTPRequest( this.xmlRequestType, band, c, rowId, keys, requestData ) )
 					{
 						this.Page.Controls.Clear();
 						return;
@@ -337,7 +337,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if ( arrBands[3].Length > 0 )
 						keys = this.CreateDataKeyArray( band, arrBands[3].Split( new char[] { '\u0007' } ) );
 					if ( arrBands[4].Length > 0 )
-						anotherObject = arrBands[4];
+						requestData = arrBands[4];
 
 					UltraGridCell updatedCell = null;
 
@@ -405,7 +405,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if ( updatedCell != null )
 						this.ClientResponse.Row = updatedCell.Row;
 
-					if ( this.OnXmlHTTPRequest( this.xmlRequestType, band, c, rowId, keys, anotherObject ) )
+					if ( this.OnXmlHTTPRequest( this.xmlRequestType, band, c, rowId, keys, requestData ) )
 					{
 						this.Page.Controls.Clear();
 						return;
@@ -561,7 +561,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 									addNewRow = new UltraGridRow( );
                                     addTo.Add(addNewRow, false, true);
                                     addNewRow.setParentCollection(addTo);
-									anotherObject = keys;
+									requestData = keys;
 								}
 
 								addNewRow.DataChanged = DataChanged.Added;
@@ -589,7 +589,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 										copyOfLastRowUpdated.Cells.Add( );
 										copyOfLastRowUpdated.Cells[ i1 ].Value = lastRowUpdated.Cells[ i1 ].Value;
 									}
-									anotherObject = copyOfLastRowUpdated;
+									requestData = copyOfLastRowUpdated;
 								}
 
 								SetCellValue( lastRowUpdated.Cells[ c.Index ], 
@@ -626,7 +626,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                         }
 					}
 
-					bool handled = OnUpdateRow( lastRowUpdated, anotherObject );
+					bool handled = OnUpdateRow( lastRowUpdated, requestData );
 					if ( handled && copyOfLastRowUpdated != null )
 					{
 						// The handler took care of the update, so restore the original values.
@@ -674,7 +674,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						rowId = int.Parse(arrBands[1]);
 
 					// fire the event
-					if ( this.OnXmlHTTPRequest( this.xmlRequestType, band, c, rowId, keys, anotherObject ) )
+					if ( this.OnXmlHTTPRequest( this.xmlRequestType, band, c, rowId, keys, requestData ) )
 					{
 						this.Page.Controls.Clear();
 						return;
@@ -798,9 +798,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 					}
 
 					this.ClientResponse.Row = lastRowUpdated;
-					anotherObject = lastRowUpdated;
+					requestData = lastRowUpdated;
 
-					if ( this.OnXmlHTTPRequest( this.xmlRequestType, band, c, rowId, keys, anotherObject ) )
+					if ( this.OnXmlHTTPRequest( this.xmlRequestType, band, c, rowId, keys, requestData ) )
 					{
                         // Clear the rows so any added rows are removed from the grid.
                         Rows.Clear();
@@ -834,8 +834,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					#region Custom
 
 					this.xmlRequestType = XmlHTTPRequestType.Custom;
-					anotherObject = separatorArr[1];
-					this.OnXmlHTTPRequest( this.xmlRequestType, null, null, -1, keys, anotherObject );
+					requestData = separatorArr[1];
+					this.OnXmlHTTPRequest( this.xmlRequestType, null, null, -1, keys, requestData );
 					break;
 					#endregion // Custom
 				}
@@ -844,7 +844,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					#region Page
 
 					this.xmlRequestType = XmlHTTPRequestType.Page;
-					anotherObject = separatorArr[1];
+					requestData = separatorArr[1];
 
 					int pageNo = int.Parse(separatorArr[1]);
 					int origPageNo = int.Parse(separatorArr[2]);
@@ -915,7 +915,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					this.DisplayLayout.Pager.CurrentPageIndex = pageNo;
 
-					bool tmpBool = OnInitializeDataSource();
+					bool skipDataBind = OnInitializeDataSource();
 
 					// The page index changed event fires only after the data source has been initialized.
 					//
@@ -925,7 +925,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						return;
 					}
 
-					if ( tmpBool )
+					if ( skipDataBind )
 						break;
 				
 					DataBind();
@@ -1079,7 +1079,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					}
 
 					Infragistics.WebUI.UltraWebGrid.ColumnFilter clmnFilter = null;
-					Infragistics.WebUI.UltraWebGrid.FilterCondition parsedRow = null;
+					Infragistics.WebUI.UltraWebGrid.FilterCondition newCondition = null;
 
 					// When the filter is not applied to a resolved parent row, the filters are
 					// attached to the expanded parent rows after data binding.
@@ -1184,10 +1184,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 							}
 						}
 						if ( arrfltData[3] == "true" )
-							parsedRow = fc;
+							newCondition = fc;
 					}
 
-					if ( OnRowFilterApplying( clmnFilter, parsedRow ) )
+					if ( OnRowFilterApplying( clmnFilter, newCondition ) )
 					{
 						this.Page.Response.End( );
 						return;
