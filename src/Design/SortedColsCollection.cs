@@ -342,9 +342,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (null != savedState) {
 				
 				ArrayList states = (ArrayList) savedState;
-				int stateCount = states.Count; 
 
-				if (stateCount > 0) 
+				if (states.Count > 0) 
 				{
 					this.Clear();
 				}

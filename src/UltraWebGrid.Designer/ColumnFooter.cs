@@ -299,8 +299,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			get
 			{
-				UltraGridLayout l = (this.Column == null) ? null : this.Column.Band.Layout;
-				return l;
+				return (this.Column == null) ? null : this.Column.Band.Layout;
 			}
 		}
 		internal UltraGridBand.SummariesCollection ParentCollection

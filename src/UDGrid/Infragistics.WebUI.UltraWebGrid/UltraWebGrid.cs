@@ -862,9 +862,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						throw (new NullReferenceException("The field " + keyArray[i] + " was not found in the ColumnsCollection for Band " + band.Index.ToString() + ".  Please ensure this all columns of the DataKeyField are in the WebGrid and in the relevant band."));
 					}
 
-					string DataType = col.DataType;
-				
-					switch (DataType)
+					switch (col.DataType)
 					{
 						case "System.DateTime":
 							try

@@ -210,8 +210,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			internal void ProcessFilterColumn(StateChange stateChange, UltraGridColumn column)
 			{
 				// Client side
-				string value = RenderDHTMLGrid.UrlDecode(stateChange.Value);
-				string[] arr = value.Split('\x1');
+				string[] arr = RenderDHTMLGrid.UrlDecode(stateChange.Value).Split('\x1');
 				arr[1] = RenderDHTMLGrid.UrlDecode(arr[1].Replace("%2b", "@ig_plus@")).Replace("@ig_plus@", "+");
 
 				ColumnFilter filter = null;
@@ -590,9 +589,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 				else
 				{
-					otherColumn = null;
-					after = false;
-					after = arr[3].Equals("true") ? true : false;
+					after = arr[3].Equals("true");
 					origIndex = Int32.Parse(arr[2]);
 					posAdjust = Int32.Parse(arr[5]);
 					otherColumn = column.Band.Columns[posAdjust];
@@ -649,9 +646,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					if (row != null)
 					{
-						string path = RenderDHTMLGrid.UrlDecode(stateChange.Value);
-
-						string[] parts = path.Split(new char[]{':'});
+						string[] parts = RenderDHTMLGrid.UrlDecode(stateChange.Value).Split(new char[]{':'});
 						RowsCollection rows = Grid.ResolveRowsCollection(parts[1]);
 
 						if (rows != null

@@ -1090,8 +1090,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					if ( filterCondition.CompareValue != null )
 					{
-						string cv = SQLEncode((string)filterCondition.CompareValue);
-						compareValue = "'" + cv + "'";
+						compareValue = "'" + SQLEncode((string)filterCondition.CompareValue) + "'";
 					}
 					else
 						compareValue = "''";
@@ -1358,15 +1357,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 					int count = currentBand.ColumnFilters.Count;
 					for ( int i = 0; i < count; i++ )
 					{
-						ColumnFilter filter = (ColumnFilter) currentBand.ColumnFilters.GetItem( i );
+						ColumnFilter filter = currentBand.ColumnFilters.GetItem( i );
 						if (filter != null && filter.HasFilterConditions)
 						{
 							FilterConditionsCollection filterConditions = filter.FilterConditions;
 							if (filterConditions.Count > 0)
 							{
 								// only the first condition is handled
-								int conditionIndex =0;
-								FilterCondition filterCondition = (FilterCondition) filterConditions[ conditionIndex ];
+								FilterCondition filterCondition = filterConditions[ 0 ];
 
 								UltraGridColumn column = filter.Column;
 								if (column.IsBound || (!UltraWebGrid.IsNullOrEmpty(column.BaseColumnName) && column.Key == column.BaseColumnName))
@@ -1398,7 +1396,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 								if (!filterConditions.ContainsAllCondition )
 								{
 									// Only a single filter condition is supported for column filtering
-									FilterCondition filterCondition = (FilterCondition)filterConditions[ 0 ];
+									FilterCondition filterCondition = filterConditions[ 0 ];
 
 									UltraGridColumn column = filter.Column;
 									if (column.IsBound || (!UltraWebGrid.IsNullOrEmpty(column.BaseColumnName) && column.Key == column.BaseColumnName))
@@ -1737,7 +1735,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				if ( rows.Owner != null )
 				{
-					UltraGridRow owner = (UltraGridRow )rows.Owner;
+					UltraGridRow owner = rows.Owner;
 					if(grid.DisplayLayout.LoadOnDemand == LoadOnDemand.Automatic)
 					{
 						if(!owner.Expanded)
@@ -2119,7 +2117,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			if ( rows.Owner != null )
 			{
-				UltraGridRow tOwner = ( UltraGridRow ) rows.Owner;
+				UltraGridRow tOwner = rows.Owner;
 				row.setParentCollection( tOwner.Rows );
 			}
 			else
@@ -2314,8 +2312,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					XmlElement node = iHd.Item as XmlElement;
 					if ( node.ParentNode != null && !( node.ParentNode.Name == "#document" ) )
 					{
-						XPathNavigator xLoader = node.CreateNavigator();
-						this.NavigateAndFillXPathData( xLoader, rows );
+						this.NavigateAndFillXPathData( node.CreateNavigator(), rows );
 					}
 					else
 					{
@@ -2333,8 +2330,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			else if ( enumerator.Current is XmlElement )
 			{
-				XmlElement node = enumerator.Current as XmlElement;
-				this.FillXmlDataColumns( node );
+				this.FillXmlDataColumns( enumerator.Current as XmlElement );
 
 				enumerator.Reset();
 
@@ -2345,8 +2341,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			else if ( enumerator.Current is IXPathNavigable )
 			{
-				XPathNavigator xLoader = ( enumerator.Current as IXPathNavigable ).CreateNavigator();
-				this.NavigateAndFillXPathData( xLoader, rows );
+				this.NavigateAndFillXPathData( ( enumerator.Current as IXPathNavigable ).CreateNavigator(), rows );
 			}
 		}
 
@@ -2708,7 +2703,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	            {   
                     if ( rows.Owner != null )
 					{
-						UltraGridRow owner = ( UltraGridRow ) rows.Owner;
+						UltraGridRow owner = rows.Owner;
 
 						if ( grid.DisplayLayout.LoadOnDemand == LoadOnDemand.Automatic )
 						{

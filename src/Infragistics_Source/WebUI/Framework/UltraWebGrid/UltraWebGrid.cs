@@ -51,8 +51,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <param name="eventArgument">A HTTP request</param>
 		private void RaiseCallbackEventHandler( string eventArgument )
 		{
-			string sKeyValue = eventArgument;
-
 			Browser = BrowserLevel.Xml;
 			this.DisplayLayout.LoadOnDemand = LoadOnDemand.Xml;
 			
@@ -85,7 +83,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			ColumnFilter filter = null;
 
 			char[] charSeparatorArr = new char[] { '\u0001' };
-			string[] separatorArr = sKeyValue.Split( charSeparatorArr );
+			string[] separatorArr = eventArgument.Split( charSeparatorArr );
 
 			switch ( separatorArr[0] )
 			{
@@ -427,9 +425,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					#region UpdateRow
 
 					this.xmlRequestType = XmlHTTPRequestType.UpdateRow;
-					string keysToSplit = separatorArr[1];
 					char [] arr_SplitOnKeys = { '\u0004' };
-					string[] keys2Split = keysToSplit.Split( arr_SplitOnKeys );
+					string[] keys2Split = separatorArr[1].Split( arr_SplitOnKeys );
 
 					UltraGridRow lastRowUpdated, copyOfLastRowUpdated;
 					UltraGridRow addNewRow;

@@ -199,8 +199,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					dsArguments.SortExpression = this.SortOrder;
 				else
 				{
-					string sortOrder = this.SortOrderReturned; 
-					string[] array = sortOrder.Split(';');
+					string[] array = this.SortOrderReturned.Split(';');
 					dsArguments.SortExpression = array[0];
 				}
 			}			
