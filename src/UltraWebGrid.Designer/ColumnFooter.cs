@@ -369,9 +369,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 					style = new GridItemStyle(this.IsTrackingViewState);
 
 					if (this.Column != null)
-						this.Column.AppStylingParticipant.PreRegisterStyle(this.style, null, GridStyleRole.FooterCol, 325, "rcf");
+						this.Column.AppStylingParticipant.PreRegisterStyle(this.style, null, GridStyleRole.FooterCol, UltraGridLayout.PRI_FooterOverride, "rcf");
 					else if (this.Band != null)
-						this.Band.AppStylingParticipant.PreRegisterStyle(this.style, null, GridStyleRole.FooterCol, 325, "rcf");
+						this.Band.AppStylingParticipant.PreRegisterStyle(this.style, null, GridStyleRole.FooterCol, UltraGridLayout.PRI_FooterOverride, "rcf");
 				}
 				return style;
 			}
