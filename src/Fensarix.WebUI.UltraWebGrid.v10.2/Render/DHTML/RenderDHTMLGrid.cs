@@ -196,16 +196,16 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 				
 				int templatedColumnFlag = 0;
-                TemplatedColumn castedColumn = column as TemplatedColumn;
-                if (castedColumn != null)
+                TemplatedColumn templatedColumn = column as TemplatedColumn;
+                if (templatedColumn != null)
                 {
-                    if (castedColumn.HeaderTemplate != null)
+                    if (templatedColumn.HeaderTemplate != null)
 						templatedColumnFlag |= 0x1;
 
-                    if (castedColumn.CellTemplate != null)
+                    if (templatedColumn.CellTemplate != null)
 						templatedColumnFlag |= 0x2;
 
-                    if (castedColumn.FooterTemplate != null)
+                    if (templatedColumn.FooterTemplate != null)
 						templatedColumnFlag |= 0x4;
 				}
 

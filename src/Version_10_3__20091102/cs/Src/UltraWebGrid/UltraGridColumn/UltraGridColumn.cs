@@ -198,14 +198,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			set
 			{
-				string loc = "System.String";
+				string storedTypeName = "System.String";
 				if (ViewState["DataType"] != null)
 				{
-					loc = (string)ViewState["DataType"];
-					if (loc != null && value.ToString() == "System.Object")
+					storedTypeName = (string)ViewState["DataType"];
+					if (storedTypeName != null && value.ToString() == "System.Object")
 						return;
 				}
-				if (value.ToString() != loc)
+				if (value.ToString() != storedTypeName)
 				{
 					// if its a nullable type then use the real underlying type
 					if( value.IsGenericType && value.GetGenericTypeDefinition() == typeof(Nullable<>) )
@@ -1020,9 +1020,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			get
 			{
-				object rowFiltering = ViewState["GatherFilterData"];
-				if (rowFiltering != null)
-					return (DefaultableBoolean)rowFiltering;
+				object gatherFilterData = ViewState["GatherFilterData"];
+				if (gatherFilterData != null)
+					return (DefaultableBoolean)gatherFilterData;
 				return DefaultableBoolean.Default;
 			}
 			set 
@@ -1309,7 +1309,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if( this.IsDesignMode && this.FilterIconResolved == DefaultableBoolean.False )
 						return "";
 
-					bool hasTestFilter = false;
+					bool hasAppliedFilter = false;
 
 					UltraGridBand b = this.Band;
 
@@ -1341,7 +1341,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 							if(cfItem.Column == this && cfItem.HasFilterConditions && cfItem.FilterConditions.Count > 0)
 							{
-								hasTestFilter = true;
+								hasAppliedFilter = true;
 							}
 						}
 					}
@@ -1349,12 +1349,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 					System.Text.StringBuilder sb = new System.Text.StringBuilder();
 					return GridRendererBase.concat( sb, new string[] {
 						"&nbsp;<img src='",
-						(hasTestFilter?b.Layout.ImageUrls.FilterAppliedImageResolved:b.Layout.ImageUrls.FilterImageResolved),
+						(hasAppliedFilter?b.Layout.ImageUrls.FilterAppliedImageResolved:b.Layout.ImageUrls.FilterImageResolved),
 						"' style=\"vertical-align:middle;border:0px;",
 						(this.FilterIconResolved == DefaultableBoolean.False? "display:none": ""),
 						"\" ",
 						(this.Band.Layout.Section508Compliant?String.Format("alt=\"{0}\" igAltF0=\"{1}\" igAltF1=\"{2}\" ", 
-						(hasTestFilter?b.Layout.Images.FilterAppliedImage.AlternateText:b.Layout.Images.FilterImage.AlternateText),b.Layout.Images.FilterImage.AlternateText,b.Layout.Images.FilterAppliedImage.AlternateText):""),
+						(hasAppliedFilter?b.Layout.Images.FilterAppliedImage.AlternateText:b.Layout.Images.FilterImage.AlternateText),b.Layout.Images.FilterImage.AlternateText,b.Layout.Images.FilterAppliedImage.AlternateText):""),
 						"imgType=\"filter\" onmousedown='javascript:ig_cancelEvent(event);' onmouseup='javascript:igtbl_showFilterOptions(event);' >" } );
 				} 
 			}
@@ -2604,35 +2604,35 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal static string TranslateLineBreaks(string multiText)
 		{
-			int iner = multiText.IndexOf('\n', 0);
-			int inir = multiText.IndexOf('\r', 0);
-			if (iner + inir >= -1) // neither can have a value less than -1
+			int newLineIndex = multiText.IndexOf('\n', 0);
+			int carriageReturnIndex = multiText.IndexOf('\r', 0);
+			if (newLineIndex + carriageReturnIndex >= -1) // neither can have a value less than -1
 			{
 				StringBuilder outSB = new StringBuilder(multiText);
-				if (iner != -1) 
+				if (newLineIndex != -1) 
 				{		
-					if (inir != -1) 
+					if (carriageReturnIndex != -1) 
 					{						
-						if (iner < inir) 
+						if (newLineIndex < carriageReturnIndex) 
 						{
 							// these takes care of the unlikely situation that a \r or \n sits in the middle of a \n\r or \r\n in the actual cell content
-							outSB = outSB.Replace("\n\r", "<br/>", iner, outSB.Length - iner);
-							outSB = outSB.Replace("\r\n", "<br/>", inir, outSB.Length - inir);
+							outSB = outSB.Replace("\n\r", "<br/>", newLineIndex, outSB.Length - newLineIndex);
+							outSB = outSB.Replace("\r\n", "<br/>", carriageReturnIndex, outSB.Length - carriageReturnIndex);
 						} 
 						else 
 						{
 							// these takes care of the unlikely situation that a \r or \n sits in the middle of a \n\r or \r\n in the actual cell content
-							outSB = outSB.Replace("\r\n", "<br/>", inir, outSB.Length - inir);
-							outSB = outSB.Replace("\n\r", "<br/>", iner, outSB.Length - iner);
+							outSB = outSB.Replace("\r\n", "<br/>", carriageReturnIndex, outSB.Length - carriageReturnIndex);
+							outSB = outSB.Replace("\n\r", "<br/>", newLineIndex, outSB.Length - newLineIndex);
 						}
-						outSB = outSB.Replace("\n\r", BR, iner, outSB.Length - iner);
-						outSB = outSB.Replace("\r\n", BR, inir, outSB.Length - inir);
+						outSB = outSB.Replace("\n\r", BR, newLineIndex, outSB.Length - newLineIndex);
+						outSB = outSB.Replace("\r\n", BR, carriageReturnIndex, outSB.Length - carriageReturnIndex);
 					}
-					outSB = outSB.Replace("\n", BR, iner, outSB.Length - iner);
+					outSB = outSB.Replace("\n", BR, newLineIndex, outSB.Length - newLineIndex);
 				}
-				if (inir != -1) 
+				if (carriageReturnIndex != -1) 
 				{
-					outSB = outSB.Replace("\r", BR, inir, outSB.Length - inir);
+					outSB = outSB.Replace("\r", BR, carriageReturnIndex, outSB.Length - carriageReturnIndex);
 				}
 				multiText = outSB.ToString();
 			}
@@ -3949,67 +3949,66 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <returns></returns>
 		protected virtual object SaveViewState()
 		{
-			object returnList = null , stateBagState = null;
+			object stateBagState = null;
 
-			object returnList4 = null;
-			object returnList9 = null;
-			object returnList10 = null;
-			object returnList11 = null;
-			object returnList12 = null;
-			object returnList13 = null;
-			object returnList15 = null;
-			object returnList16 = null;
-			object returnList17 = null;
+			object cellButtonStyleState = null;
+			object cellStyleState = null;
+			object selectedCellStyleState = null;
+			object valueListState = null;
+			object validatorsState = null;
+			object footerState = null;
+			object headerState = null;
+			object formulaErrorStyleState = null;
 
 			if (this._viewState != null)
 				stateBagState = ((IStateManager)this._viewState).SaveViewState();
 
 			if (this.HasCellButtonStyle)
-				returnList4 = ((IStateManager)this.CellButtonStyle).SaveViewState();
+				cellButtonStyleState = ((IStateManager)this.CellButtonStyle).SaveViewState();
 
 			if (this.HasCellStyle)
-				returnList9 = ((IStateManager)this.CellStyle).SaveViewState();				
+				cellStyleState = ((IStateManager)this.CellStyle).SaveViewState();				
 
 			if (this.HasSelectedCellStyle)
-				returnList10 = ((IStateManager)this.SelectedCellStyle).SaveViewState();
+				selectedCellStyleState = ((IStateManager)this.SelectedCellStyle).SaveViewState();
 
 			if (this.HasValueList)
-				returnList12 = ((IStateManager)this.ValueList).SaveViewState();
+				valueListState = ((IStateManager)this.ValueList).SaveViewState();
 
 			if (this.HasValidators)
-				returnList13 = ((IStateManager)this.Validators).SaveViewState();
+				validatorsState = ((IStateManager)this.Validators).SaveViewState();
 
 			if (this.HasFooter)
-				returnList15 = ((IStateManager)this.Footer).SaveViewState();			
+				footerState = ((IStateManager)this.Footer).SaveViewState();			
 
 			if (this.HasHeader)
-				returnList16 = ((IStateManager)this.Header).SaveViewState();
+				headerState = ((IStateManager)this.Header).SaveViewState();
 
 			// Persists the FormulaErrorStyle
 			if( this.HasFormulaErrorStyle )
-				returnList17 = ((IStateManager)this.FormulaErrorStyle).SaveViewState();
+				formulaErrorStyleState = ((IStateManager)this.FormulaErrorStyle).SaveViewState();
 
 			// Save all the info
 			if(	stateBagState != null ||
-				returnList4 != null ||
-				returnList9 != null ||
-				returnList10 != null ||
-				returnList12 != null ||
-				returnList13 != null ||
-				returnList15 != null ||
-				returnList16 != null ||
+				cellButtonStyleState != null ||
+				cellStyleState != null ||
+				selectedCellStyleState != null ||
+				valueListState != null ||
+				validatorsState != null ||
+				footerState != null ||
+				headerState != null ||
 				this.formulaErrorValue != null)
 			{
 				object[] ret = new Object[9];
 				ret[0] = stateBagState;
-				ret[1] = returnList4;
-				ret[2] = returnList9;
-				ret[3] = returnList10;
-				ret[4] = returnList12;
-				ret[5] = returnList13;
-				ret[6] = returnList16;
-				ret[7] = returnList15;
-				ret[8] = returnList17;
+				ret[1] = cellButtonStyleState;
+				ret[2] = cellStyleState;
+				ret[3] = selectedCellStyleState;
+				ret[4] = valueListState;
+				ret[5] = validatorsState;
+				ret[6] = headerState;
+				ret[7] = footerState;
+				ret[8] = formulaErrorStyleState;
 				return ret;
 			}
 
@@ -4611,14 +4610,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			if( col.WidthResolved != Unit.Empty )
 			{
-				Unit wrap = (Unit)col.WidthResolved;
+				Unit width = (Unit)col.WidthResolved;
 
-				this.xpathAttributes["width"] = wrap.ToString();
+				this.xpathAttributes["width"] = width.ToString();
 
                 // IE7 in XHTML mode needs a resolved width.
                 if( this.Band.Grid.Client.IsIE7Compat && this.Band.Grid.IsXHTML )
                 {   
-                    this.xpathAttributes["widthResolved"] = GridItemStyle.CalcWidthPlus(this.CellStyleMerged, wrap).ToString();
+                    this.xpathAttributes["widthResolved"] = GridItemStyle.CalcWidthPlus(this.CellStyleMerged, width).ToString();
                 }
 			}
 
