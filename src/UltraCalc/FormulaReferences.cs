@@ -298,8 +298,7 @@ namespace Infragistics.WebUI.UltraWebGrid.UltraCalc
 		{
 			get
 			{
-				ColumnReference columnRef = this.cell.Column.CalcReference;
-				return columnRef.ElementName + "(" + RowIndex( this.cell.Row ) + ")";
+				return this.cell.Column.CalcReference.ElementName + "(" + RowIndex( this.cell.Row ) + ")";
 			}
 		}
 

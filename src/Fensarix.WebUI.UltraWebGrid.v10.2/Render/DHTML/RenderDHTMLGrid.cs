@@ -67,21 +67,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					for(int r=0;r<column.ValueList.ValueListItems.Count;r++)
 					{
-						ValueListItem item = (ValueListItem)column.ValueList.ValueListItems[r];
+						ValueListItem item = column.ValueList.ValueListItems[r];
 
 						if(item.DataValue != null && item.DataValue.ToString().Length != 0)
 						{
 							//new code to fix auto-casting problems that occur when Threading.CurrentThread.CurrentCulture is one for a region where dates are not in the format MM/dd/yyyy
-							string itemDataValueString;
+							string sItem;
 							if( item.DataValue is DateTime )
 							{
-							    DateTime dataValue = (DateTime)item.DataValue;
-								itemDataValueString = dataValue.ToString( UltraWebGrid.USCulture );
+								sItem = ((DateTime)item.DataValue).ToString( UltraWebGrid.USCulture );
 							}
 							else
-								itemDataValueString = item.DataValue.ToString();
+								sItem = item.DataValue.ToString();
 
-							string sItem = itemDataValueString;
 							sItem = sItem.Replace( "\"", "\\\"" );
 							sItem = sItem.Replace( "\n", string.Empty );
 							sItem = sItem.Replace( "\r", string.Empty );
@@ -122,16 +120,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 						else if(item.DataValue != null && item.DataValue.ToString().Length != 0)
 						{
 							//new code to fix auto-casting problems that occur when Threading.CurrentThread.CurrentCulture is one for a region where dates are not in the format MM/dd/yyyy
-							string itemDataValueString;
+							string sItem;
 							if( item.DataValue is DateTime )
 							{
-							    DateTime dataValue = (DateTime)item.DataValue;
-								itemDataValueString = dataValue.ToString( UltraWebGrid.USCulture );
+								sItem = ((DateTime)item.DataValue).ToString( UltraWebGrid.USCulture );
 							}
 							else
-								itemDataValueString = item.DataValue.ToString();
+								sItem = item.DataValue.ToString();
 
-							string sItem = itemDataValueString;
                                 
 							sItem = sItem.Replace( "\"", "\\\"" );
 							sItem = sItem.Replace( "\n", string.Empty );
@@ -215,8 +211,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					defValue = column.NullTextResolved; 
 				else if ( objectDefValue is System.DateTime )
 				{
-					System.DateTime hd = (System.DateTime)objectDefValue;
-					defValue = hd.ToString(UltraWebGrid.USCulture);
+					defValue = ((System.DateTime)objectDefValue).ToString(UltraWebGrid.USCulture);
 				}
 				else if ( objectDefValue is System.Double )
 				{

@@ -922,8 +922,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					return -1;
 
 				ColumnsCollection cols = (ColumnsCollection)this.PrimaryCollection;
-				int index = cols.IndexOf( this );
-				return index;
+				return cols.IndexOf( this );
 			}
 		}
 
@@ -1066,7 +1065,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 			set
 			{
-				ViewState["FilterIcon"] = (DefaultableBoolean)value;
+				ViewState["FilterIcon"] = value;
 			}
 		}
 
@@ -2165,8 +2164,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if( this.HeaderText == null || this.HeaderText.Length == 0 )
 			{
-				string i = this.Index.ToString();
-				return SR.GetString("Column") + " (" + i + ")";
+				return SR.GetString("Column") + " (" + this.Index.ToString() + ")";
 			}
 			return this.HeaderText;
 		}
@@ -2409,7 +2407,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			UltraGridRowsEnumerator rowsEnum = this.Band.GetRowsEnumerator();
 			while (rowsEnum.MoveNext())
 			{
-				UltraGridRow r = (UltraGridRow)rowsEnum.Current;
+				UltraGridRow r = rowsEnum.Current;
 				UltraGridCell c = r.Cells[orgPosition];
 
 				if (((IStateManager)r.Cells).IsTrackingViewState)
@@ -2687,11 +2685,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// Don't use mask for Dropdowns
 			if (this.Format != null && this.Format.Length > 0 && this.Type != ColumnType.DropDownList)
 			{
-				CultureInfo ci = CultureInfo.CurrentCulture;
-				StringBuilder sb = new StringBuilder();
-				string temp = GridRendererBase.concat(sb, new string[] { "{0:", this.Format, "}" });
-
-				sValue = string.Format(ci, temp, new object[]{value} );
+				sValue = string.Format(CultureInfo.CurrentCulture, "{0:" + this.Format + "}", value);
 			}
 			else
 			{
@@ -3049,16 +3043,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// <returns>The data-type-specific representation of the string v based on the type assigned to the column.</returns>
 		public object ConvertToType( string v )
 		{
-			// Store this property access in a variable, because it will be used several times.
-			string dataType = this.DataType;
-
-
 			// A null value is treated as an empty string.
 			if ( v == null ) 
 				v = string.Empty;		
 		
 			object returnValue = null;
-			switch( dataType.ToString() )
+			switch( this.DataType )
 			{
 				case "System.SByte":
 				{
@@ -3154,7 +3144,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					{
 						if (Type == ColumnType.CheckBox) {	
 							if (v.ToLower().Equals("true") || v.ToLower().Equals("false")) {
-								returnValue = ((v.ToLower().Equals("true")) ? (int)1 : (int)0);
+								returnValue = ((v.ToLower().Equals("true")) ? 1 : 0);
 								break;
 							}
 						}
@@ -4020,8 +4010,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if ( this._viewState != null )
 			{
-				ICollection keys = this._viewState.Keys; 
-				foreach (string key in keys)
+				foreach (string key in this._viewState.Keys)
 					this._viewState.SetItemDirty( key, true );
 			}
 
@@ -4610,7 +4599,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			if( col.WidthResolved != Unit.Empty )
 			{
-				Unit width = (Unit)col.WidthResolved;
+				Unit width = col.WidthResolved;
 
 				this.xpathAttributes["width"] = width.ToString();
 
@@ -4683,9 +4672,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( this.PrimaryCollection.Count == 0 )
 				return null;
 
-			UltraGridColumn col = (UltraGridColumn)this.PrimaryCollection.GetItem(0);
-
-			return col;
+			return (UltraGridColumn)this.PrimaryCollection.GetItem(0);
 		}
 		
 		IXPathDataNavigable IXPathDataNavigable.GetNextSibling()
@@ -4693,9 +4680,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( this.Index == this.PrimaryCollection.Count - 1 )
 				return null;
 
-			UltraGridColumn col = (UltraGridColumn)this.PrimaryCollection.GetItem( this.Index + 1 );
-
-			return col;
+			return (UltraGridColumn)this.PrimaryCollection.GetItem( this.Index + 1 );
 		}
 		
 		IXPathDataNavigable IXPathDataNavigable.GetPreviousSibling()
@@ -4703,9 +4688,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( this.Index == 0 )
 				return null;
 
-			UltraGridColumn col = (UltraGridColumn)this.PrimaryCollection.GetItem( this.Index - 1 );
-
-			return col;
+			return (UltraGridColumn)this.PrimaryCollection.GetItem( this.Index - 1 );
 		}
 
 		IXPathDataNavigable IXPathDataNavigable.GetParent()
