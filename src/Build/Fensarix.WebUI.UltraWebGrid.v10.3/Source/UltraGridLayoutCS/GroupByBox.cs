@@ -127,7 +127,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 					// Pre-Initialize the style with the appstyling default.
 					// 
-					this.lo.AppStylingParticipant.PreRegisterStyle( this.bandLabelStyle, null, GridStyleRole.GroupBandLabel, 300 );
+					this.lo.AppStylingParticipant.PreRegisterStyle( this.bandLabelStyle, null, GridStyleRole.GroupBandLabel, UltraGridLayout.PRI_Label );
 				}
 
 				return this.bandLabelStyle; 

@@ -669,7 +669,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
                     this.cellButtonStyle = new GridItemStyle(this.IsTrackingViewState);
 
-                    this.AppStylingParticipant.PreRegisterStyle(this.cellButtonStyle, null, GridStyleRole.Button, 900, "rcb");
+                    this.AppStylingParticipant.PreRegisterStyle(this.cellButtonStyle, null, GridStyleRole.Button, UltraGridLayout.PRI_Default, "rcb");
                 }
 
 				return this.cellButtonStyle;
@@ -1598,7 +1598,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
                     this.selectedCellStyle = new GridItemStyle(this.IsTrackingViewState);
 
-                    this.AppStylingParticipant.PreRegisterStyle(this.selectedCellStyle, null, GridStyleRole.Sel, 400, "rcs");
+                    this.AppStylingParticipant.PreRegisterStyle(this.selectedCellStyle, null, GridStyleRole.Sel, UltraGridLayout.PRI_Selection, "rcs");
                 }
 
 				return this.selectedCellStyle;
@@ -2093,13 +2093,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// header style
 				//
 				if(h.HasStyle)
-					AppStylingParticipant.PreRegisterStyle(h.Style, this.header.Style, GridStyleRole.HeaderCol, 200);
+					AppStylingParticipant.PreRegisterStyle(h.Style, this.header.Style, GridStyleRole.HeaderCol, UltraGridLayout.PRI_Header);
 
 				// pre-register the style so the proper roles are applied to the 
 				// selected header style
 				//
 				if(h.HasSelectedStyle)
-					AppStylingParticipant.PreRegisterStyle(h.SelectedStyle, this.header.SelectedStyle, GridStyleRole.SelHeader, 425);
+					AppStylingParticipant.PreRegisterStyle(h.SelectedStyle, this.header.SelectedStyle, GridStyleRole.SelHeader, UltraGridLayout.PRI_SelectionOverride);
 			}
 
 			this.header = h;
@@ -4199,7 +4199,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if( this.formulaErrorStyle == null )
 				{
 					this.formulaErrorStyle = new GridItemStyle( this.IsTrackingViewState );
-					this.AppStylingParticipant.PreRegisterStyle(this.formulaErrorStyle, null, GridStyleRole.FormulaError, 175, "rce");
+					this.AppStylingParticipant.PreRegisterStyle(this.formulaErrorStyle, null, GridStyleRole.FormulaError, UltraGridLayout.PRI_FormulaError, "rce");
 				}
 
 				return this.formulaErrorStyle;
@@ -4757,7 +4757,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		void IParticipateInAppStyling.PreRegisterStyle(GridItemStyle style, GridItemStyle oldStyle)
 		{
 			if (style == null) return;
-			AppStylingParticipant.PreRegisterStyle(style, oldStyle, style.Role, 900);
+			AppStylingParticipant.PreRegisterStyle(style, oldStyle, style.Role, UltraGridLayout.PRI_Default);
 		}
 		
 		void IParticipateInAppStyling.InitializeStyles()

@@ -299,7 +299,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (this.fixedCellStyleDefault == null && this.allowStyleCreation)
 				{
 					this.fixedCellStyleDefault = new GridItemStyle(this.IsTrackingViewState, this.Grid);
-					this.AppStylingParticipant.PreRegisterStyle(this.fixedCellStyleDefault, null, GridStyleRole.FxdCell, 175);
+					this.AppStylingParticipant.PreRegisterStyle(this.fixedCellStyleDefault, null, GridStyleRole.FxdCell, PRI_FixedCell);
 				}
 				return this.fixedCellStyleDefault;
 			}
@@ -364,7 +364,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (this.fixedHeaderStyleDefault == null && this.allowStyleCreation)
 				{
 					this.fixedHeaderStyleDefault = new GridItemStyle(this.IsTrackingViewState, this.Grid);
-					this.AppStylingParticipant.PreRegisterStyle(this.fixedHeaderStyleDefault, null, GridStyleRole.FxdHeader, 300);
+					this.AppStylingParticipant.PreRegisterStyle(this.fixedHeaderStyleDefault, null, GridStyleRole.FxdHeader, PRI_FixedHeader);
 				}
 				return this.fixedHeaderStyleDefault;
 			}
@@ -405,7 +405,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (this.fixedFooterStyleDefault == null && this.allowStyleCreation)
 				{
 					this.fixedFooterStyleDefault = new GridItemStyle(this.IsTrackingViewState, this.Grid);
-					this.AppStylingParticipant.PreRegisterStyle(this.fixedFooterStyleDefault, null, GridStyleRole.FxdFooter, 325);
+					this.AppStylingParticipant.PreRegisterStyle(this.fixedFooterStyleDefault, null, GridStyleRole.FxdFooter, PRI_FixedFooter);
 				}
 				return this.fixedFooterStyleDefault;
 			}
