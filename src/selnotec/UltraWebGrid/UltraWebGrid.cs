@@ -311,7 +311,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// Return false to so the rendering code tries to retrieve the data source from BaseDataList.DataSourceID
 				return false;
 
-			// NAS 10.2
 			// Do not raise the InitializeDataSource event during postback handling to save the time of data grabbing
 			if (!firstTimeInit)
 				return !InitializeDataSourceHandled();
