@@ -111,10 +111,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 			}
 
-		    var xpadr = (IXPathDataNavigable) rows;
-            if (xpadr.HasAttributes)
+		    var navigable = (IXPathDataNavigable) rows;
+            if (navigable.HasAttributes)
             {
-                var attr = xpadr.GetAttribute("columnFilters");
+                var attr = navigable.GetAttribute("columnFilters");
                 if (attr != null && attr.Length > 0)
                 {
                     attr = attr.Remove(attr.Length - 1, 1);
@@ -492,8 +492,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					w( this.concat( " sizing='", ((int)row.Sizing).ToString(), "'" ) );
 				}
 			}
-			bool showExpHM = row.ShowExpand || (!row.HasChildRows && row.Band.Index < lo.Bands.Count - 1 && lo.Bands[row.Band.Index + 1].AllowAddResolved != AllowAddNew.No && lo.Bands[row.Band.Index + 1].AddNewRow.VisibleResolved != AddNewRowVisible.No);
-			if( showExpHM )
+			bool showExpand = row.ShowExpand || (!row.HasChildRows && row.Band.Index < lo.Bands.Count - 1 && lo.Bands[row.Band.Index + 1].AllowAddResolved != AllowAddNew.No && lo.Bands[row.Band.Index + 1].AddNewRow.VisibleResolved != AddNewRowVisible.No);
+			if( showExpand )
 			{			
 				w( " showExpand='true'" );
 			}
@@ -582,13 +582,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 				int ndx = currentBand.Index + 1;
 				int bndx = b.Index + 1;
 				bool showExh = ( lo.LoadOnDemand != LoadOnDemand.None && row.ShowExpand );
-				bool next_bland_exists = lo.Bands[ ndx ] != null;
-				bool childRows = next_bland_exists && row.Rows.Count > 0;
-				bool exp = ( ( currentBand.Expandable == Expandable.Yes ) || ( currentBand.Expandable == Expandable.NotSet && lo.ExpandableDefault == Expandable.Yes ) ) && childRows && !lo.Bands[ ndx ].Hidden;
+				bool nextBandExists = lo.Bands[ ndx ] != null;
+				bool hasChildRows = nextBandExists && row.Rows.Count > 0;
+				bool exp = ( ( currentBand.Expandable == Expandable.Yes ) || ( currentBand.Expandable == Expandable.NotSet && lo.ExpandableDefault == Expandable.Yes ) ) && hasChildRows && !lo.Bands[ ndx ].Hidden;
 
-				bool child_Band = lo.Bands[ bndx ] != null;
-				bool bnd = child_Band && lo.Bands[ bndx ].AllowAddResolved != AllowAddNew.No && lo.Bands[ bndx ].AddNewRow.VisibleResolved != AddNewRowVisible.No && !row.IsAddNewRow && !row.IsFilterRow;
-				if( showExh || ( childRows && exp != false || bnd ) )
+				bool childBandExists = lo.Bands[ bndx ] != null;
+				bool canAddChildRow = childBandExists && lo.Bands[ bndx ].AllowAddResolved != AllowAddNew.No && lo.Bands[ bndx ].AddNewRow.VisibleResolved != AddNewRowVisible.No && !row.IsAddNewRow && !row.IsFilterRow;
+				if( showExh || ( hasChildRows && exp != false || canAddChildRow ) )
 				{
 					string imgURL = "";
 					string expImage = "";
