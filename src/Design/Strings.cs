@@ -406,7 +406,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				string local = (string) ViewState["DownLevelEditColumnHeader"];
 
 				if (local != null)
-					return (string) local;
+					return local;
 				else
 					return Infragistics.WebUI.UltraWebGrid.Strings.downLevelEditColumnHeader;
 			}
@@ -429,7 +429,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				string local = (string) ViewState["DownLevelDeleteColumnHeader"];
 
 				if (local != null)
-					return (string) local;
+					return local;
 				else
 					return Infragistics.WebUI.UltraWebGrid.Strings.downLevelDeleteColumnHeader;
 			}
@@ -452,7 +452,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				string local = (string) ViewState["DownLevelEditPrompt"];
 
 				if (local != null)
-					return (string) local;
+					return local;
 				else
 					return Infragistics.WebUI.UltraWebGrid.Strings.downLevelEditPrompt;
 			}
@@ -475,7 +475,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				string local = (string) ViewState["DownLevelUpdatePrompt"];
 
 				if (local != null)
-					return (string) local;
+					return local;
 				else
 					return Infragistics.WebUI.UltraWebGrid.Strings.downLevelUpdatePrompt;
 			}
@@ -495,7 +495,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				string local = (string) ViewState["DownLevelCancelPrompt"];
 
 				if (local != null)
-					return (string) local;
+					return local;
 				else
 					return Infragistics.WebUI.UltraWebGrid.Strings.downLevelCancelPrompt;
 			}
@@ -518,7 +518,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				string local = (string) ViewState["DownLevelDeletePrompt"];
 
 				if (local != null)
-					return (string) local;
+					return local;
 				else
 					return Infragistics.WebUI.UltraWebGrid.Strings.downLevelDeletePrompt;
 			}

@@ -217,8 +217,6 @@ using System.Web.UI;
         {
 	        foreach (Object o in this)
 	        {
-		        ValueListItem valueListItem = (ValueListItem)o;
-
 		        if (((IStateManager)this).IsTrackingViewState)
 			        changes.Add(UltraWebGrid.CreateCollectionChangeTriplet(1, 0, 0));
 	        }
@@ -288,8 +286,7 @@ using System.Web.UI;
 				for( int i=0; i < savedItemsState.Count; i++)
 					if( savedItemsState[i] != null )
 					{
-						ValueListItem valueListItem = this[i];
-						((IStateManager)valueListItem).LoadViewState( savedItemsState[i] );
+						((IStateManager)this[i]).LoadViewState( savedItemsState[i] );
 					}
 			}
 		}

@@ -27,7 +27,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			int width;
 			{
-				w(  rows.Owner == null ? this.concat( " id='G_", lo.Name, "'" ) : this.concat( " id='", lo.Name, "_t", ((UltraGridRow)rows.Owner).GetRowLevel(true), "'" ) );
+				w(  rows.Owner == null ? this.concat( " id='G_", lo.Name, "'" ) : this.concat( " id='", lo.Name, "_t", rows.Owner.GetRowLevel(true), "'" ) );
 				w(  this.concat( " bandNo='", currentBand.Index.ToString(), "' " ) );
 				w( RenderStaticTableFirefox(rows) ? "width='1' " : String.Empty );
 
@@ -48,8 +48,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					bool skipWidth = false;
 					if( lo.UseFixedHeaders && lo.Grid.Client.IsIE7Compat )
 					{
-						Unit width2 = lo.FrameStyle.Width;
-						if( width2.Type != UnitType.Percentage || !lo.Bands[ 0 ].IsGrouped() || !lo.UseFixedHeaders )
+						if( lo.FrameStyle.Width.Type != UnitType.Percentage || !lo.Bands[ 0 ].IsGrouped() || !lo.UseFixedHeaders )
 						{
 							skipWidth = true;
 						}
@@ -150,8 +149,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			width = 0;
 			if( rows.Count > 0 && rows[ 0 ] is GroupByRow )
 			{
-				Unit ft = layout.FrameStyle.Width;
-				if( ft.Type != UnitType.Percentage )
+				if( layout.FrameStyle.Width.Type != UnitType.Percentage )
 				{
 					if( layout.Bands.Count > 1 && rows.Band.IndentationTypeResolved != IndentationType.Flat )
 					{
@@ -167,8 +165,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						Unit wu = band.Columns[ k ].WidthResolved;
 						if( !wu.IsEmpty )
 						{
-							Unit sw = band.Columns[ k ].WidthResolved;
-							if( sw.Type == UnitType.Pixel )
+							if( wu.Type == UnitType.Pixel )
 							{
 								if( !band.Columns[ k ].Visible )
 								{
@@ -213,7 +210,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal override void RenderTableData( RowsCollection rows )
 		{
-			UltraGridRow row;
 			int row_count;
 			int start_row;
 			int end_row;
@@ -289,9 +285,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					rows.RemoveAt(0);
 				}
 			}
-			foreach( UltraGridRow row_loopVariable in rows )
+			foreach( UltraGridRow row in rows )
 			{
-				row = row_loopVariable;
 				if( ( row_count >= start_row && row_count < end_row ) || ( end_row == -1 ) || ( !lo.EnableInternalRowsManagement && row_count < page_size) )
 				{
                     GroupByRow gr = row as GroupByRow;
@@ -440,8 +435,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					object[] data = (object[])row.DataKey;
 					int i;
 					// Beginning of delimiter for the object[].
-					char delim = '\x0007';
-					string _SD_BINARY_BREAK = delim.ToString();
+					string _SD_BINARY_BREAK = "\x0007";
 					StringBuilder sbData = new StringBuilder();
 					for(i = 0; i < data.Length; i++)
 					{

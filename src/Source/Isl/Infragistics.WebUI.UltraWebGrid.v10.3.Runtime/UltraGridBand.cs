@@ -1406,9 +1406,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 				BandsCollection collection = (BandsCollection)this.PrimaryCollection;
 
-				int index = collection.IndexOf( this );
-
-				return index;
+				return collection.IndexOf( this );
 			}
 		}
 
@@ -4302,8 +4300,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( this.Key == null ||
 				this.Key.Length == 0 )
 			{
-				string index = this.Index.ToString();
-				return SR.GetString("Band") + " (" + index + ")";
+				return SR.GetString("Band") + " (" + this.Index.ToString() + ")";
 			}
 			return this.Key;
 		}
@@ -4339,7 +4336,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					else if ( row.Band.Index > this.Index )
 					{
 						while (rows != null && rows.Band.Index != this.Index)
-							rows = ((UltraGridRow)rows.Owner).ParentCollection;
+							rows = rows.Owner.ParentCollection;
 					}
 					else
 						return null;
@@ -5537,9 +5534,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if (this._viewState != null)
 			{
-				ICollection keys = this._viewState.Keys;
-
-				foreach (string key in keys)
+				foreach (string key in this._viewState.Keys)
 				{
 					this._viewState.SetItemDirty(key, true);
 				}
@@ -6049,9 +6044,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		IXPathDataNavigable IXPathDataNavigable.GetFirstSibling()
 		{
-			UltraGridBand band = (UltraGridBand)this.PrimaryCollection.GetItem(0);
-
-			return band;
+			return (UltraGridBand)this.PrimaryCollection.GetItem(0);
 		}
 
 		IXPathDataNavigable IXPathDataNavigable.GetNextSibling()
@@ -6071,8 +6064,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if ( this.Index > 0 )
 			{
-				UltraGridBand prevBand = (UltraGridBand)this.PrimaryCollection.GetItem(this.Index - 1);
-				return prevBand;
+				return (UltraGridBand)this.PrimaryCollection.GetItem(this.Index - 1);
 			}
 			else
 				return null;
