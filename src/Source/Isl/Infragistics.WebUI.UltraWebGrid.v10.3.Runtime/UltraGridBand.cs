@@ -235,7 +235,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "ri" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.rowStyle, null, GridStyleRole.Item, 100, key );
+					this.AppStylingParticipant.PreRegisterStyle( this.rowStyle, null, GridStyleRole.Item, UltraGridLayout.PRI_Item, key );
 				}
 
 				return this.rowStyle;
@@ -435,7 +435,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "rs" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.selectedRowStyle, null, GridStyleRole.Sel, 400, key );
+					this.AppStylingParticipant.PreRegisterStyle( this.selectedRowStyle, null, GridStyleRole.Sel, UltraGridLayout.PRI_Selection, key );
 				}
 
 				return this.selectedRowStyle;
@@ -505,7 +505,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "re" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.editCellStyle, null, GridStyleRole.Edit, 900, key );					
+					this.AppStylingParticipant.PreRegisterStyle( this.editCellStyle, null, GridStyleRole.Edit, UltraGridLayout.PRI_Default, key );					
 				}
 
 				return this.editCellStyle;
@@ -592,7 +592,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "rg" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.groupByRowStyle, null, GridStyleRole.GrpItem, 300, key );					
+					this.AppStylingParticipant.PreRegisterStyle( this.groupByRowStyle, null, GridStyleRole.GrpItem, UltraGridLayout.PRI_GrpItem, key );					
 				}
 
 				return this.groupByRowStyle;
@@ -655,7 +655,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "rgs" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.selectedGroupByRowStyle, null, GridStyleRole.SelGrp, 425, key );					
+					this.AppStylingParticipant.PreRegisterStyle( this.selectedGroupByRowStyle, null, GridStyleRole.SelGrp, UltraGridLayout.PRI_SelectionOverride, key );					
 				}
 
 				return this.selectedGroupByRowStyle;
@@ -762,7 +762,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "rl" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.rowSelectorStyle, null, GridStyleRole.Label, 300, key );					
+					this.AppStylingParticipant.PreRegisterStyle( this.rowSelectorStyle, null, GridStyleRole.Label, UltraGridLayout.PRI_Label, key );					
 				}
 
 				return this.rowSelectorStyle;
@@ -921,7 +921,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "ra" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.rowAlternateStyle, null, GridStyleRole.Alt, 150, key );					
+					this.AppStylingParticipant.PreRegisterStyle( this.rowAlternateStyle, null, GridStyleRole.Alt, UltraGridLayout.PRI_AltItem, key );					
 				}
 
 				return this.rowAlternateStyle;
@@ -1616,7 +1616,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "rh" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.headerStyle, null, GridStyleRole.Header, 200, key );										
+					this.AppStylingParticipant.PreRegisterStyle( this.headerStyle, null, GridStyleRole.Header, UltraGridLayout.PRI_Header, key );										
 				}
 	
 				return this.headerStyle;
@@ -1678,7 +1678,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					this.selectedHeaderStyle = new GridItemStyle( this.IsTrackingViewState, this.Grid );
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.selectedHeaderStyle, null, GridStyleRole.SelHeader, 425, "rhs" + this.Index.ToString() );										
+					this.AppStylingParticipant.PreRegisterStyle( this.selectedHeaderStyle, null, GridStyleRole.SelHeader, UltraGridLayout.PRI_SelectionOverride, "rhs" + this.Index.ToString() );										
 				}
 
 				return this.selectedHeaderStyle;
@@ -2649,7 +2649,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "rf" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.footerStyle, null, GridStyleRole.Footer, 250, key );										
+					this.AppStylingParticipant.PreRegisterStyle( this.footerStyle, null, GridStyleRole.Footer, UltraGridLayout.PRI_Footer, key );										
 				}
 
 				return this.footerStyle;
@@ -3250,7 +3250,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if ( this.Index > -1 )
 						key = "rfe" + this.Index.ToString();
 
-					this.AppStylingParticipant.PreRegisterStyle( this.formulaErrorStyle, null, GridStyleRole.FormulaError, 175, key );
+					this.AppStylingParticipant.PreRegisterStyle( this.formulaErrorStyle, null, GridStyleRole.FormulaError, UltraGridLayout.PRI_FormulaError, key );
 				}
 
 				return this.formulaErrorStyle;
@@ -3763,7 +3763,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "rfc" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.fixedCellStyle, null, GridStyleRole.FxdCell, 175, key );										
+					this.AppStylingParticipant.PreRegisterStyle( this.fixedCellStyle, null, GridStyleRole.FxdCell, UltraGridLayout.PRI_FixedCell, key );										
 				}
 				return this.fixedCellStyle;
 			}
@@ -3824,7 +3824,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "rfh" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.fixedHeaderStyle, null, GridStyleRole.FxdHeader, 300, key );					
+					this.AppStylingParticipant.PreRegisterStyle( this.fixedHeaderStyle, null, GridStyleRole.FxdHeader, UltraGridLayout.PRI_FixedHeader, key );					
 				}
 
 				return this.fixedHeaderStyle;
@@ -3886,7 +3886,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						key = "rff" + this.Index.ToString();
 
 					// App Styling
-					this.AppStylingParticipant.PreRegisterStyle( this.fixedFooterStyle, null, GridStyleRole.FxdFooter, 325, key );					
+					this.AppStylingParticipant.PreRegisterStyle( this.fixedFooterStyle, null, GridStyleRole.FxdFooter, UltraGridLayout.PRI_FixedFooter, key );					
 				}
 
 				return this.fixedFooterStyle;
@@ -6206,7 +6206,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( null == style )
 				return;
 						
-			AppStylingParticipant.PreRegisterStyle( style, oldStyle, style.Role, 900 );
+			AppStylingParticipant.PreRegisterStyle( style, oldStyle, style.Role, UltraGridLayout.PRI_Default );
 		}
 
 		void IParticipateInAppStyling.InitializeStyles()
@@ -6281,7 +6281,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( this.HasRowExpAreaStyle || this.HasHeaderStyle || this.HasRowStyle )
 			{
 				if ( null == this.rowExpAreaStyleModified )
-					AppStylingParticipant.PreRegisterStyle( this.RowExpAreaStyleModified, null, GridStyleRole.ExpArea, 300, "rea" + this.Index.ToString() );					
+					AppStylingParticipant.PreRegisterStyle( this.RowExpAreaStyleModified, null, GridStyleRole.ExpArea, UltraGridLayout.PRI_ExpArea, "rea" + this.Index.ToString() );					
 			}
 
 			if ( null != preregStyles && preregStyles.Count > 0 )
