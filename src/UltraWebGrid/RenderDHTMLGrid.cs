@@ -27,7 +27,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			int width;
 			{
-				w(  rows.Owner == null ? this.concat( " id='G_", lo.Name, "'" ) : this.concat( " id='", lo.Name, "_t", ((UltraGridRow)rows.Owner).GetRowLevel(true), "'" ) );
+				w(  rows.Owner == null ? this.concat( " id='G_", lo.Name, "'" ) : this.concat( " id='", lo.Name, "_t", rows.Owner.GetRowLevel(true), "'" ) );
 				w(  this.concat( " bandNo='", currentBand.Index.ToString(), "' " ) );
 				w( RenderStaticTableFirefox(rows) ? "width='1' " : String.Empty );
 
@@ -48,8 +48,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					bool skipWidth = false;
 					if( lo.UseFixedHeaders && lo.Grid.Client.IsIE7Compat )
 					{
-						Unit width2 = lo.FrameStyle.Width;
-						if( width2.Type != UnitType.Percentage || !lo.Bands[ 0 ].IsGrouped() || !lo.UseFixedHeaders )
+						if( lo.FrameStyle.Width.Type != UnitType.Percentage || !lo.Bands[ 0 ].IsGrouped() || !lo.UseFixedHeaders )
 						{
 							skipWidth = true;
 						}
@@ -111,10 +110,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 			}
 
-		    var xpadr = (IXPathDataNavigable) rows;
-            if (xpadr.HasAttributes)
+		    var navigable = (IXPathDataNavigable) rows;
+            if (navigable.HasAttributes)
             {
-                var attr = xpadr.GetAttribute("columnFilters");
+                var attr = navigable.GetAttribute("columnFilters");
                 if (attr != null && attr.Length > 0)
                 {
                     attr = attr.Remove(attr.Length - 1, 1);
@@ -150,8 +149,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			width = 0;
 			if( rows.Count > 0 && rows[ 0 ] is GroupByRow )
 			{
-				Unit ft = layout.FrameStyle.Width;
-				if( ft.Type != UnitType.Percentage )
+				if( layout.FrameStyle.Width.Type != UnitType.Percentage )
 				{
 					if( layout.Bands.Count > 1 && rows.Band.IndentationTypeResolved != IndentationType.Flat )
 					{
@@ -167,8 +165,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						Unit wu = band.Columns[ k ].WidthResolved;
 						if( !wu.IsEmpty )
 						{
-							Unit sw = band.Columns[ k ].WidthResolved;
-							if( sw.Type == UnitType.Pixel )
+							if( wu.Type == UnitType.Pixel )
 							{
 								if( !band.Columns[ k ].Visible )
 								{
@@ -213,7 +210,6 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal override void RenderTableData( RowsCollection rows )
 		{
-			UltraGridRow row;
 			int row_count;
 			int start_row;
 			int end_row;
@@ -289,9 +285,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					rows.RemoveAt(0);
 				}
 			}
-			foreach( UltraGridRow row_loopVariable in rows )
+			foreach( UltraGridRow row in rows )
 			{
-				row = row_loopVariable;
 				if( ( row_count >= start_row && row_count < end_row ) || ( end_row == -1 ) || ( !lo.EnableInternalRowsManagement && row_count < page_size) )
 				{
                     GroupByRow gr = row as GroupByRow;
@@ -440,8 +435,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					object[] data = (object[])row.DataKey;
 					int i;
 					// Beginning of delimiter for the object[].
-					char delim = '\x0007';
-					string _SD_BINARY_BREAK = delim.ToString();
+					string _SD_BINARY_BREAK = "\x0007";
 					StringBuilder sbData = new StringBuilder();
 					for(i = 0; i < data.Length; i++)
 					{
@@ -492,8 +486,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 					w( this.concat( " sizing='", ((int)row.Sizing).ToString(), "'" ) );
 				}
 			}
-			bool showExpHM = row.ShowExpand || (!row.HasChildRows && row.Band.Index < lo.Bands.Count - 1 && lo.Bands[row.Band.Index + 1].AllowAddResolved != AllowAddNew.No && lo.Bands[row.Band.Index + 1].AddNewRow.VisibleResolved != AddNewRowVisible.No);
-			if( showExpHM )
+			bool showExpand = row.ShowExpand || (!row.HasChildRows && row.Band.Index < lo.Bands.Count - 1 && lo.Bands[row.Band.Index + 1].AllowAddResolved != AllowAddNew.No && lo.Bands[row.Band.Index + 1].AddNewRow.VisibleResolved != AddNewRowVisible.No);
+			if( showExpand )
 			{			
 				w( " showExpand='true'" );
 			}
@@ -582,13 +576,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 				int ndx = currentBand.Index + 1;
 				int bndx = b.Index + 1;
 				bool showExh = ( lo.LoadOnDemand != LoadOnDemand.None && row.ShowExpand );
-				bool next_bland_exists = lo.Bands[ ndx ] != null;
-				bool childRows = next_bland_exists && row.Rows.Count > 0;
-				bool exp = ( ( currentBand.Expandable == Expandable.Yes ) || ( currentBand.Expandable == Expandable.NotSet && lo.ExpandableDefault == Expandable.Yes ) ) && childRows && !lo.Bands[ ndx ].Hidden;
+				bool nextBandExists = lo.Bands[ ndx ] != null;
+				bool hasChildRows = nextBandExists && row.Rows.Count > 0;
+				bool exp = ( ( currentBand.Expandable == Expandable.Yes ) || ( currentBand.Expandable == Expandable.NotSet && lo.ExpandableDefault == Expandable.Yes ) ) && hasChildRows && !lo.Bands[ ndx ].Hidden;
 
-				bool child_Band = lo.Bands[ bndx ] != null;
-				bool bnd = child_Band && lo.Bands[ bndx ].AllowAddResolved != AllowAddNew.No && lo.Bands[ bndx ].AddNewRow.VisibleResolved != AddNewRowVisible.No && !row.IsAddNewRow && !row.IsFilterRow;
-				if( showExh || ( childRows && exp != false || bnd ) )
+				bool childBandExists = lo.Bands[ bndx ] != null;
+				bool canAddChildRow = childBandExists && lo.Bands[ bndx ].AllowAddResolved != AllowAddNew.No && lo.Bands[ bndx ].AddNewRow.VisibleResolved != AddNewRowVisible.No && !row.IsAddNewRow && !row.IsFilterRow;
+				if( showExh || ( hasChildRows && exp != false || canAddChildRow ) )
 				{
 					string imgURL = "";
 					string expImage = "";
