@@ -39,7 +39,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private bool isTrackingViewState;
 		private StateBag _viewState;
 
-		ArrayList imList = null;
+		ArrayList fieldNames = null;
 
 		/// <summary>
 		/// Constructor
@@ -766,10 +766,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if ( this._viewState != null )
 			{
-				ICollection itemLabels = this._viewState.Keys;
-				foreach( string itemLabel in itemLabels )
+				ICollection keys = this._viewState.Keys;
+				foreach( string key in keys )
 				{
-					this._viewState.SetItemDirty( itemLabel, true );
+					this._viewState.SetItemDirty( key, true );
                 }
 			}
 		}
@@ -915,7 +915,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			DataSourceView view = ds.GetView(this.DataMember);
 			if (view != null)
 			{
-				this.imList = null;
+				this.fieldNames = null;
 
 				DataSourceSelectArguments args = new DataSourceSelectArguments();
                 
@@ -929,15 +929,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 
 				int safety = 0;
-				while (imList == null && (safety++ < 300))	// it expected that this happens instantly, but we should watchout if we deal with dataservices
+				while (fieldNames == null && (safety++ < 300))	// it expected that this happens instantly, but we should watchout if we deal with dataservices
 					Thread.Sleep(10);
 
 				// add items
-				if (imList != null && imList.Count > 0)
+				if (fieldNames != null && fieldNames.Count > 0)
 				{
-					for(int i = 0; i < imList.Count; i++)
+					for(int i = 0; i < fieldNames.Count; i++)
 					{
-						list.Add(imList[i]);
+						list.Add(fieldNames[i]);
 					}
 				}
 			}
@@ -965,7 +965,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				list.Add(props[i].Name);
 			}
 
-			imList = list;
+			fieldNames = list;
 		}
 
 		#region IProvideEditorDropDownList Members
@@ -1246,13 +1246,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			if ( this._viewState != null )
 			{
-				string itemLabel;
-				ICollection itemLabels = this._viewState.Keys;
-				IEnumerator iEnum = itemLabels.GetEnumerator();
+				string key;
+				ICollection keys = this._viewState.Keys;
+				IEnumerator iEnum = keys.GetEnumerator();
 				while( iEnum.MoveNext() )
 				{
-					itemLabel = (string)iEnum.Current;
-					this._viewState.SetItemDirty( itemLabel, true );
+					key = (string)iEnum.Current;
+					this._viewState.SetItemDirty( key, true );
 				}
 			}
 		}

@@ -403,27 +403,27 @@ namespace Infragistics.WebUI.UltraWebGrid
                 if ( layout.Section508Compliant )
                     res.Append( " scope='col'" );
 
-                IParticipateInAppStyling indentingParticipant = band.AppStylingParticipant;
+                IParticipateInAppStyling appStylingParticipant = band.AppStylingParticipant;
 
                 if (col != null)
-                    indentingParticipant = col.AppStylingParticipant;
+                    appStylingParticipant = col.AppStylingParticipant;
 
-                string roleClassNameSuffix = indentingParticipant.GetObjectRoleClassName(GridStyleRole.HeaderCol);
+                string className = appStylingParticipant.GetObjectRoleClassName(GridStyleRole.HeaderCol);
 
                 // Regardless of there not being a style for this object, we want to apply all other styles before this
                 // style.
                 if (this.HasStyle)
                 {
-                    if (roleClassNameSuffix.Length > 0)
-                        roleClassNameSuffix += " ";
+                    if (className.Length > 0)
+                        className += " ";
 
-                    roleClassNameSuffix += indentingParticipant.WebAgent.GetClassName(this.Style);
+                    className += appStylingParticipant.WebAgent.GetClassName(this.Style);
                 }
 
-                if (roleClassNameSuffix.Length > 0)
+                if (className.Length > 0)
                 {
                     res.Append(" class=\"");
-                    res.Append(roleClassNameSuffix);
+                    res.Append(className);
                     res.Append("\"");
                 }
             }

@@ -44,20 +44,20 @@ namespace Infragistics.WebUI.UltraWebGrid
 				nIndentation += lo.Bands[0].IndentationResolved;
 			}
 			
-			string addSTRH = "<td align=\"left\" style=\"overflow:hidden;width:100%;"; 
+			string headerCellTag = "<td align=\"left\" style=\"overflow:hidden;width:100%;"; 
 			lo.IsNetscapeUpLevelBrowser();
 			if (lo.Bands[0].IsGrouped() && lo.StationaryMarginsOutlookGroupBy && nIndentation > 0)
 			{
-				addSTRH += "padding-left:" + nIndentation + "px;";
+				headerCellTag += "padding-left:" + nIndentation + "px;";
 			}
 			if (lo.Grid.Client.IsFirefox)
 			{
-				addSTRH += "vertical-align:top;";
+				headerCellTag += "vertical-align:top;";
 			}
 			
-			addSTRH += "\">";
+			headerCellTag += "\">";
 
-			swl(addSTRH);
+			swl(headerCellTag);
 
 			string renderString = "<div id='" + lo.Name + "_hdiv' onscroll=\"igtbl_onStationaryMarginScroll(event, '" + lo.Name + "', '" + lo.Name + "_hdiv')\" style='overflow:hidden;width:100%;" +
 				(lo.Grid.IsDesign ? "" : "position:relative;") +
@@ -66,7 +66,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			swl(renderString);
 
 			indent();
-			int r = TopTableWidth();
+			int tableWidth = TopTableWidth();
 
 			string s = "<table border='0' cellpadding='" + currentBand.CellPaddingResolved + "' cellspacing='" + currentBand.CellSpacingResolved + "'" + (lo.Section508Compliant ? " summary=''" : "");
 			StyleBuilder _attr = new StyleBuilder("position:relative;table-layout:fixed;height:100%;");
@@ -75,10 +75,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 				_attr.AddStyle(lo.ScrollLeft > 0, "left", Unit.Pixel(lo.ScrollLeft * -1));
 				
 
-			if (r == -1)
+			if (tableWidth == -1)
 				_attr.AddStyle(lo.Grid.Client.IsFirefox || lo.Grid.Client.IsIEStandards, "width", Unit.Percentage(100));
 			else
-				_attr.AddStyle("width", Unit.Pixel(r));
+				_attr.AddStyle("width", Unit.Pixel(tableWidth));
 			
 			s += _attr.ToStyleAttribute();
 			

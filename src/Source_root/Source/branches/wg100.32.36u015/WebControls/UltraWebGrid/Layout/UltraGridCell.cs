@@ -188,7 +188,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>
-		/// Internal property. Gets UncCalc reference for this UltraGridCell.
+		/// Internal property. Gets UltraCalc reference for this UltraGridCell.
 		/// </summary>
 		internal Infragistics.WebUI.UltraWebGrid.UltraCalc.CellReference CalcReference
 		{
@@ -1415,15 +1415,15 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if ( this.ColSpan > 1 )
 					{
 						int colSpan = this.ColSpan;
-						UltraGridCell colObject = ((IXPathDataNavigable)this).GetNextSibling() as UltraGridCell;
-						while ( colObject != null && colSpan > 1 ) 
+						UltraGridCell spannedCell = ((IXPathDataNavigable)this).GetNextSibling() as UltraGridCell;
+						while ( spannedCell != null && colSpan > 1 ) 
 						{
-							if ( colObject.Column.MergeCells )
+							if ( spannedCell.Column.MergeCells )
 								break;
 
-							colObject.Merged = true;
+							spannedCell.Merged = true;
 
-							colObject = ((IXPathDataNavigable)colObject).GetNextSibling() as UltraGridCell;
+							spannedCell = ((IXPathDataNavigable)spannedCell).GetNextSibling() as UltraGridCell;
 							this.ColCellSpan++;
 
 							colSpan--;
@@ -1451,8 +1451,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 							
 							for ( int index = this.RenderIndex; index < this.RenderIndex + this.ColCellSpan; index++ )
 							{
-								UltraGridCell column = rowObject.Cells[ index ];
-								column.Merged = true;
+								UltraGridCell mergedCell = rowObject.Cells[ index ];
+								mergedCell.Merged = true;
 							}
 
 							rowObject.HasMergedCells = true;
@@ -1968,14 +1968,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 			// look for the presence of a "br" attribute (default comes from the band)
 			// indicating whether we should supress word wrapping
 
-			IXPathDataNavigable test = (IXPathDataNavigable)this;
+			IXPathDataNavigable thisNav = (IXPathDataNavigable)this;
 
-			if ( test.GetAttribute("br") == null)
+			if ( thisNav.GetAttribute("br") == null)
 				stream.WriteFullBeginTag("nobr");
 
 			((IRenderable)this).RenderInner( stream );
 
-			if ( test.GetAttribute("br") == null)
+			if ( thisNav.GetAttribute("br") == null)
 				stream.WriteEndTag("nobr");
 
 			stream.WriteEndTag("td");			

@@ -128,7 +128,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[EditorBrowsable( EditorBrowsableState.Never )]
         public bool ApplyPendingDeletion( UltraGridRow row )
         {
-            DataChanged aux = row.DataChanged;
+            DataChanged oldDataChanged = row.DataChanged;
             row.DataChanged = DataChanged.Deleted;
 
             bool bErrors = false;
@@ -153,7 +153,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 row.ParentCollection.Remove( row );
             }
             else 
-                row.DataChanged = aux;
+                row.DataChanged = oldDataChanged;
             return !bErrors;
         }
 
