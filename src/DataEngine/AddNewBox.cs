@@ -192,7 +192,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			AddNewBox source = (AddNewBox)passin;
 
 			base.CopyFrom( passin );
-			if ( this.HasButtonStyle ) ((System.Web.UI.WebControls.Style)this.ButtonStyle).Reset();
+			if ( this.HasButtonStyle ) this.ButtonStyle.Reset();
 			if ( source.HasButtonStyle ) this.ButtonStyle.CopyFrom( source.ButtonStyle );
 
 			this.View = source.View;

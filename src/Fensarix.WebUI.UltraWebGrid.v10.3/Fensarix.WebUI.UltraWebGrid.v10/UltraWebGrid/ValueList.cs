@@ -127,15 +127,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		internal UltraWebGrid GetComboGrid()
 		{
-			WebControl wc = WebCombo;
-			WebControl wsc = (WebControl) wc.Controls[0];
+			WebControl wsc = (WebControl) WebCombo.Controls[0];
 			return wsc as UltraWebGrid;
 		}
 
 		internal WebControl GetWebComboCtl(string comboid)
 		{
-			string nm = comboid;
-			Control c = RenderDHTMLGrid.FindControlNearGrid( Column.Band.Layout.Grid , nm);
+			Control c = RenderDHTMLGrid.FindControlNearGrid( Column.Band.Layout.Grid , comboid);
 			return c as WebControl;
 		}
 
@@ -696,7 +694,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			_viewState = null;
 
 			if ( this.HasStyle)
-				((Style)this.Style).Reset();
+				this.Style.Reset();
 
 			if(this.valueListItems != null)
 				this.valueListItems.Clear();

@@ -252,11 +252,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 							if (lo.IsNetscapeUpLevelBrowser())
 							{
 								if (currentBand.HeaderStyleMerged.HasPadding &&
-									!((Infragistics.WebUI.Shared.Rectangle)currentBand.HeaderStyleMerged.Padding).Left.IsEmpty)
-									padding += (int)((Infragistics.WebUI.Shared.Rectangle)currentBand.HeaderStyleMerged.Padding).Left.Value;
+									!currentBand.HeaderStyleMerged.Padding.Left.IsEmpty)
+									padding += (int)currentBand.HeaderStyleMerged.Padding.Left.Value;
 								if (currentBand.HeaderStyleMerged.HasPadding &&
-									!((Infragistics.WebUI.Shared.Rectangle)currentBand.HeaderStyleMerged.Padding).Right.IsEmpty)
-									padding += (int)((Infragistics.WebUI.Shared.Rectangle)currentBand.HeaderStyleMerged.Padding).Right.Value;
+									!currentBand.HeaderStyleMerged.Padding.Right.IsEmpty)
+									padding += (int)currentBand.HeaderStyleMerged.Padding.Right.Value;
 								if (currentBand.HeaderStyleMerged.HasBorderDetails &&
 									!currentBand.HeaderStyleMerged.BorderDetails.WidthLeft.IsEmpty)
 									padding += (int)currentBand.HeaderStyleMerged.BorderDetails.WidthLeft.Value;
@@ -304,11 +304,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 							if (lo.IsNetscapeUpLevelBrowser())
 							{
 								if (currentBand.HeaderStyleMerged.HasPadding &&
-									!((Infragistics.WebUI.Shared.Rectangle)currentBand.HeaderStyleMerged.Padding).Left.IsEmpty)
-									padding += (int)((Infragistics.WebUI.Shared.Rectangle)currentBand.HeaderStyleMerged.Padding).Left.Value;
+									!currentBand.HeaderStyleMerged.Padding.Left.IsEmpty)
+									padding += (int)currentBand.HeaderStyleMerged.Padding.Left.Value;
 								if (currentBand.HeaderStyleMerged.HasPadding &&
-									!((Infragistics.WebUI.Shared.Rectangle)currentBand.HeaderStyleMerged.Padding).Right.IsEmpty)
-									padding += (int)((Infragistics.WebUI.Shared.Rectangle)currentBand.HeaderStyleMerged.Padding).Right.Value;
+									!currentBand.HeaderStyleMerged.Padding.Right.IsEmpty)
+									padding += (int)currentBand.HeaderStyleMerged.Padding.Right.Value;
 								if (currentBand.HeaderStyleMerged.HasBorderDetails &&
 									!currentBand.HeaderStyleMerged.BorderDetails.WidthLeft.IsEmpty)
 									padding += (int)currentBand.HeaderStyleMerged.BorderDetails.WidthLeft.Value;

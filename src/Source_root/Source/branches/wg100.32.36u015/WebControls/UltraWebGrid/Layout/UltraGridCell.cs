@@ -2222,7 +2222,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			get
 			{
-				return (IParticipateInAppStyling)this;
+				return this;
 			}
 		}
 

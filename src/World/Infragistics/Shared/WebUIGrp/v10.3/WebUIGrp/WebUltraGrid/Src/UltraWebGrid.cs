@@ -530,7 +530,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						this.calcManager.CalcEngineDirtyValue +=
 							new Infragistics.WebUI.CalcEngine.UltraCalcReferenceEventHandler( this.OnCalcReferenceDirtied );
 
-						this.calcManager.AddParticipant( this as Infragistics.WebUI.CalcEngine.IUltraCalcParticipant );
+						this.calcManager.AddParticipant( this );
 
 						Infragistics.WebUI.CalcEngine.IUltraCalcReference rootRef = (this as Infragistics.WebUI.CalcEngine.IUltraCalcParticipant).RootReference;
 						if ( null != rootRef )
@@ -561,7 +561,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if ( null != rootRef )
 						this.lastCalcManagerGridRegisteredTo.RemoveReference( rootRef );
 
-					this.lastCalcManagerGridRegisteredTo.RemoveParticipant( this as Infragistics.WebUI.CalcEngine.IUltraCalcParticipant );
+					this.lastCalcManagerGridRegisteredTo.RemoveParticipant( this );
 
 				}
 				finally
@@ -942,8 +942,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				// Only use the css width and height if they have been specified. Otherwise
 				// keep the width and height that were set on the grid.
 				// --------------------------------------------------
-				((Style)this.DisplayLayout.FrameStyle).Width = cssWidth == null || cssWidth == string.Empty ? this.Width : Unit.Parse( cssWidth );
-				((Style)this.DisplayLayout.FrameStyle).Height = cssHeight == null || cssHeight == string.Empty ? this.Height : Unit.Parse( cssHeight );
+				this.DisplayLayout.FrameStyle.Width = cssWidth == null || cssWidth == string.Empty ? this.Width : Unit.Parse( cssWidth );
+				this.DisplayLayout.FrameStyle.Height = cssHeight == null || cssHeight == string.Empty ? this.Height : Unit.Parse( cssHeight );
 				// --------------------------------------------------					
 				
 				// Setup css properties directly on the display layout
@@ -999,10 +999,10 @@ namespace Infragistics.WebUI.UltraWebGrid
         {
 			UltraGridLayout lo = this.lo;
 			
-			if ( ((Style)lo.FrameStyle).Height == Unit.Empty )
-				((Style)lo.FrameStyle).Height = new Unit( 200, UnitType.Pixel );
-			if ( ((Style)lo.FrameStyle).Width == Unit.Empty )
-				((Style)lo.FrameStyle).Width = new Unit( 325, UnitType.Pixel );
+			if ( lo.FrameStyle.Height == Unit.Empty )
+				lo.FrameStyle.Height = new Unit( 200, UnitType.Pixel );
+			if ( lo.FrameStyle.Width == Unit.Empty )
+				lo.FrameStyle.Width = new Unit( 325, UnitType.Pixel );
  
 			lo.BorderCollapseDefault = BorderCollapse.Separate;
 			lo.CellSpacingDefault = 0;
