@@ -117,7 +117,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.rowSelectorStyleDefault = new GridItemStyle( this.IsTrackingViewState, this.Grid );
 
-					this.AppStylingParticipant.PreRegisterStyle( this.rowSelectorStyleDefault, null, GridStyleRole.Label, 300 );
+					this.AppStylingParticipant.PreRegisterStyle( this.rowSelectorStyleDefault, null, GridStyleRole.Label, PRI_Label );
 				}
 
 				return this.rowSelectorStyleDefault;
@@ -347,7 +347,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.groupByRowStyleDefault = new GridItemStyle( this.IsTrackingViewState, this.Grid );
 
-					this.AppStylingParticipant.PreRegisterStyle( this.groupByRowStyleDefault, null, GridStyleRole.GrpItem, 300 );
+					this.AppStylingParticipant.PreRegisterStyle( this.groupByRowStyleDefault, null, GridStyleRole.GrpItem, PRI_GrpItem );
 				}
 				
 				return this.groupByRowStyleDefault;
@@ -496,7 +496,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.selectedRowStyleDefault = new GridItemStyle( this.IsTrackingViewState, this.Grid );
 
-					this.AppStylingParticipant.PreRegisterStyle( this.selectedRowStyleDefault, null, GridStyleRole.Sel, 400 );
+					this.AppStylingParticipant.PreRegisterStyle( this.selectedRowStyleDefault, null, GridStyleRole.Sel, PRI_Selection );
 				}
 				
 				return this.selectedRowStyleDefault;

@@ -153,7 +153,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.style = new GridItemStyle( IsTrackingViewState );
 					if (Column != null)
-						Column.AppStylingParticipant.PreRegisterStyle( this.style, null, GridStyleRole.DropDown, 350 );
+						Column.AppStylingParticipant.PreRegisterStyle( this.style, null, GridStyleRole.DropDown, UltraGridLayout.PRI_DropDown );
 				}
 				return this.style;
 			}
@@ -375,7 +375,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{	
 				this.column = value;
 				if (this.column != null && this.HasStyle)
-					this.column.AppStylingParticipant.PreRegisterStyle(Style, Style, GridStyleRole.DropDown, 900);
+					this.column.AppStylingParticipant.PreRegisterStyle(Style, Style, GridStyleRole.DropDown, UltraGridLayout.PRI_Default);
 			}
 		}
 

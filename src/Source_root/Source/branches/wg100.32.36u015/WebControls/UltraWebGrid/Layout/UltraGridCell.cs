@@ -2130,7 +2130,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if ( null == style )
 				return;
 
-			AppStylingParticipant.PreRegisterStyle( style, oldStyle, style.Role, 900 );
+			AppStylingParticipant.PreRegisterStyle( style, oldStyle, style.Role, UltraGridLayout.PRI_Default );
 		}
 
 		void IParticipateInAppStyling.InitializeStyles( )
