@@ -974,7 +974,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			// regenerate the viewstate and style
 			this._viewState = null;
-			this.style = null;						// BR01955
+			this.style = null;
 		}
 
 		/// <summary>
