@@ -98,8 +98,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[LocalizedCategory( "LC_Data" )]
 		public event EventHandler DataBound
 		{
-			add { this.secondSimpleEventHandler += value; }
-			remove { this.secondSimpleEventHandler -= value; }
+			add { this.dataBoundHandler += value; }
+			remove { this.dataBoundHandler -= value; }
 		}
 
 		/// <summary>
@@ -107,8 +107,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		protected internal virtual void OnDataBound( EventArgs e )
 		{
-			if ( this.secondSimpleEventHandler != null )
-				this.secondSimpleEventHandler( this, e );
+			if ( this.dataBoundHandler != null )
+				this.dataBoundHandler( this, e );
 		}
 
 		/// <summary>

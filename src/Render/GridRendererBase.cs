@@ -368,7 +368,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		}
 
 		/// <summary>Replaces leading and trailing spaces by non-breaking spaces, and line breaks by &lt;br&gt; for multi-line text.</summary>
-		internal string ReplaceLeadTrialSpaces(string text, bool multiline)
+		internal string ReplaceLeadTrailSpaces(string text, bool multiline)
 		{
 			if (text == null || text.Length == 0)
 				return text;

@@ -134,7 +134,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (text == null || text.Length == 0)
 				stream.Write("&nbsp;");
 			else
-				stream.Write(column.Band.Layout.Grid.getRenderer(false).ReplaceLeadTrialSpaces(column.ConvertToBrowserFriendly(text), column.CellMultiline == CellMultiline.Yes));
+				stream.Write(column.Band.Layout.Grid.getRenderer(false).ReplaceLeadTrailSpaces(column.ConvertToBrowserFriendly(text), column.CellMultiline == CellMultiline.Yes));
 		}
 
 		#endregion

@@ -1237,19 +1237,19 @@ namespace Infragistics.WebUI.UltraWebGrid
 		[Browsable(false)]
 		public virtual bool ShouldSerialize()
 		{
-			bool isStock = (ImageDirectory != imageDirectoryDefault);
+			bool shouldSerialize = (ImageDirectory != imageDirectoryDefault);
 			
 			foreach( string key in imageObjects.Keys)
 			{
 				SimpleImage s = imageObjects[key] as SimpleImage;
 				if (s != null && s.ShouldSerialize())
 				{
-					isStock = true;
+					shouldSerialize = true;
 					break;
 				}
 			}
 
-			return isStock;
+			return shouldSerialize;
 		}
 
 		public ImageUrlsEx Clone()

@@ -36,26 +36,26 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (renderer != null)
 				return renderer;
 
-			UltraGridLayout newLayout = this.DisplayLayout;
+			UltraGridLayout layout = this.DisplayLayout;
 
 			if( IsDesign ) 
 			{
                 
-				renderer = new RenderDesignHTML(newLayout);
-				newLayout.Browser		= BrowserTarget.IE6;
+				renderer = new RenderDesignHTML(layout);
+				layout.Browser		= BrowserTarget.IE6;
 				return renderer;					
 			}
             if (protection || this.Page == null || IsDesign || this.IsWebCrawler() )
             {                
-                renderer = new RenderDHTMLGrid(newLayout);
+                renderer = new RenderDHTMLGrid(layout);
 
                 if( this.IsWebCrawler()  )
-					newLayout.Browser		= BrowserTarget.FireFox;
+					layout.Browser		= BrowserTarget.FireFox;
 
-				newLayout.Browser		= BrowserTarget.IE6;
+				layout.Browser		= BrowserTarget.IE6;
 			}
 			else if( Browser == BrowserLevel.DownLevel ){				
-				renderer = new RenderDnLvlHTML( newLayout );
+				renderer = new RenderDnLvlHTML( layout );
 			}else{
 				//check the user agent
 				string strBrowser	= this.Page.Request.Browser.Browser;
@@ -89,36 +89,36 @@ namespace Infragistics.WebUI.UltraWebGrid
 							DisplayLayout.Browser	= BrowserTarget.IE6;						
 						}
 					}else{
-						newLayout.Browser		= BrowserTarget.IE4;						
+						layout.Browser		= BrowserTarget.IE4;						
 					}
 				}
 				else if( strBrowser.Equals( "Netscape" ) || strBrowser.Equals( "AppleMAC-Safari" ) ){
 					if( majorVersion >= 5 || Browser == BrowserLevel.UpLevel ){
 						if( this.Page.Request.UserAgent!=null && this.Page.Request.UserAgent.IndexOf("Firefox") >= 0 ){
-							newLayout.Browser		= BrowserTarget.FireFox;
+							layout.Browser		= BrowserTarget.FireFox;
 						}							
 						else if( this.Page.Request.UserAgent!=null && this.Page.Request.UserAgent.IndexOf("Netscape/8") >= 0 ){
-							newLayout.Browser		= BrowserTarget.FireFox;
+							layout.Browser		= BrowserTarget.FireFox;
 						}
 						else if( this.Page.Request.UserAgent!=null && this.Page.Request.UserAgent.IndexOf("Netscape/7") >= 0 ||
 							this.Page.Request.UserAgent.IndexOf("Safari")>=0){
-							newLayout.Browser		= BrowserTarget.Net7;
+							layout.Browser		= BrowserTarget.Net7;
 						}
 						else{
-							newLayout.Browser		= BrowserTarget.Net6;
+							layout.Browser		= BrowserTarget.Net6;
 						}
 					}else{
-						newLayout.Browser			= BrowserTarget.Net4;											
+						layout.Browser			= BrowserTarget.Net4;											
 					}					
 				}
 				else if( strBrowser.Equals( "Gecko" ) ){
 					if( this.Page.Request.UserAgent!=null && this.Page.Request.UserAgent.IndexOf("Firefox") >= 0 ){
-						newLayout.Browser		= BrowserTarget.FireFox;
+						layout.Browser		= BrowserTarget.FireFox;
 					}
 				}
 				else{	//spider did not have browser set => use FireFox
 					if( this.Page.Request.UserAgent!=null && this.Page.Request.UserAgent.IndexOf("Firefox") >= 0 ){
-						newLayout.Browser		= BrowserTarget.FireFox;
+						layout.Browser		= BrowserTarget.FireFox;
 					}
 				}
 				if( DisplayLayout.Browser != BrowserTarget.Unknown && Browser == BrowserLevel.Xml
@@ -126,7 +126,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 {
 					renderer = new RenderXmlGrid(lo);
 				}else if( (DisplayLayout.Browser != BrowserTarget.Unknown &&
-					newLayout.Browser != BrowserTarget.Net4) || 
+					layout.Browser != BrowserTarget.Net4) || 
 					Browser == BrowserLevel.UpLevel ){
 					renderer = new RenderDHTMLGrid(lo);
 				}else{
@@ -538,25 +538,25 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
 			add
 			{
-				EventHandler __ev = this.firstSimpleEventHandler;
+				EventHandler __ev = this.selectedIndexChangedHandler;
 				EventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					EventHandler __add = (EventHandler)System.Delegate.Combine(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.firstSimpleEventHandler, __add, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.selectedIndexChangedHandler, __add, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}
 			remove
 			{
-				EventHandler __ev = this.firstSimpleEventHandler;
+				EventHandler __ev = this.selectedIndexChangedHandler;
 				EventHandler __tmp;
 				do
 				{
 					__tmp = __ev;
 					EventHandler __remove = (EventHandler)System.Delegate.Remove(__tmp, value);
-					__ev = System.Threading.Interlocked.CompareExchange(ref this.firstSimpleEventHandler, __remove, __tmp);
+					__ev = System.Threading.Interlocked.CompareExchange(ref this.selectedIndexChangedHandler, __remove, __tmp);
 				}
 				while ((Object)__ev != (Object)__tmp);
 			}

@@ -39,7 +39,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					string val = this.Column.GetFormattedText(columnFilter.FilterConditions[0].CompareValue);
 
-					displayValue = renderer.ReplaceLeadTrialSpaces(col.ConvertToBrowserFriendly(val), (col.CellMultiline == CellMultiline.Yes));
+					displayValue = renderer.ReplaceLeadTrailSpaces(col.ConvertToBrowserFriendly(val), (col.CellMultiline == CellMultiline.Yes));
 					displayOp = columnFilter.FilterConditions[0].ComparisonOperator;
 				}
 			}

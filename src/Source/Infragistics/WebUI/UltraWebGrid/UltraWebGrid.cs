@@ -187,7 +187,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private UpdateRowEventHandler updateRowHandler;
 		private UpdateRowBatchEventHandler updateRowBatchHandler;
 		private DemandLoadEventHandler demandLoadHandler;
-		private EventHandler firstSimpleEventHandler;
+		private EventHandler selectedIndexChangedHandler;
 		private TemplatedColumnRestoredEventHandler templatedColumnRestoredHandler;
 
 		private Infragistics.WebUI.Shared.UltraLicense license;
@@ -209,7 +209,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private Infragistics.WebUI.Shared.SmartCallback smartCallback;
 		private BindingOption bindingOption;
 		private Hashtable xpathAttributes;
-		private EventHandler secondSimpleEventHandler;
+		private EventHandler dataBoundHandler;
 		private GridWebAgent webAgent;
 		private Infragistics.WebUI.Shared.ParsedStyleCollection parsedStyles;
 		private Infragistics.WebUI.WebControls.ClientMachine _Client;
@@ -994,14 +994,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return;
 
 			this.DocumentType = RenderDtdType.Unknown;
-			List<System.Web.UI.LiteralControl> liTest = this.FindDocTypeLiteralControls(p);
-			if (liTest == null)
+			List<System.Web.UI.LiteralControl> docTypeLiterals = this.FindDocTypeLiteralControls(p);
+			if (docTypeLiterals == null)
 				return;
 
-			for (int i = 0; i < liTest.Count; i++)
+			for (int i = 0; i < docTypeLiterals.Count; i++)
 			{
 
-                LiteralControl l = liTest[i];
+                LiteralControl l = docTypeLiterals[i];
                 if (l != null && l.Text != null)
                 {
 					string text = l.Text.ToUpperInvariant();

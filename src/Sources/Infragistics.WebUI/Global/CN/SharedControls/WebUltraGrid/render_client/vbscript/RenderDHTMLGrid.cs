@@ -238,9 +238,9 @@ de.style.overflowY=""hidden"";
 			lo.Grid.mRendererConsumer.Location = RenderLocation.Top;
 			lo.Grid.mRendererConsumer.RenderExternal(o);
 
-			bool pager = lo.Pager != null && lo.Pager.HasEnoughRowsToShowPager();
+			bool showPager = lo.Pager != null && lo.Pager.HasEnoughRowsToShowPager();
 			if(lo.Pager != null && lo.Pager.AllowPaging && (lo.Pager.PagerAppearance == PagerAppearance.Top || 
-				lo.Pager.PagerAppearance == PagerAppearance.Both) && pager)
+				lo.Pager.PagerAppearance == PagerAppearance.Both) && showPager)
 			{
 				lo.Pager.RenderPager(this, lo, true);
 			}
@@ -280,7 +280,7 @@ de.style.overflowY=""hidden"";
 			RenderStatusLineArea();
 
 			if(lo.Pager != null && lo.Pager.AllowPaging && (lo.Pager.PagerAppearance == PagerAppearance.Bottom || 
-				lo.Pager.PagerAppearance == PagerAppearance.Both) && pager)
+				lo.Pager.PagerAppearance == PagerAppearance.Both) && showPager)
 			{
 				lo.Pager.RenderPager(this, lo, false);
 			}
@@ -294,14 +294,14 @@ de.style.overflowY=""hidden"";
 			siwl("</table>");
 			RenderRowEditTemplates();
 			// check to see if it has any columns that have been moved.
-			bool hasMovedColumns = false;
-			for(int i = 0; i < ((lo.ViewType == ViewType.Flat) ? 1 : lo.Bands.Count) && !hasMovedColumns; i++)
+			bool allowsColumnMoving = false;
+			for(int i = 0; i < ((lo.ViewType == ViewType.Flat) ? 1 : lo.Bands.Count) && !allowsColumnMoving; i++)
 			{
 				if(lo.Bands[i].AllowColumnMovingResolved == AllowColumnMoving.OnServer || 
 					lo.Bands[i].AllowColumnMovingResolved == AllowColumnMoving.OnClient)
-					hasMovedColumns = true;
+					allowsColumnMoving = true;
 			}
-			if(lo.ViewType == ViewType.OutlookGroupBy || hasMovedColumns)
+			if(lo.ViewType == ViewType.OutlookGroupBy || allowsColumnMoving)
 			{
 				if(!lo.Grid.IsDesign) 
 				{
