@@ -230,8 +230,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			for (int j=0; j<this.serStrings.Count; j++) 
 			{
-				string l = (string)this.serStrings[j];
-				string[] parts = l.Split('_');
+				string[] parts = ((string)this.serStrings[j]).Split('_');
 				UltraGridColumn column = lo.Bands[int.Parse(parts[0])].Columns[int.Parse(parts[1])];
 				this.Add(column);
 			}
@@ -267,9 +266,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				
 				ArrayList states = (ArrayList) savedState;
-				int stateCount = states.Count; 
-
-				if (stateCount > 0) 
+				if (states.Count > 0) 
 				{
 					this.Clear();
 				}

@@ -952,9 +952,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             this.DisplayLayout.Position = this.Attributes.CssStyle["POSITION"];
             
             this.RenderStarted = true;
-            GridRendererBase rend = getRenderer(true);
-            
-            rend.Render(output);
+            getRenderer(true).Render(output);
         }
 
         protected void RenderDesignTime(HtmlTextWriter output)

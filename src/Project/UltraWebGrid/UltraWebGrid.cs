@@ -59,8 +59,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}else{
 				//check the user agent
 				string strBrowser	= this.Page.Request.Browser.Browser;
-                string strVersion = this.Page.Request.Browser.Version;
-				string[] strVersions = strVersion.Split('.');
+				string[] strVersions = this.Page.Request.Browser.Version.Split('.');
 				int majorVersion = 0;
 				int minorVersion = 0;
 				try{
@@ -881,7 +880,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                         int index = rows[i].Cells[j].CellItemIndex;
                         if (index >= 0 && index < templCol.CellItems.Count)
                         {
-                            CellItem cellItem = (CellItem)templCol.CellItems[index];
+                            CellItem cellItem = templCol.CellItems[index];
                             if (cellItem != null)
                             {
                                 Controls.Add(cellItem);

@@ -1664,7 +1664,7 @@ namespace Infragistics.WebUI.UltraWebGrid
         ]
         public override object SaveViewState()
         {		
-            object[] savedState = new object[(int)FilterOptions.expectedViewStateSize];
+            object[] savedState = new object[FilterOptions.expectedViewStateSize];
 
             savedState[ 0 ] = base.SaveViewState();
         

@@ -122,7 +122,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if(this.activationObject == null) 
 				{
 					this.activationObject = new ActivationObject();
-					((ActivationObject)this.activationObject).setLayout (this);
+					this.activationObject.setLayout (this);
 					if (this.IsTrackingViewState)
 					{
 						((IStateManager)this.activationObject).TrackViewState();
@@ -135,7 +135,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal void setActivationObject( ActivationObject ao )
 		{
 			activationObject = ao;
-			((ActivationObject)activationObject).setLayout (this);
+			activationObject.setLayout (this);
 		}
 
 		[Browsable(false)]
@@ -178,33 +178,28 @@ namespace Infragistics.WebUI.UltraWebGrid
 					Unit w;
 					if (HeaderStyleMerged.HasBorderDetails && (!(w = HeaderStyleMerged.BorderDetails.WidthLeft).IsEmpty))
 					{
-						Unit p1 = this.rowExpAreaStyleMerged.Padding.Left;
-						
-						if (p1.IsEmpty)
+						if (this.rowExpAreaStyleMerged.Padding.Left.IsEmpty)
 							this.rowExpAreaStyleMerged.Padding.Left = HeaderStyleMerged.BorderDetails.WidthLeft;
 						else
 							this.rowExpAreaStyleMerged.Padding.Left = (int)(this.rowExpAreaStyleMerged.Padding.Left.Value + HeaderStyleMerged.BorderDetails.WidthLeft.Value);
 					}
 					else if (!(w = HeaderStyleMerged.BorderWidth).IsEmpty)
 					{
-						Unit p1 = this.rowExpAreaStyleMerged.Padding.Left;
-						if (p1.IsEmpty)
+						if (this.rowExpAreaStyleMerged.Padding.Left.IsEmpty)
 							this.rowExpAreaStyleMerged.Padding.Left = HeaderStyleMerged.BorderWidth;
 						else
 							this.rowExpAreaStyleMerged.Padding.Left = (int)(this.rowExpAreaStyleMerged.Padding.Left.Value + HeaderStyleMerged.BorderWidth.Value);
 					}
 					if (HeaderStyleMerged.HasBorderDetails && (!(w = HeaderStyleMerged.BorderDetails.WidthRight).IsEmpty))
 					{
-						Unit p1 = this.rowExpAreaStyleMerged.Padding.Right;
-						if (p1.IsEmpty)
+						if (this.rowExpAreaStyleMerged.Padding.Right.IsEmpty)
 							this.rowExpAreaStyleMerged.Padding.Right = HeaderStyleMerged.BorderDetails.WidthRight;
 						else
 							this.rowExpAreaStyleMerged.Padding.Right = (int)(this.rowExpAreaStyleMerged.Padding.Right.Value + HeaderStyleMerged.BorderDetails.WidthRight.Value);
 					}
 					else if (!(w = HeaderStyleMerged.BorderWidth).IsEmpty)
 					{
-						Unit p1 = this.rowExpAreaStyleMerged.Padding.Right;
-						if (p1.IsEmpty)
+						if (this.rowExpAreaStyleMerged.Padding.Right.IsEmpty)
 							this.rowExpAreaStyleMerged.Padding.Right = HeaderStyleMerged.BorderWidth;
 						else
 							this.rowExpAreaStyleMerged.Padding.Right = (int)(this.rowExpAreaStyleMerged.Padding.Right.Value + HeaderStyleMerged.BorderWidth.Value);

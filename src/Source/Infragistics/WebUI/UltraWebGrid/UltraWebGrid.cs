@@ -332,11 +332,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				lo.Rows.Band = newBand;
 			}
 			
-			UltraGridBand b;
-			foreach (System.Object tempObject in lo.Bands)
+			foreach (UltraGridBand b in lo.Bands)
 			{
 				
-				b = (UltraGridBand)tempObject;	
 				b.Layout = lo;
 				b.Columns.setBand(b);
 				// Get the rid of prev columns links which is reassigned when the original
@@ -718,16 +716,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			ulong op = (ulong)operationType;
 			ulong shiftedAlteredObjectPart = alteredObject << 48;
 			ulong shiftedOp = op << 32;
-			ulong triplet = shiftedAlteredObjectPart | shiftedOp | index;
-
-			return triplet;
+			return shiftedAlteredObjectPart | shiftedOp | index;
 		}
 		
 		internal static ushort GetOperationTypeFromCollectionChangeTriplet( ulong triplet )
 		{
 			ulong shiftedOpPart = triplet & 0x0000FFFF00000000UL;
-			ulong op = shiftedOpPart >> 32;
-			return (ushort)op;
+			return (ushort)(shiftedOpPart >> 32);
 		}
 
 		internal static uint GetIndexFromCollectionChangeTriplet( ulong triplet )
@@ -739,8 +734,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal static ushort GetObjectTypeFromCollectionChangeTriplet( ulong triplet )
 		{
 			ulong shiftedObjTypePart = triplet & 0xFFFF000000000000UL;
-			ulong ot = shiftedObjTypePart >> 48;
-			return (ushort)ot;
+			return (ushort)(shiftedObjTypePart >> 48);
 		}
 
 		#endregion

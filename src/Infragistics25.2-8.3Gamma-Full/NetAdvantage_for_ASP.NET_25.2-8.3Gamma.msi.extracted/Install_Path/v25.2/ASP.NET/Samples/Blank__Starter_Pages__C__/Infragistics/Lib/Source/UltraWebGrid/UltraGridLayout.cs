@@ -655,8 +655,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				sb.Append("\r\n\t@media print");
 				sb.Append("{");
 
-				string selectorPart = string.Concat("#", this.Name, "_main, #", this.Name, "_div");
-				sb.Append(selectorPart);
+				sb.Append(string.Concat("#", this.Name, "_main, #", this.Name, "_div"));
 				sb.Append("{");
 
 				if ( grid.Client.IsIE6 || grid.Client.IsIE7 )
