@@ -211,7 +211,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		/// </summary>
 		/// 
 		[
-        DefaultValue( 0 ),
+        DefaultValue( defaultDropDownRowCount ),
         NotifyParentProperty( true ),
         LocalizedDescription("LD_FilterOptions_P_DropDownRowCount")
 		]
@@ -787,11 +787,11 @@ namespace Infragistics.WebUI.UltraWebGrid
                     this.filterDropDownStyle = new GridItemStyle(((IStateManager)this).IsTrackingViewState);
                     if (this.Band != null)
                     {
-                        this.Band.AppStylingParticipant.PreRegisterStyle(this.filterDropDownStyle, null, GridStyleRole.FilterDropDown, 350);
+                        this.Band.AppStylingParticipant.PreRegisterStyle(this.filterDropDownStyle, null, GridStyleRole.FilterDropDown, UltraGridLayout.PRI_DropDown);
                     }
                     else if (lo != null)
                     {
-                        this.lo.AppStylingParticipant.PreRegisterStyle(this.filterDropDownStyle, null, GridStyleRole.FilterDropDown, 350);
+                        this.lo.AppStylingParticipant.PreRegisterStyle(this.filterDropDownStyle, null, GridStyleRole.FilterDropDown, UltraGridLayout.PRI_DropDown);
                     }
                 }
 
@@ -821,11 +821,11 @@ namespace Infragistics.WebUI.UltraWebGrid
                     this.filterHighlightRowStyle = new GridItemStyle(((IStateManager)this).IsTrackingViewState);
                     if (this.Band != null)
                     {
-                        this.Band.AppStylingParticipant.PreRegisterStyle(this.filterHighlightRowStyle, null, GridStyleRole.DropDownSel, 375);
+                        this.Band.AppStylingParticipant.PreRegisterStyle(this.filterHighlightRowStyle, null, GridStyleRole.DropDownSel, UltraGridLayout.PRI_DropDownSel);
                     }
                     else if (lo != null)
                     {
-                        this.lo.AppStylingParticipant.PreRegisterStyle(this.filterHighlightRowStyle, null, GridStyleRole.DropDownSel, 375);
+                        this.lo.AppStylingParticipant.PreRegisterStyle(this.filterHighlightRowStyle, null, GridStyleRole.DropDownSel, UltraGridLayout.PRI_DropDownSel);
                     }
                 }
 
@@ -1123,11 +1123,11 @@ namespace Infragistics.WebUI.UltraWebGrid
                     this.filterOperandDropDownStyle = new GridItemStyle(((IStateManager)this).IsTrackingViewState);
                     if (this.Band != null)
                     {
-                        this.Band.AppStylingParticipant.PreRegisterStyle(this.filterOperandDropDownStyle, null, GridStyleRole.FilterOperandDropDown, 350);
+                        this.Band.AppStylingParticipant.PreRegisterStyle(this.filterOperandDropDownStyle, null, GridStyleRole.FilterOperandDropDown, UltraGridLayout.PRI_DropDown);
                     }
                     else if (lo != null)
                     {
-                        this.lo.AppStylingParticipant.PreRegisterStyle(this.filterOperandDropDownStyle, null, GridStyleRole.FilterOperandDropDown, 350);
+                        this.lo.AppStylingParticipant.PreRegisterStyle(this.filterOperandDropDownStyle, null, GridStyleRole.FilterOperandDropDown, UltraGridLayout.PRI_DropDown);
                     }
                }
                 
@@ -1362,7 +1362,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					if (sb.Length > 0)
 						sb.Append(" ");
 
-					sb.Append(lo.AppStylingParticipant.WebAgent.GetStyleClassString(25));
+					sb.Append(lo.AppStylingParticipant.WebAgent.GetStyleClassString((int)GridStyleRole.FilterOperandDropDown));
 				}
 				return sb.ToString();									
 			}

@@ -593,7 +593,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			set	{ ViewState["NoDataMessage"] = value; }            
 		}
         
-        [DefaultValue(1900)]
+        [DefaultValue(defaultCentury)]
         [NotifyParentProperty(true)]
         [Category("Behavior")]
         [LocalizedDescription("LD_UltraGridLayout_P_DefaultCentury")]

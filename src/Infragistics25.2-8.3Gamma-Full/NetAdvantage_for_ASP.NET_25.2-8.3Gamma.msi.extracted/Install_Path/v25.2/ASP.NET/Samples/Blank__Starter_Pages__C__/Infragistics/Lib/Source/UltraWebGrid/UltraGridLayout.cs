@@ -31,7 +31,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				if (this.formulaErrorStyle == null)
 				{
 					this.formulaErrorStyle = new GridItemStyle(this.IsTrackingViewState, this.Grid);
-					this.AppStylingParticipant.PreRegisterStyle(this.formulaErrorStyle, null, GridStyleRole.FormulaError, 175);
+					this.AppStylingParticipant.PreRegisterStyle(this.formulaErrorStyle, null, GridStyleRole.FormulaError, PRI_FormulaError);
 				}
 				return this.formulaErrorStyle;
 			}
@@ -673,7 +673,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (!this.HasRowExpAreaStyleModified)
 			{
 				// apply the expansion area border
-				this.AppStylingParticipant.PreRegisterStyle(this.RowExpAreaStyleModified, null, GridStyleRole.ExpArea, 300);
+				this.AppStylingParticipant.PreRegisterStyle(this.RowExpAreaStyleModified, null, GridStyleRole.ExpArea, PRI_ExpArea);
 			}
 
 			if (this.preregStyles != null && this.preregStyles.Count > 0)
