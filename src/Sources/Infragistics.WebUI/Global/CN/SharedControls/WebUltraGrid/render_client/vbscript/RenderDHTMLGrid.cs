@@ -93,7 +93,7 @@ de.style.overflowY=""hidden"";
 
 			PreBuildAll();
 
-			// Fix for UWG3393.  The problem with netscape is that elements with a specified
+			// The problem with netscape is that elements with a specified
 			// height and width display their data immediately below the actual height, then
 			// the elements are scrolled to meet the specified height.  Setting the overflow to
 			// hidden forces it to display everything.  Explorer scrolls the text to the bottom so
@@ -154,7 +154,7 @@ de.style.overflowY=""hidden"";
 			this.siw("}");			
 		}
 		/// <summary>
-		/// Modified from the origina to NOT clear Presets Selected Cells per UWG591
+		/// Modified from the origina to NOT clear Presets Selected Cells
 		/// </summary>
 		protected override void PreBuildAll()
 		{
@@ -232,7 +232,7 @@ de.style.overflowY=""hidden"";
 				else
 					siwl("<tbody id=\"" + lo.Name + "_mtb\" style=\"height:" + this.lo.FrameStyle.Height.ToString() + "\">");
 			}
-			// TFS13685. WebGrid with External RendererConsumer renders the 
+			// WebGrid with External RendererConsumer renders the 
 			// top part of the grid into the Consumer control's Instance Builder
 			// area instead of outside of it.
 			lo.Grid.mRendererConsumer.Location = RenderLocation.Top;
