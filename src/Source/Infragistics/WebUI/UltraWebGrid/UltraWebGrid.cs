@@ -187,7 +187,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private UpdateRowEventHandler updateRowHandler;
 		private UpdateRowBatchEventHandler updateRowBatchHandler;
 		private DemandLoadEventHandler demandLoadHandler;
-		private EventHandler firstSimpleEventHandler;
+		private EventHandler selectedIndexChangedHandler;
 		private TemplatedColumnRestoredEventHandler templatedColumnRestoredHandler;
 
 		private Infragistics.WebUI.Shared.UltraLicense license;
@@ -209,7 +209,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		private Infragistics.WebUI.Shared.SmartCallback smartCallback;
 		private BindingOption bindingOption;
 		private Hashtable xpathAttributes;
-		private EventHandler secondSimpleEventHandler;
+		private EventHandler dataBoundHandler;
 		private GridWebAgent webAgent;
 		private Infragistics.WebUI.Shared.ParsedStyleCollection parsedStyles;
 		private Infragistics.WebUI.WebControls.ClientMachine _Client;
@@ -332,11 +332,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				lo.Rows.Band = newBand;
 			}
 			
-			UltraGridBand b;
-			foreach (System.Object tempObject in lo.Bands)
+			foreach (UltraGridBand b in lo.Bands)
 			{
 				
-				b = (UltraGridBand)tempObject;	
 				b.Layout = lo;
 				b.Columns.setBand(b);
 				// Get the rid of prev columns links which is reassigned when the original
@@ -718,16 +716,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 			ulong op = (ulong)operationType;
 			ulong shiftedAlteredObjectPart = alteredObject << 48;
 			ulong shiftedOp = op << 32;
-			ulong triplet = shiftedAlteredObjectPart | shiftedOp | index;
-
-			return triplet;
+			return shiftedAlteredObjectPart | shiftedOp | index;
 		}
 		
 		internal static ushort GetOperationTypeFromCollectionChangeTriplet( ulong triplet )
 		{
 			ulong shiftedOpPart = triplet & 0x0000FFFF00000000UL;
-			ulong op = shiftedOpPart >> 32;
-			return (ushort)op;
+			return (ushort)(shiftedOpPart >> 32);
 		}
 
 		internal static uint GetIndexFromCollectionChangeTriplet( ulong triplet )
@@ -739,8 +734,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		internal static ushort GetObjectTypeFromCollectionChangeTriplet( ulong triplet )
 		{
 			ulong shiftedObjTypePart = triplet & 0xFFFF000000000000UL;
-			ulong ot = shiftedObjTypePart >> 48;
-			return (ushort)ot;
+			return (ushort)(shiftedObjTypePart >> 48);
 		}
 
 		#endregion
@@ -994,14 +988,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return;
 
 			this.DocumentType = RenderDtdType.Unknown;
-			List<System.Web.UI.LiteralControl> liTest = this.FindDocTypeLiteralControls(p);
-			if (liTest == null)
+			List<System.Web.UI.LiteralControl> docTypeLiterals = this.FindDocTypeLiteralControls(p);
+			if (docTypeLiterals == null)
 				return;
 
-			for (int i = 0; i < liTest.Count; i++)
+			for (int i = 0; i < docTypeLiterals.Count; i++)
 			{
 
-                LiteralControl l = liTest[i];
+                LiteralControl l = docTypeLiterals[i];
                 if (l != null && l.Text != null)
                 {
 					string text = l.Text.ToUpperInvariant();

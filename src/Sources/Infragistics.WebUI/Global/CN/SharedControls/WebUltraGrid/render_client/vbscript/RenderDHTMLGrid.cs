@@ -93,7 +93,7 @@ de.style.overflowY=""hidden"";
 
 			PreBuildAll();
 
-			// Fix for UWG3393.  The problem with netscape is that elements with a specified
+			// The problem with netscape is that elements with a specified
 			// height and width display their data immediately below the actual height, then
 			// the elements are scrolled to meet the specified height.  Setting the overflow to
 			// hidden forces it to display everything.  Explorer scrolls the text to the bottom so
@@ -154,7 +154,7 @@ de.style.overflowY=""hidden"";
 			this.siw("}");			
 		}
 		/// <summary>
-		/// Modified from the origina to NOT clear Presets Selected Cells per UWG591
+		/// Modified from the origina to NOT clear Presets Selected Cells
 		/// </summary>
 		protected override void PreBuildAll()
 		{
@@ -232,15 +232,15 @@ de.style.overflowY=""hidden"";
 				else
 					siwl("<tbody id=\"" + lo.Name + "_mtb\" style=\"height:" + this.lo.FrameStyle.Height.ToString() + "\">");
 			}
-			// TFS13685. WebGrid with External RendererConsumer renders the 
+			// WebGrid with External RendererConsumer renders the 
 			// top part of the grid into the Consumer control's Instance Builder
 			// area instead of outside of it.
 			lo.Grid.mRendererConsumer.Location = RenderLocation.Top;
 			lo.Grid.mRendererConsumer.RenderExternal(o);
 
-			bool pager = lo.Pager != null && lo.Pager.HasEnoughRowsToShowPager();
+			bool showPager = lo.Pager != null && lo.Pager.HasEnoughRowsToShowPager();
 			if(lo.Pager != null && lo.Pager.AllowPaging && (lo.Pager.PagerAppearance == PagerAppearance.Top || 
-				lo.Pager.PagerAppearance == PagerAppearance.Both) && pager)
+				lo.Pager.PagerAppearance == PagerAppearance.Both) && showPager)
 			{
 				lo.Pager.RenderPager(this, lo, true);
 			}
@@ -280,7 +280,7 @@ de.style.overflowY=""hidden"";
 			RenderStatusLineArea();
 
 			if(lo.Pager != null && lo.Pager.AllowPaging && (lo.Pager.PagerAppearance == PagerAppearance.Bottom || 
-				lo.Pager.PagerAppearance == PagerAppearance.Both) && pager)
+				lo.Pager.PagerAppearance == PagerAppearance.Both) && showPager)
 			{
 				lo.Pager.RenderPager(this, lo, false);
 			}
@@ -294,14 +294,14 @@ de.style.overflowY=""hidden"";
 			siwl("</table>");
 			RenderRowEditTemplates();
 			// check to see if it has any columns that have been moved.
-			bool hasMovedColumns = false;
-			for(int i = 0; i < ((lo.ViewType == ViewType.Flat) ? 1 : lo.Bands.Count) && !hasMovedColumns; i++)
+			bool allowsColumnMoving = false;
+			for(int i = 0; i < ((lo.ViewType == ViewType.Flat) ? 1 : lo.Bands.Count) && !allowsColumnMoving; i++)
 			{
 				if(lo.Bands[i].AllowColumnMovingResolved == AllowColumnMoving.OnServer || 
 					lo.Bands[i].AllowColumnMovingResolved == AllowColumnMoving.OnClient)
-					hasMovedColumns = true;
+					allowsColumnMoving = true;
 			}
-			if(lo.ViewType == ViewType.OutlookGroupBy || hasMovedColumns)
+			if(lo.ViewType == ViewType.OutlookGroupBy || allowsColumnMoving)
 			{
 				if(!lo.Grid.IsDesign) 
 				{
