@@ -551,7 +551,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 	#region GridStyleRole
 	/// <summary>
-	/// Role of a style in the app-styling framework; its name is part of the CSS class name and its number indexes the role tables of the web agent (GridWebAgent.rowSelectors).
+	/// Role of a style in the app-styling framework; its name is part of the CSS class name and its number indexes the role tables of the web agent (GridWebAgent.roleSelectors).
 	/// </summary>
 	public enum GridStyleRole
 	{

@@ -752,8 +752,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					#region CustomLabels
 
-					IEnumerator issuedEnumerator = CustomLabels.GetEnumerator();
-					for(i = 1; i <= PageCount && issuedEnumerator.MoveNext() ; i++)
+					IEnumerator labelEnumerator = CustomLabels.GetEnumerator();
+					for(i = 1; i <= PageCount && labelEnumerator.MoveNext() ; i++)
 					{
 						if (CurrentPageIndex != i)
 						{
@@ -776,7 +776,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                             else if (this.ChangeLinksColor)
 								sbLinkresult.Append(render.concat(" style='color:#",render.tohex(lo.Pager.PagerStyleMerged.ForeColor.ToArgb()), "'"));
 							sbLinkresult.Append(">");
-							sbLinkresult.Append(issuedEnumerator.Current.ToString());
+							sbLinkresult.Append(labelEnumerator.Current.ToString());
 							sbLinkresult.Append("</a> ");
 						}
 						else
@@ -786,11 +786,11 @@ namespace Infragistics.WebUI.UltraWebGrid
                                 sbLinkresult.Append( "<span" );
                                 sbLinkresult.Append( render.concat( " class=\"", lo.AppStylingParticipant.GetObjectRoleClassName( GridStyleRole.PageCurrent ), "\"" ) );
                                 sbLinkresult.Append( ">" );
-                                sbLinkresult.Append( issuedEnumerator.Current.ToString() );
+                                sbLinkresult.Append( labelEnumerator.Current.ToString() );
                                 sbLinkresult.Append( "</span>" );
                             }
                             else
-                                sbLinkresult.Append(issuedEnumerator.Current.ToString());
+                                sbLinkresult.Append(labelEnumerator.Current.ToString());
 
 							sbLinkresult.Append(" ");
 						}
@@ -1098,8 +1098,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		        {
 			        #region CustomLabels
 
-			        IEnumerator issuedEnumerator = CustomLabels.GetEnumerator();
-			        for(int i = 1; i <= PageCount && issuedEnumerator.MoveNext() ; i ++)
+			        IEnumerator labelEnumerator = CustomLabels.GetEnumerator();
+			        for(int i = 1; i <= PageCount && labelEnumerator.MoveNext() ; i ++)
 			        {
 				        if (CurrentPageIndex != i)
 				        {
@@ -1110,12 +1110,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 					        if (this.ChangeLinksColor)
 						        sbLinkresult.Append(render.concat(" style='color:#" , render.tohex(lo.Pager.PagerStyleMerged.ForeColor.ToArgb()), "'"));
 					        sbLinkresult.Append(">");
-					        sbLinkresult.Append(issuedEnumerator.Current.ToString());
+					        sbLinkresult.Append(labelEnumerator.Current.ToString());
 					        sbLinkresult.Append("</a> ");
 				        }
 				        else
 				        {
-					        sbLinkresult.Append(issuedEnumerator.Current.ToString());
+					        sbLinkresult.Append(labelEnumerator.Current.ToString());
 					        sbLinkresult.Append(" ");
 				        }
 			        }			

@@ -399,11 +399,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 					{
 						if( cell.Row != null && cell.Row.ParentCollection != null) 
 						{
-							bool fireArrowNavigation = true;
+							bool fireEventsForCell = true;
 							
-							while( fireArrowNavigation ) 
+							while( fireEventsForCell ) 
 							{
-								fireArrowNavigation = false;
+								fireEventsForCell = false;
 
 								if ( ( cell.CurrentCellChange != null && cell.CurrentCellChange == stateChange && stateChange.OldValue != null && !stateChange.OldValue.Equals ( cell.Value ) ) 
 									|| ( stateChange.OldValue == null && stateChange.OldValue != cell.Value) ) 
@@ -481,7 +481,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 												{
 													cell = row.NextRow.Cells[ column.Index ];
 													row = row.NextRow;
-													fireArrowNavigation = true;
+													fireEventsForCell = true;
 												}
 											}
 										}
@@ -502,7 +502,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						stateChange.Value = "";
 					}
 
-					bool firstFed = true;
+					bool applyValueToCell = true;
 					bool exitLoop = false;
 
 					CultureInfo formatProvider = USCulture;
@@ -513,10 +513,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 						value = RenderDHTMLGrid.UrlDecode( value.Replace( "+", "%2b-" ) );
 					}
 
-					while( firstFed && !exitLoop ) 
+					while( applyValueToCell && !exitLoop ) 
 					{						
 						exitLoop = (!Grid.SetCellValue( cell, value, formatProvider ));
-						firstFed = false;
+						applyValueToCell = false;
 
 						cell.CurrentCellChange = stateChange;
 						
@@ -560,7 +560,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 										{
 											cell = row.NextRow.Cells[ column.Index ];
 											row = row.NextRow;
-											firstFed = true;
+											applyValueToCell = true;
 										}
 									}
 								}
@@ -581,15 +581,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 						UltraGridRow theRow = ((UltraGridRow)stateChange.OldValue);
 						if( theRow  != null && theRow.ParentCollection != null  ) 
 						{							
-							bool temp = false;							
-
-							temp = Grid.OnAddRow( theRow );
-							if( !temp ) 
+							bool cancel = Grid.OnAddRow( theRow );
+							if( !cancel ) 
 							{
-								temp = Grid.OnAddRowBatch( theRow );
+								cancel = Grid.OnAddRowBatch( theRow );
 							}							
 
-							if( temp ) 
+							if( cancel ) 
 							{
 								theRow.ParentCollection.Remove( theRow );									
 							} 
@@ -694,14 +692,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 							DataChanged oldValue = row.DataChanged; 
 							row.DataChanged = DataChanged.Deleted;
 
-							bool temp = false;
-							temp = Grid.OnDeleteRow( row, int.Parse( stateChange.Value ) );
-							if( !temp ) 
+							bool cancel = Grid.OnDeleteRow( row, int.Parse( stateChange.Value ) );
+							if( !cancel ) 
 							{
-								temp = Grid.OnDeleteRowBatch( row, int.Parse( stateChange.Value ) );
+								cancel = Grid.OnDeleteRowBatch( row, int.Parse( stateChange.Value ) );
 							}							
 
-							if( temp ) 
+							if( cancel ) 
 							{								
 								int rowIndex = int.Parse(stateChange.Value);	
 								row.DataChanged = oldValue;

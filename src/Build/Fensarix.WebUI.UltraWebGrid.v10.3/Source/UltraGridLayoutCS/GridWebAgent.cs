@@ -82,11 +82,11 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 		#region Private/Internal Methods
 
-		#region Private const string[] rowSelectors
+		#region Private const string[] roleSelectors
 
 		// Selector formats indexed by the style role.
 		//
-		private string[] rowSelectors = new string[] {
+		private string[] roleSelectors = new string[] {
 			".{0}",
 			"TBODY.{0} TR TD, THEAD.{0} TR TH, TFOOT.{0} TR TH, TBODY.{0} TR TH",
 			"TBODY{0} TR.{1} TD",
@@ -125,7 +125,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			string.Empty
 		};
 
-		#endregion // Private const string[] rowSelectors
+		#endregion // Private const string[] roleSelectors
 
 		#region RegisterStyle
 
@@ -142,7 +142,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 
 			if ( GridStyleRole.None != role && this.Grid.DisplayLayout.OptimizeCSSClassNamesOutputResolved )
 			{
-				string rowSelector = this.rowSelectors[ (int)role ];
+				string roleSelector = this.roleSelectors[ (int)role ];
 
 				switch( role )
 				{
@@ -154,13 +154,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 					case GridStyleRole.ActiveBorderRight:
 					case GridStyleRole.ItemCell:
 					case GridStyleRole.FormulaError:
-						string category = string.Empty;
+						string itemClassSelector = string.Empty;
 						if ( this.EnableAppStylingResolved )
-							category = ".igtbl_" + this.StyleSetNameResolved + GridStyleRole.Item.ToString( );
+							itemClassSelector = ".igtbl_" + this.StyleSetNameResolved + GridStyleRole.Item.ToString( );
 						else if( Grid.DisplayLayout.HasRowStyleDefault )
-							category = "." + this.GetClassName( Grid.DisplayLayout.RowStyleDefault, false );
+							itemClassSelector = "." + this.GetClassName( Grid.DisplayLayout.RowStyleDefault, false );
 
-						rowSelector = string.Format( rowSelector, category, "{0}" );
+						roleSelector = string.Format( roleSelector, itemClassSelector, "{0}" );
 						break;
 				
 					case GridStyleRole.Label:
@@ -178,13 +178,13 @@ namespace Infragistics.WebUI.UltraWebGrid
 						else if ( Grid.DisplayLayout.HasHeaderStyleDefault )
 							headerClassSelector = "." + this.GetClassName( Grid.DisplayLayout.HeaderStyleDefault, false );
 
-						rowSelector = string.Format( rowSelector, headerClassSelector, "{0}" );
+						roleSelector = string.Format( roleSelector, headerClassSelector, "{0}" );
 						break;
 				}
 
 				if ( (int)style.Role < this.StyleInfo.RoleInfo.Length )
 				{
-					this.StyleInfo.RoleInfo[ (int)style.Role ].Selector = rowSelector;
+					this.StyleInfo.RoleInfo[ (int)style.Role ].Selector = roleSelector;
 
 					if ( style.Key != null && style.Key.Length > 0 )
 						this.InitializeStyleRole( style, (int)style.Role, style.Key );
@@ -193,7 +193,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				}
 				else
 				{
-					this.InitializeStyle( style, string.Empty, string.Empty, rowSelector, style.Priority );
+					this.InitializeStyle( style, string.Empty, string.Empty, roleSelector, style.Priority );
 				}
 			}
 			else

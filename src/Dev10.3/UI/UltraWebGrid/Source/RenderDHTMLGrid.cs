@@ -61,7 +61,7 @@ namespace Infragistics.WebUI.UltraWebGrid
         {
             bool useFixedHeaders = this.lo.UseFixedHeaders;
 
-            int serverOnlyCount = 0;
+            int fixedClientColumnCount = 0;
 
 
             foreach (UltraGridColumn column in row.Band.Columns)
@@ -69,7 +69,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 if (!column.Header.IsFixed && useFixedHeaders == true)
                 {
                     Unit height = row.GetHeightResolvedDTD(true);
-                    this.siwl("<td" + " colspan=\"" + (row.Band.Columns.ClientCount - serverOnlyCount ).ToString() + "\" style=\"text-align:left;" + (lo.Grid.Client.IsIE && !lo.Grid.Client.IsIE6 ? "height:" + height.ToString() + ";" : string.Empty) 
+                    this.siwl("<td" + " colspan=\"" + (row.Band.Columns.ClientCount - fixedClientColumnCount ).ToString() + "\" style=\"text-align:left;" + (lo.Grid.Client.IsIE && !lo.Grid.Client.IsIE6 ? "height:" + height.ToString() + ";" : string.Empty) 
                     + (!row.Band.OptSelectRow ? "vertical-align:top;" : "\" class=\"" + lo.AppStylingParticipant.WebAgent.GetClassName(lo.StopperStyle, false))
                     + "\">");
                     indent();
@@ -152,7 +152,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                 }
                 else if (!column.ServerOnly)
                 {
-                    serverOnlyCount++;
+                    fixedClientColumnCount++;
                 }
 
                 
