@@ -156,9 +156,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			if (!((IXPathDataNavigable)this).HasChildren)
 				return null;
 
-			FooterRows firstChild = this[ 0 ];
-
-			return firstChild;
+			return this[ 0 ];
 		}
 		#endregion //IXPathNavigable Members
 

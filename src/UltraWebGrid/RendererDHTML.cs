@@ -29,8 +29,7 @@ namespace Infragistics.WebUI.UltraWebGrid
             }
 			
             StringBuilder sb = new StringBuilder();
-            CultureInfo ic = CultureInfo.InvariantCulture;
-            string startScriptKey = string.Format(ic, "_{0}_start", lo.Grid.UniqueID);
+            string startScriptKey = string.Format(CultureInfo.InvariantCulture, "_{0}_start", lo.Grid.UniqueID);
             if(lo.ReadOnly != ReadOnly.NotSet && lo.ReadOnly != ReadOnly.PrintingFriendly)
 			{
 				iwl(sb, gridReadOnlyInitCode);

@@ -1465,10 +1465,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 				while (e.MoveNext())
 				{
 					if (e.Current is string)
-						(alCustomLabelString as ArrayList).Add(e.Current);
+						alCustomLabelString.Add(e.Current);
 					else
 					{
-						(alCustomLabelString as ArrayList).Clear();
+						alCustomLabelString.Clear();
 						break;
 					}
 				}

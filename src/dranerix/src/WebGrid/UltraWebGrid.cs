@@ -752,7 +752,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 					// delete the group by rows up the heirarchy that are left with no child rows after deleting this row
 					while ( rc.Count == 0 )
 					{
-						row = (UltraGridRow)rc.Owner;
+						row = rc.Owner;
 						if (row == null || !(row is GroupByRow))
 							break;
 

@@ -178,7 +178,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			}
 
 			if ( HasStyle )
-				((System.Web.UI.WebControls.Style)this.BoxStyle).Reset();
+				this.BoxStyle.Reset();
 
 			if ( passin.HasStyle )
 				this.BoxStyle.CopyFrom( passin.BoxStyle );
