@@ -204,9 +204,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.style = new GridItemStyle(this.isTrackingViewState);
 					if (this.column != null)
-						this.column.AppStylingParticipant.PreRegisterStyle(this.style, null, GridStyleRole.HeaderCol, 200);
+						this.column.AppStylingParticipant.PreRegisterStyle(this.style, null, GridStyleRole.HeaderCol, UltraGridLayout.PRI_Header);
 					else if (this.Band != null)
-						this.Band.AppStylingParticipant.PreRegisterStyle(this.style, null, GridStyleRole.HeaderCol, 200);
+						this.Band.AppStylingParticipant.PreRegisterStyle(this.style, null, GridStyleRole.HeaderCol, UltraGridLayout.PRI_Header);
 				}
 				return this.style;
 			}
@@ -260,9 +260,9 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					this.selectedStyle = new GridItemStyle(this.isTrackingViewState);
 					if (this.column != null)
-						this.column.AppStylingParticipant.PreRegisterStyle(this.selectedStyle, null, GridStyleRole.SelHeader, 425);
+						this.column.AppStylingParticipant.PreRegisterStyle(this.selectedStyle, null, GridStyleRole.SelHeader, UltraGridLayout.PRI_SelectionOverride);
 					else if (this.Band != null)
-						this.Band.AppStylingParticipant.PreRegisterStyle(this.selectedStyle, null, GridStyleRole.SelHeader, 425);
+						this.Band.AppStylingParticipant.PreRegisterStyle(this.selectedStyle, null, GridStyleRole.SelHeader, UltraGridLayout.PRI_SelectionOverride);
 				}
 				return this.selectedStyle;
 			}
