@@ -685,7 +685,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.Lo = lo1;
 			}
 
-			if( Lo.ReadOnly != ReadOnly.NotSet) //UWG5301
+			if( Lo.ReadOnly != ReadOnly.NotSet)
 				return "";
 
 
@@ -715,7 +715,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 								sbLinkresult.Append("&nbsp"); 
 							}
 							sbLinkresult.Append("\" onclick=\"");
-							if (Lo.ReadOnly==ReadOnly.NotSet) //UWG5301
+							if (Lo.ReadOnly==ReadOnly.NotSet)
 								sbLinkresult.Append("javascript:igtbl_pageGrid(event,'"+Lo.Name+"',"+i.ToString()+")");
 							else
 								sbLinkresult.Append(lo.Grid.Page.ClientScript.GetPostBackClientHyperlink(lo.Grid,render.concat(
@@ -961,7 +961,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
             this.lo=lo;
 
-			if (Lo.ReadOnly !=  ReadOnly.NotSet) //UWG5301
+			if (Lo.ReadOnly !=  ReadOnly.NotSet)
 				return;
 
 
@@ -1037,7 +1037,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	
 		internal void RenderPagerDnLvl(RenderDnLvlHTML render, UltraGridLayout lo)
 		{
-			if (lo.ReadOnly != ReadOnly.NotSet) //UWG5301
+			if (lo.ReadOnly != ReadOnly.NotSet)
 				return;
 
 
