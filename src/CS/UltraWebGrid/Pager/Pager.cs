@@ -685,7 +685,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				this.Lo = lo1;
 			}
 
-			if( Lo.ReadOnly != ReadOnly.NotSet) //UWG5301
+			if( Lo.ReadOnly != ReadOnly.NotSet)
 				return "";
 
 
@@ -715,7 +715,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 								sbLinkresult.Append("&nbsp"); 
 							}
 							sbLinkresult.Append("\" onclick=\"");
-							if (Lo.ReadOnly==ReadOnly.NotSet) //UWG5301
+							if (Lo.ReadOnly==ReadOnly.NotSet)
 								sbLinkresult.Append("javascript:igtbl_pageGrid(event,'"+Lo.Name+"',"+i.ToString()+")");
 							else
 								sbLinkresult.Append(lo.Grid.Page.ClientScript.GetPostBackClientHyperlink(lo.Grid,render.concat(
@@ -752,8 +752,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 				{
 					#region CustomLabels
 
-					IEnumerator issuedEnumerator = CustomLabels.GetEnumerator();
-					for(i = 1; i <= PageCount && issuedEnumerator.MoveNext() ; i++)
+					IEnumerator labelEnumerator = CustomLabels.GetEnumerator();
+					for(i = 1; i <= PageCount && labelEnumerator.MoveNext() ; i++)
 					{
 						if (CurrentPageIndex != i)
 						{
@@ -776,7 +776,7 @@ namespace Infragistics.WebUI.UltraWebGrid
                             else if (this.ChangeLinksColor)
 								sbLinkresult.Append(render.concat(" style='color:#",render.tohex(lo.Pager.PagerStyleMerged.ForeColor.ToArgb()), "'"));
 							sbLinkresult.Append(">");
-							sbLinkresult.Append(issuedEnumerator.Current.ToString());
+							sbLinkresult.Append(labelEnumerator.Current.ToString());
 							sbLinkresult.Append("</a> ");
 						}
 						else
@@ -786,11 +786,11 @@ namespace Infragistics.WebUI.UltraWebGrid
                                 sbLinkresult.Append( "<span" );
                                 sbLinkresult.Append( render.concat( " class=\"", lo.AppStylingParticipant.GetObjectRoleClassName( GridStyleRole.PageCurrent ), "\"" ) );
                                 sbLinkresult.Append( ">" );
-                                sbLinkresult.Append( issuedEnumerator.Current.ToString() );
+                                sbLinkresult.Append( labelEnumerator.Current.ToString() );
                                 sbLinkresult.Append( "</span>" );
                             }
                             else
-                                sbLinkresult.Append(issuedEnumerator.Current.ToString());
+                                sbLinkresult.Append(labelEnumerator.Current.ToString());
 
 							sbLinkresult.Append(" ");
 						}
@@ -961,7 +961,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 		{
             this.lo=lo;
 
-			if (Lo.ReadOnly !=  ReadOnly.NotSet) //UWG5301
+			if (Lo.ReadOnly !=  ReadOnly.NotSet)
 				return;
 
 
@@ -1037,7 +1037,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 	
 		internal void RenderPagerDnLvl(RenderDnLvlHTML render, UltraGridLayout lo)
 		{
-			if (lo.ReadOnly != ReadOnly.NotSet) //UWG5301
+			if (lo.ReadOnly != ReadOnly.NotSet)
 				return;
 
 
@@ -1098,8 +1098,8 @@ namespace Infragistics.WebUI.UltraWebGrid
 		        {
 			        #region CustomLabels
 
-			        IEnumerator issuedEnumerator = CustomLabels.GetEnumerator();
-			        for(int i = 1; i <= PageCount && issuedEnumerator.MoveNext() ; i ++)
+			        IEnumerator labelEnumerator = CustomLabels.GetEnumerator();
+			        for(int i = 1; i <= PageCount && labelEnumerator.MoveNext() ; i ++)
 			        {
 				        if (CurrentPageIndex != i)
 				        {
@@ -1110,12 +1110,12 @@ namespace Infragistics.WebUI.UltraWebGrid
 					        if (this.ChangeLinksColor)
 						        sbLinkresult.Append(render.concat(" style='color:#" , render.tohex(lo.Pager.PagerStyleMerged.ForeColor.ToArgb()), "'"));
 					        sbLinkresult.Append(">");
-					        sbLinkresult.Append(issuedEnumerator.Current.ToString());
+					        sbLinkresult.Append(labelEnumerator.Current.ToString());
 					        sbLinkresult.Append("</a> ");
 				        }
 				        else
 				        {
-					        sbLinkresult.Append(issuedEnumerator.Current.ToString());
+					        sbLinkresult.Append(labelEnumerator.Current.ToString());
 					        sbLinkresult.Append(" ");
 				        }
 			        }			
@@ -1465,10 +1465,10 @@ namespace Infragistics.WebUI.UltraWebGrid
 				while (e.MoveNext())
 				{
 					if (e.Current is string)
-						(alCustomLabelString as ArrayList).Add(e.Current);
+						alCustomLabelString.Add(e.Current);
 					else
 					{
-						(alCustomLabelString as ArrayList).Clear();
+						alCustomLabelString.Clear();
 						break;
 					}
 				}
