@@ -947,7 +947,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 						string entry = tempSB.ToString(posLabel + 1, posBracket - posLabel -1);
 						string[] entryArray = entry.Split(new char[1]{':'});
 						if(entryArray.Length > 1)
-							tempSB.Replace(tempSB.ToString(posLabel,posBracket - posLabel + 1),RenderLink(entryArray[1],entryArray[(entryArray.Length==2)?1:2]));
+							tempSB.Replace(tempSB.ToString(posLabel,posBracket - posLabel + 1),RenderLink(entryArray[1],entryArray[(entryArray.Length==2)?1:2]),posLabel,posBracket - posLabel + 1);
 					}
 					posEntry = tempPattern.IndexOf(Pager.pagePattern,posEntry + 1);
 				}
@@ -1226,7 +1226,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 				        string entry = tempSB.ToString(posLabel + 1, posBracket - posLabel -1);
 				        string[] entryArray = entry.Split(new char[1]{':'});
 				        if(entryArray.Length > 1)
-					        tempSB.Replace(tempSB.ToString(posLabel,posBracket - posLabel + 1),RenderLink(entryArray[1],entryArray[(entryArray.Length==2)?1:2]));
+					        tempSB.Replace(tempSB.ToString(posLabel,posBracket - posLabel + 1),RenderLink(entryArray[1],entryArray[(entryArray.Length==2)?1:2]),posLabel,posBracket - posLabel + 1);
 			        }
 			        posEntry = tempPattern.IndexOf(Pager.pagePattern,posEntry + 1);
 		        }

@@ -110,6 +110,21 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 			Assert.DoesNotContain("Chai", html);
 		}
 
+		// A page link field that the pattern holds twice becomes a link in both places.
+		[Theory]
+		[InlineData(BrowserLevel.UpLevel)]
+		[InlineData(BrowserLevel.DownLevel)]
+		public void PagerPatternRendersEachPageLinkFieldItHolds(BrowserLevel browser)
+		{
+			GridHost host = PagedHost((page, g) =>
+			{
+				g.Browser = browser;
+				g.DisplayLayout.Pager.Pattern = "[page:2:Two] [page:2:Two]";
+			});
+
+			Assert.Matches("'G',2\\)\">Two</a> <a [^>]*'G',2\\)\">Two</a>", host.Run());
+		}
+
 		#endregion
 
 		#region Sorting
