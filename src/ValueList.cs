@@ -610,7 +610,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 			 *	first item, then use TypeDescriptor to get props.
 			 */
 			IEnumerator enumerator = datasource.GetEnumerator();
-			enumerator.Reset();
+			// A new enumerator already stands before its first item; one made by an iterator method cannot be reset.
+			try
+			{
+				enumerator.Reset();
+			}
+			catch (NotSupportedException)
+			{
+			}
 			if(!enumerator.MoveNext()) 
 			{
 				return;
@@ -666,7 +673,7 @@ namespace Infragistics.WebUI.UltraWebGrid
 			{
 				item = new Infragistics.WebUI.UltraWebGrid.ValueListItem();
 
-				item.DisplayText = propertyForDisplayMember.GetValue(obj).ToString();
+				item.DisplayText = Convert.ToString(propertyForDisplayMember.GetValue(obj));
 				item.DataValue = propertyForValueMember.GetValue(obj);
 				if ( item.DataValue == System.DBNull.Value )
 				{
@@ -947,7 +954,14 @@ namespace Infragistics.WebUI.UltraWebGrid
 				return;
             
 			IEnumerator enumerator = datasource.GetEnumerator();
-			enumerator.Reset();
+			// A new enumerator already stands before its first item; one made by an iterator method cannot be reset.
+			try
+			{
+				enumerator.Reset();
+			}
+			catch (NotSupportedException)
+			{
+			}
 			if(!enumerator.MoveNext()) 
 			{
 				return;

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Web.UI;
+using System.Web.UI.WebControls;
 using Xunit;
 
 namespace Infragistics.WebUI.UltraWebGrid.Tests
@@ -48,6 +50,44 @@ namespace Infragistics.WebUI.UltraWebGrid.Tests
 				Assert.Equal("1", g.Rows[0].Cells[1].Text);
 			};
 			host.Run("G", GridHost.Posted("<StateChanges><StateChange Type='ChangedCells' Level='0_1' Value='1' /></StateChanges>"));
+		}
+
+		/// <summary>The select method of a value list's ObjectDataSource: an iterator over states, the second without a name.</summary>
+		public class StateStore
+		{
+			public class State
+			{
+				public int Id { get; set; }
+				public string Name { get; set; }
+			}
+
+			public IEnumerable<State> Select()
+			{
+				yield return new State { Id = 1, Name = "Open" };
+				yield return new State { Id = 2 };
+			}
+		}
+
+		[Fact]
+		public void DropDownColumnWhoseValueListHasADataSourceIDTakesItsItemsWhenTheGridBinds()
+		{
+			GridHost host = new GridHost((page, g) =>
+			{
+				ObjectDataSource source = new ObjectDataSource(typeof(StateStore).FullName, "Select");
+				source.ID = "States";
+				g.Parent.Controls.Add(source);
+				g.InitializeLayout += (s, e) =>
+				{
+					UltraGridColumn state = e.Layout.Bands[0].Columns.FromKey("Price");
+					state.Type = ColumnType.DropDownList;
+					state.ValueList.DataSourceID = "States";
+					state.ValueList.DisplayMember = "Name";
+					state.ValueList.ValueMember = "Id";
+				};
+			});
+			host.Table = GridHost.Products();
+
+			Assert.Contains("[[\"1\",\"Open\"],[\"2\",\"2\"]]", host.Run());
 		}
 
 		[Fact]
